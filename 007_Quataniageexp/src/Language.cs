@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using SharpKml.Base;
-using SharpKml.Engine;
-using LibKmlHelper;
 using Quatania.ProjectManager;
 
 namespace Quatania.ge_exp {

@@ -1,0 +1,70 @@
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.Runtime;
+using Quatania.CADFactoryMgd;
+using Quatania.CADInterfaceMgd;
+using Quatania.ProjectManager;
+
+namespace Quatania.CdInizMgd
+{
+    /// <summary>
+    /// Modulo di avvio della suite: il CAD lo carica, chiama Initialize e registra i comandi
+    /// di tutte le parti.
+    /// </summary>
+    public class CdInizApp : IExtensionApplication
+    {
+        const string APP_PD = "CD-CIVIL_DESIGN-CD-PD";
+
+        public void Initialize()
+        {
+            CDProjectManager.Inizializza();
+            Application.BeginDoubleClick += Application_BeginDoubleClick;
+        }
+
+        public void Terminate()
+        {
+            Application.BeginDoubleClick -= Application_BeginDoubleClick;
+        }
+
+        /// <summary>
+        /// Esportazione KML/KMZ: sistema di origine, geoide e modalità delle quote.
+        /// </summary>
+        [CommandMethod("cdge")]
+        public static void Cdge()
+        {
+            Quatania.ge_exp.Main.SelezionaOrigine();
+        }
+
+        /// <summary>
+        /// Doppio clic su un'entità (la selezione implicita): cartiglio sezione CD-SE*,
+        /// cartiglio profilo CD-RR* o sezione planimetrica (LINE con xdata della suite, voce 1 = 200).
+        /// </summary>
+        void Application_BeginDoubleClick(object sender, BeginDoubleClickEventArgs e)
+        {
+            CADDatoArrayMgd sel = new CADDatoArrayMgd();
+            if (CADFactory.GetEntityUtils().SSGetEntity(sel, "_I", null, null, null) <= 0)
+                return;
+            IEntityIDMgd id = sel[0].GetEntityID();
+            string tipo = TipoEntita(id);
+            if (tipo != "")
+                Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n" + tipo);
+        }
+
+        static string TipoEntita(IEntityIDMgd id)
+        {
+            CADDatoArrayMgd dati = new CADDatoArrayMgd();
+            dati.Add(0);
+            dati.Add(2);
+            id.GetDato(dati);
+            string nomeBlocco = dati[1].GetStringa().ToUpperInvariant();
+            if (id is IBlockRefIDMgd && nomeBlocco.StartsWith("CD-SE"))
+                return "CDSE";
+            if (id is IBlockRefIDMgd && nomeBlocco.StartsWith("CD-RR"))
+                return "CDRR";
+
+            CADDatoArrayMgd xd = new CADDatoArrayMgd();
+            if (dati[0].GetStringa() == "LINE" && id.GetXData(APP_PD, xd) > 0 && xd.GetCount() > 5 && xd[1].GetIntero() == 200)
+                return "SEZ_PLAN";
+            return "";
+        }
+    }
+}
