@@ -8,9 +8,9 @@ namespace Quatania.CdInizMgd
 {
     /// <summary>
     /// Modulo di avvio della suite: il CAD lo carica, chiama Initialize e registra i comandi
-    /// di tutte le parti.
+    /// di tutte le parti (uno o più file CdInizApp.*.cs per parte).
     /// </summary>
-    public class CdInizApp : IExtensionApplication
+    public partial class CdInizApp : IExtensionApplication
     {
         const string APP_PD = "CD-CIVIL_DESIGN-CD-PD";
 
