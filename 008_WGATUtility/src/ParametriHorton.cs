@@ -316,30 +316,29 @@ namespace WGATUtility
                     {
                         int numRiga = r.Index;
 
-                        if (numRiga != dataGridViewHorton.Rows.Count - 1)
+                        int cnt = 0;
+                        foreach (DataGridViewRow row in dataGridViewHorton.SelectedRows)
                         {
-                            int cnt = 0;
-                            foreach (DataGridViewRow row in dataGridViewHorton.SelectedRows)
-                            {
-                                if (r == row)
-                                    cnt++;
-                            }
-
-                            if (cnt == 0)
-                                OrdRow.Add(dataGridViewHorton.Rows[numRiga].Cells[0].Value.ToString());
+                            if (r == row)
+                                cnt++;
                         }
+
+                        if (cnt == 0)
+                            OrdRow.Add(dataGridViewHorton.Rows[numRiga].Cells[0].Value.ToString());
                     }
 
-                    // Clearing drops every value. Only the order labels of unselected rows,
-                    // excluding the last row, are written back.
+                    // Clearing drops every value. Only the order labels of unselected rows
+                    // are written back, and the results grid follows the row count.
                     dataGridViewHorton.Rows.Clear();
+                    dataGridViewResults.RowCount = Math.Max(OrdRow.Count - 1, 0);
+                    ordineMax = OrdRow.Count;
 
                     if (OrdRow.Count != 0)
                     {
-                        dataGridViewHorton.RowCount = OrdRow.Count + 2;
+                        dataGridViewHorton.RowCount = OrdRow.Count;
                         for (int i = 0; i < OrdRow.Count; i++)
                         {
-                            dataGridViewHorton.Rows[i + 1].Cells[0].Value = OrdRow[i];
+                            dataGridViewHorton.Rows[i].Cells[0].Value = OrdRow[i];
                         }
                     }
                 }
@@ -550,7 +549,7 @@ namespace WGATUtility
             }
 
             //calcolo RA_m
-            for (int i = 0; i < RB.Count; i++)
+            for (int i = 0; i < RA.Count; i++)
             {
                 RA_m = RA_m + (RA[i] / RA.Count);
             }
@@ -715,39 +714,6 @@ namespace WGATUtility
                 int ordineMaxNew = 0;
                 LungAstaOrdineMax = 0;
 
-                if (tipoAnalisi == 0)
-                {
-                    ordineMaxNew = H_el_FindMaxOrdine();
-
-                    for (int i = 0; i < ordineMaxNew; i++)
-                    {
-                        int count = 0;
-                        double tLungh = 0;
-                        double tArea = 0;
-                        foreach (HortonElement el in ListHortonEl)
-                        {
-                            if (el.Ordine == i + 1)
-                            {
-                                count++;
-                                tLungh += el.Lung;
-                                tArea += el.Area;
-
-                                if (el.Ordine == ordineMaxNew)
-                                    LungAstaOrdineMax += el.Lung * 1e03;
-                            }
-                        }
-
-                        // Orders with no elements are skipped, so after a gap index i of N, L_M
-                        // and S_M no longer matches order i+1.
-                        if (count != 0)
-                        {
-                            N.Add(count);
-                            L_M.Add(tLungh / count);
-                            S_M.Add(tArea / count);
-                        }
-                    }
-                }
-                else
                 {
                     // Only stream elements (Area == 0) define the maximum order. With none
                     // selected, DefaultIfEmpty yields 0, and the dialog then reports a failed
@@ -851,6 +817,10 @@ namespace WGATUtility
         private void aggiungiRigaToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
             dataGridViewHorton.Rows.Add();
+            // the new row is the next order; one more ratio in the results
+            ordineMax = dataGridViewHorton.RowCount;
+            dataGridViewHorton[0, ordineMax - 1].Value = ordineMax.ToString();
+            dataGridViewResults.RowCount = ordineMax - 1;
         }
 
         private void rb_Smanual_CheckedChanged(object sender, EventArgs e)

@@ -132,7 +132,7 @@ namespace WGATUtility
 
             string cdpath = CADFactory.GetGeneralUtils().GetCDPath();
             WBT.Wm.SetMainFolder(cdpath);
-            string outshp = cdpath + @"\watersheds\temp" + @"\tingriddingpnts.shp";
+            string outshp = cdpath + @"\Watersheds\temp" + @"\tingriddingpnts.shp";
             //create the SHP
             ShapeIO io = new ShapeIO(dmgdIO);
             io.Tipo = TIPO_SHAPE.SHP_POINTS;
@@ -161,7 +161,7 @@ namespace WGATUtility
                 WBT.Run(WBT_CALC.TINGRIDDING);
 
                 //remove temp shp files
-                string[] files = System.IO.Directory.GetFiles(cdpath + @"\watersheds\temp" + @"\", "tingriddingpnts" + "*.*");
+                string[] files = System.IO.Directory.GetFiles(cdpath + @"\Watersheds\temp" + @"\", "tingriddingpnts" + "*.*");
                 for (int i = 0; i < files.Length; ++i)
                     System.IO.File.Delete(files[i]);
             }

@@ -532,6 +532,14 @@ namespace WGATUtility
                 return;
             }
 
+            double raggio = 0;
+            if (!double.TryParse(tb_raggio.Text, out raggio))
+            {
+                MessageBox.Show("Valore del raggio non valido!", "CIVIL Design");
+                return;
+            }
+            WgatUti.Snap_dist = raggio;
+
             //controllo se fare il sottobacini della rete o meno
             WgatUti.FindSubbasinsFromStreamNet = ck_subbasins.Checked;
 
@@ -632,7 +640,7 @@ namespace WGATUtility
         private void eliminaListaToolStripMenuItem_Click(object sender, EventArgs e)
         {
             lw_outlet.Items.Clear();
-
+            WgatUti.Outlets.Clear();
         }
 
         public bool IsStrahlher()

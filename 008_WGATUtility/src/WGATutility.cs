@@ -44,6 +44,13 @@ namespace WGATUtility
             set { stream_thresholsd = value; }
         }
 
+        private double snap_dist = 1000;
+        public double Snap_dist
+        {
+            get { return snap_dist; }
+            set { snap_dist = value; }
+        }
+
         private bool findSubbasinsFromStreamNet = false;
         public bool FindSubbasinsFromStreamNet
         {
@@ -343,8 +350,8 @@ namespace WGATUtility
                             script.AppendLine("outletsFile = wd + \"outlets.shp\"");
                             script.AppendLine("streamsFile = wd + \"streams.dep\"");
                             script.AppendLine("outputFile = wd + \"outletsOK.shp\"");
-                            // The snap distance is fixed and ignores the stream threshold.
-                            script.AppendLine("snapDist = \"1000.0\"");
+                            // The snap distance is the one given in the form (tb_raggio).
+                            script.AppendLine("snapDist = \"" + snap_dist.ToString("0.0###", System.Globalization.CultureInfo.InvariantCulture) + "\"");
                             script.AppendLine("args = [outletsFile, streamsFile, outputFile, snapDist]");
                             script.AppendLine("pluginHost.runPlugin(\"JensonSnapPourPoints\", args, False)");
 
