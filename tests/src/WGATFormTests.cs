@@ -43,8 +43,9 @@ namespace Quatania.Tests
         }
 
         /// <summary>
-        /// cdstrahlerwgatOLD: the .jar path set in the settings is saved; the Strahler script with
-        /// basins is generated for an ASCII grid model; the .jar is launched; the results drawn by order.
+        /// cdstrahlerwgatOLD: the Strahler script with basins is generated for an ASCII grid model
+        /// (copied to the work folder); the results are drawn by order; the settings empty the work
+        /// folder and save the .jar path, which is then launched.
         /// </summary>
         [Fact]
         public void CdstrahlerwgatOLD_ScriptSettingsLaunchAndImport()
@@ -78,9 +79,11 @@ namespace Quatania.Tests
                 .On("Ordinamento di Strahler: rete e sottobacini", f => ToolButton(f, "toolStripButtonSettings"))
                 .On("Impostazioni", f =>
                 {
+                    Dialogs.Click(f, "b_delete_tempfiles");
                     Dialogs.Find<Label>(f, "l_wgatpath").Text = "/bin/true";
                     Dialogs.Click(f, "button1");
                 })
+                .On("CIVIL Design", f => f.Close())
                 .On("Ordinamento di Strahler: rete e sottobacini", f =>
                 {
                     Dialogs.Click(f, "b_wgat");
@@ -91,7 +94,8 @@ namespace Quatania.Tests
                 Assert.Equal(0, d.Pending);
             }
             Assert.Contains("<Wgat_path>/bin/true</Wgat_path>", File.ReadAllText(cd + "settings.xml"));
-            Assert.True(File.Exists(cd + "Watersheds/dtm.asc"));
+            Assert.Contains("inputFiles = wd + \"dtm.asc;\"", script);
+            Assert.Empty(Directory.GetFiles(cd + "Watersheds"));
             string[] plugins = script.Split('\n').Where(l => l.StartsWith("pluginHost.runPlugin")).Select(l => l.Split('"')[1]).ToArray();
             Assert.Equal(new[] { "ImportArcAsciiGrid", "FastBreachDepressions", "ExtractStreams", "StreamOrder", "StrahlerOrderBasins",
                 "RasterStreamsToVector", "RasterToVectorPolygons" }, plugins);

@@ -221,7 +221,6 @@ namespace WBTManager
             //
             // b_ok
             //
-            this.b_ok.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.b_ok.Name = "b_ok";
             this.b_ok.Size = new System.Drawing.Size(75, 23);
             this.b_ok.Text = "OK";
@@ -229,7 +228,6 @@ namespace WBTManager
             //
             // b_cancel
             //
-            this.b_cancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.b_cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.b_cancel.Name = "b_cancel";
             this.b_cancel.Size = new System.Drawing.Size(75, 23);

@@ -40,12 +40,19 @@ namespace WBTManager
             diz = _diz;
 
             bool net = calc == WBT_CALC.WATERSHED || calc == WBT_CALC.STRAHLER_ORDER;
-            p_dem.Visible = calc != WBT_CALC.TINGRIDDING;
-            p_threshold.Visible = net;
-            p_outlets.Visible = calc == WBT_CALC.WATERSHED;
-            p_import.Visible = net;
-            p_resolution.Visible = calc == WBT_CALC.TINGRIDDING;
-            p_output.Visible = !net;
+            List<Control> shown = new List<Control> { p_wbt };
+            if (calc != WBT_CALC.TINGRIDDING)
+                shown.Add(p_dem);
+            if (net)
+                shown.AddRange(new Control[] { p_threshold, p_import });
+            if (calc == WBT_CALC.WATERSHED)
+                shown.Add(p_outlets);
+            if (calc == WBT_CALC.TINGRIDDING)
+                shown.Add(p_resolution);
+            if (!net)
+                shown.Add(p_output);
+            foreach (Control p in flow.Controls)
+                p.Visible = shown.Contains(p);
             if (calc == WBT_CALC.STRAHLER_ORDER)
                 ck_basins.Text = "Importa l'ordinamento di Strahler (rete e bacini)";
             if (calc == WBT_CALC.TINGRIDDING)
@@ -57,9 +64,10 @@ namespace WBTManager
                 if (!(c is TextBox))
                     c.Text = diz.TrMsg(c.Text);
 
-            flow.PerformLayout();
-            b_ok.Location = new System.Drawing.Point(ClientSize.Width / 2 - 80, flow.Bottom + 8);
-            b_cancel.Location = new System.Drawing.Point(ClientSize.Width / 2 + 5, flow.Bottom + 8);
+            // the dialog is as tall as the rows it shows
+            int h = shown.Sum(p => p.Height + p.Margin.Vertical);
+            b_ok.Location = new System.Drawing.Point(ClientSize.Width / 2 - 80, flow.Top + h + 8);
+            b_cancel.Location = new System.Drawing.Point(ClientSize.Width / 2 + 5, flow.Top + h + 8);
             ClientSize = new System.Drawing.Size(ClientSize.Width, b_ok.Bottom + 8);
         }
 
@@ -186,7 +194,7 @@ namespace WBTManager
             Output = tb_output.Text.Trim();
             if (calc == WBT_CALC.SLOPE && Output == "")
                 Output = WBT.Wm.Folder + "slope" + Path.GetExtension(DemFiles[0]);
-            if (!p_import.Visible && Output == "")
+            if (calc != WBT_CALC.WATERSHED && calc != WBT_CALC.STRAHLER_ORDER && Output == "")
             {
                 Msg("Indicare il raster di uscita!");
                 return;
