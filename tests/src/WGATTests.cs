@@ -120,6 +120,61 @@ namespace Quatania.Tests
         }
 
         /// <summary>
+        /// cdbacwgat, analysis only: just Slope runs (degrees, Horn's method), nothing is drawn.
+        /// </summary>
+        [Fact]
+        public void Cdbacwgat_AnalysisOnly_WritesTheSlopeAndDrawsNothing()
+        {
+            Drawing dwg = Suite.Start();
+            string cd = CDProjectManager.Utils().GetCDPath();
+            using (Dialogs d = new Dialogs()
+                .On("Analisi Bacino - DEM", f =>
+                {
+                    Dialogs.Find<RadioButton>(f, "rb_no_perim").Checked = true;
+                    Dialogs.Click(f, "button2");
+                })
+                .On("Parametri WhiteboxTools", Params("tb_dem", Valley(cd)))
+                .On("CIVIL Design", f => f.Close()))
+            {
+                Host.Commands.Submit("cdbacwgat\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.Equal(new[] { "Slope" }, Tools(cd));
+            Assert.Empty(dwg.Entities);
+            // row 5, column 3 (hillside): dz/dx = 3/10, dz/dy = 2/10
+            string[] row = File.ReadAllLines(cd + "Watersheds/temp/slope.asc")[6 + 5].Split(' ');
+            Assert.Equal(System.Math.Atan(System.Math.Sqrt(0.09 + 0.04)) * 180 / System.Math.PI, double.Parse(row[3], CultureInfo.InvariantCulture), 9);
+        }
+
+        /// <summary>
+        /// An engine failure (a DEM it cannot read) stops the chain at that tool with its message,
+        /// and nothing is imported, not even the outputs left by an earlier run.
+        /// </summary>
+        [Fact]
+        public void Cdstrahlerwgat_EngineError_StopsTheChainAndImportsNothing()
+        {
+            Drawing dwg = Suite.Start();
+            string cd = CDProjectManager.Utils().GetCDPath();
+            using (Dialogs d = new Dialogs().On("Parametri WhiteboxTools", Params("tb_dem", Valley(cd), "tb_threshold", "3")))
+                Host.Commands.Submit("cdstrahlerwgat\n");
+            dwg = Suite.Start();
+            File.WriteAllText(cd + "bad.tif", "not a raster");
+            Environment.SetEnvironmentVariable("CD_PATH", cd);
+            bool shown = false;
+            using (Dialogs d = new Dialogs()
+                .On("Parametri WhiteboxTools", Params("tb_dem", cd + "bad.tif"))
+                .On("CIVIL Design", f => { shown = true; f.Close(); }))
+            {
+                Host.Commands.Submit("cdstrahlerwgat\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.True(shown);
+            Assert.Equal("BreachDepressions", Tools(cd).Last());
+            Assert.Empty(dwg.Entities);
+            Assert.Empty(Directory.GetFiles(cd + "Watersheds/temp", "*.shp"));
+        }
+
+        /// <summary>
         /// PointsToDem: picked points and a block (their Z on the plane z = 10 + x/2 + y/4) become a
         /// point shapefile, TIN gridding turns it into a DEM on that plane, the shapefile is removed.
         /// </summary>
