@@ -173,7 +173,7 @@ namespace CDPuntiMGD
                 }
                 else
                 {
-                    double quotaRounded = Math.Round(0, drawUtils.GetDecimali());
+                    double quotaRounded = Math.Round(0.0, drawUtils.GetDecimali());
                     tb_quota.Text = Convert.ToString(quotaRounded);
                 }
             }

@@ -23,6 +23,8 @@ namespace Quatania.CADInterfaceMgd
         int SetDato(CADDatoArrayMgd data);
         /// <summary>Xdata: lista aperta dal nome applicazione (1001).</summary>
         int SetXData(CADDatoArrayMgd xdata);
+        /// <summary>Cancella l'entità dal disegno; 1 = ok.</summary>
+        int Erase();
     }
 
     /// <summary>
@@ -115,6 +117,7 @@ namespace Quatania.CADInterfaceMgd
         int FindLayerNamesByNamePrefix(string prefix, CADDatoArrayMgd names, IDatabaseMgd db);
         int FindLayerByName(out ILayerIDMgd id, string name, IDatabaseMgd db = null);
         int FindTableRecordsByNamePrefix(CADDatoArrayMgd names, int table, string prefix, IDatabaseMgd db);
+        /// <summary>Nuovo record; per un blocco nuovo (10053) gli elementi 2 dei dati sono i tag delle definizioni di attributo.</summary>
         int AddTableRecord(out ITableRecordIDMgd id, int table, string name, CADDatoArrayMgd data, IDatabaseMgd db);
         int AddLayer(out ILayerIDMgd id, string name, CADDatoArrayMgd data, IDatabaseMgd db);
         int FindTableRecord(out ITableRecordIDMgd id, int table, string name, IDatabaseMgd db);

@@ -192,6 +192,16 @@ namespace Quatania.CADFactoryMgd
             dwg.OnModified(Entity);
             return 1;
         }
+
+        public int Erase()
+        {
+            if (!IsValid())
+                return 0;
+            Entity.Erased = true;
+            dwg.PickFirst.Remove(Entity);
+            dwg.OnModified(Entity);
+            return 1;
+        }
     }
 
     class PolylineID : EntityID, IPolylineIDMgd

@@ -104,7 +104,14 @@ namespace Quatania.CADFactoryMgd
             }
             BlockDef b = dwg.GetBlock(name);
             if (b == null)
+            {
                 dwg.Blocks.Add(b = new BlockDef { Name = name });
+                // items 2 of a new block: the tags of its attribute definitions
+                if (data != null)
+                    foreach (CADDatoArrayMgd.CADDato d in data)
+                        if (d.Codice == 2)
+                            b.AttDefs.Add(new CadHost.Attribute { Tag = d.GetStringa(), Value = "" });
+            }
             id = new BlockID(b);
             return 1;
         }

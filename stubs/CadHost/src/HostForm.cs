@@ -119,12 +119,17 @@ namespace CadHost
             waiting = true;
             typed = null;
             prompt.Text = ">";
+            // a prompt takes input even while a suite dialog (hidden for the pick) is modal
+            bool enabled = Enabled;
+            Enabled = true;
+            commandLine.Focus();
             while (typed == null && !closed)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(15);
             }
             waiting = false;
+            Enabled = enabled;
             prompt.Text = "Command:";
             string line = typed;
             typed = null;
