@@ -120,6 +120,7 @@ namespace ReportVolumiViewer
 
         public void bringUpUI()
         {
+            this.load();
             FormIntestazioni formIntestazioni = new FormIntestazioni();
             formIntestazioni.Manager = this;
             formIntestazioni.init();

@@ -31,6 +31,7 @@ namespace ReportVolumiViewer
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReportWindow));
 			this.toolStrip1 = new System.Windows.Forms.ToolStrip();
 			this.fileStripDropDownButton1 = new System.Windows.Forms.ToolStripDropDownButton();
+			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.salvaComputoInCSVToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.editStripDropDownButton = new System.Windows.Forms.ToolStripDropDownButton();
 			this.copiaSelezioneToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -67,12 +68,20 @@ namespace ReportVolumiViewer
 			// 
 			this.fileStripDropDownButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
 			this.fileStripDropDownButton1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+									this.toolStripMenuItem1,
 									this.salvaComputoInCSVToolStripMenuItem});
 			this.fileStripDropDownButton1.Image = ((System.Drawing.Image)(resources.GetObject("fileStripDropDownButton1.Image")));
 			this.fileStripDropDownButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.fileStripDropDownButton1.Name = "fileStripDropDownButton1";
 			this.fileStripDropDownButton1.Size = new System.Drawing.Size(38, 22);
 			this.fileStripDropDownButton1.Text = "File";
+			// 
+			// toolStripMenuItem1
+			// 
+			this.toolStripMenuItem1.Name = "toolStripMenuItem1";
+			this.toolStripMenuItem1.Size = new System.Drawing.Size(190, 22);
+			this.toolStripMenuItem1.Text = "Apri report";
+			this.toolStripMenuItem1.Click += new System.EventHandler(this.ToolStripMenuItem1Click);
 			// 
 			// salvaComputoInCSVToolStripMenuItem
 			// 
@@ -206,6 +215,7 @@ namespace ReportVolumiViewer
 		protected System.Windows.Forms.ToolStrip toolStrip1;
 		protected System.Windows.Forms.ToolStripButton toolStripButton4;
 		protected System.Windows.Forms.ToolStripDropDownButton fileStripDropDownButton1;
+		protected System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
 		protected System.Windows.Forms.ToolStripMenuItem salvaComputoInCSVToolStripMenuItem;
 		protected System.Windows.Forms.ToolStripDropDownButton editStripDropDownButton;
 		protected System.Windows.Forms.ToolStripMenuItem copiaSelezioneToolStripMenuItem;

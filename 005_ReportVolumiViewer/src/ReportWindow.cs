@@ -41,6 +41,7 @@ namespace ReportVolumiViewer
 				copiaTuttoToolStripMenuItem.Text = dizionario.TrMsg("Copia tutto");
 				editStripDropDownButton.Text = dizionario.TrMsg("Modifica");
 				intestazioniToolStripMenuItem.Text = dizionario.TrMsg("Intestazioni");
+				toolStripMenuItem1.Text = dizionario.TrMsg("Apri report");
 				salvaComputoInCSVToolStripMenuItem.Text = dizionario.TrMsg("Salva computo in CSV");					
 				selezionaTuttoToolStripMenuItem.Text = dizionario.TrMsg("Seleziona tutto");
 				toolStrip1.Text = dizionario.TrMsg("toolStrip1");
@@ -123,11 +124,15 @@ namespace ReportVolumiViewer
 			tableView.AllowNew = true;
 			
 			dataGridView1.AutoGenerateColumns = true;
+			// Mono's grid cannot size the columns while it binds them: they are sized once bound.
+			dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
 			dataGridView1.DataSource = tableView;			
+			dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCellsExceptHeader;
 		}
 		
 		public void fillFromRows(ArrayList rows) {
 			managerIntestazioni.load();
+			sections.Clear();
 			
 			this.rows = rows;
 			string[] splitter = {";"};
@@ -135,9 +140,11 @@ namespace ReportVolumiViewer
 			foreach(var a in rows) {
 				string line = a as string;
 				if (line!=null) {
-					string[] cells = line.Split(splitter, StringSplitOptions.None);
-					if(cells.Length>columnCount)
-						columnCount = cells.Length;
+					foreach(var x in expandIntestazioni(line).Split(new string[] {"\n"}, StringSplitOptions.RemoveEmptyEntries)) {
+						string[] cells = x.Split(splitter, StringSplitOptions.None);
+						if(cells.Length>columnCount)
+							columnCount = cells.Length;
+					}
 				}
 				
 			}
@@ -195,7 +202,10 @@ namespace ReportVolumiViewer
 				tableView.AllowNew = true;
 				
 				dataGridView1.AutoGenerateColumns = true;
+				// Mono's grid cannot size the columns while it binds them: they are sized once bound.
+				dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
 				dataGridView1.DataSource = tableView;
+				dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCellsExceptHeader;
 				
 				dataGridView1.AllowUserToResizeColumns = true;
 				dataGridView1.AllowUserToResizeRows = true;
@@ -270,7 +280,10 @@ namespace ReportVolumiViewer
 			tableView.AllowNew = true;
 			
 			dataGridView1.AutoGenerateColumns = true;
+			// Mono's grid cannot size the columns while it binds them: they are sized once bound.
+			dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
 			dataGridView1.DataSource = tableView;		
+			dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCellsExceptHeader;
 		}
 		
 		public void test0() {
@@ -281,7 +294,7 @@ namespace ReportVolumiViewer
 		
 		void ToolStripMenuItem1Click(object sender, EventArgs e)
 		{
-			
+			fillFromFile();
 		}
 		
 		void ToolStripButton4Click(object sender, EventArgs e)
