@@ -18,6 +18,7 @@ namespace Quatania.CdInizMgd
         {
             CDProjectManager.Inizializza();
             Application.BeginDoubleClick += Application_BeginDoubleClick;
+            AvviaReattorePalette();
         }
 
         public void Terminate()

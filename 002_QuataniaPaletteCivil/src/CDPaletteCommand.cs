@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -5,17 +6,11 @@ using System.Windows.Forms;
 using Autodesk.AutoCAD.Windows;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.ApplicationServices;
-using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Geometry;
-using Autodesk.AutoCAD.GraphicsSystem;
 
-using Quatania.Autocad;
 using Quatania.CDPalette;
 using Quatania.CADInterfaceMgd;
-using Quatania.Graph;
-using Quatania.Job;
 
 namespace Quatania.PaletteCivil
 {

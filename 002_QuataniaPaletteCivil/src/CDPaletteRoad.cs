@@ -218,7 +218,6 @@ namespace Quatania.PaletteCivil
 			
 			tv_commands.AfterSelect += new TreeViewEventHandler(Tv_commands_AfterSelect);
 			
-			lv_sez.MouseDown += new MouseEventHandler(Lv_sez_MouseDown);
 			cmsi_zoom.Click += new EventHandler(Cmsi_zoom_Click);
 			cmsi_zoomCartiglio.Click += new EventHandler(Cmsi_zoomCartiglio_Click);
 			cmsi_attivaSez.Click += new EventHandler(Cmsi_attivaSez_Click);
@@ -964,6 +963,7 @@ namespace Quatania.PaletteCivil
 					tscb_tracciati.SelectedIndex = indexPreZoom;
 					tv_commands.SelectedNode = tn_generale;
 					ZoomCurrentTr();
+					return;
 				}
 				
 				IGeneralUtilsMgd gu = CADFactory.GetGeneralUtils();
@@ -1113,6 +1113,44 @@ namespace Quatania.PaletteCivil
 				
 				gu.SendToExecute(cmd);
 			}
+		}
+
+		/// <summary>
+		/// Fills the list with the plan sections of the current alignment: LINE entities whose
+		/// CD-CIVIL_DESIGN-CD-PD xdata has item 1 = 200 and item 2 = the combo text; item 4 is the
+		/// name, item 3 the chainage, item 5 the base element. Rows are sorted by chainage.
+		/// </summary>
+		private void LoadSezioniPlanimetriche()
+		{
+			lv_sez.Items.Clear();
+			if (currentTr == null)
+				return;
+
+			IEntityUtilsMgd eu = CADFactory.GetEntityUtils();
+			CADDatoArrayMgd filter = new CADDatoArrayMgd();
+			filter.Add(1001, "CD-CIVIL_DESIGN-CD-PD");
+			filter.Add(5020, "LINE");
+
+			CADDatoArrayMgd hand = new CADDatoArrayMgd();
+			if (eu.SSGetEntity(hand, "_X", null, null, filter, 10000) <= 0)
+				return;
+
+			List<KeyValuePair<double, ListViewItem>> sezioni = new List<KeyValuePair<double, ListViewItem>>();
+			foreach (CADDatoArrayMgd.CADDato d in hand)
+			{
+				CADDatoArrayMgd buf = new CADDatoArrayMgd();
+				if (d.GetEntityID().GetXData("CD-CIVIL_DESIGN-CD-PD", buf) > 0 && buf.GetCount() > 5 &&
+					buf[1].GetIntero() == 200 && buf[2].GetStringa() == tscb_tracciati.Text)
+				{
+					double prog = buf[3].GetDouble();
+					ListViewItem item = new ListViewItem(buf[4].GetStringa(), 0);
+					item.SubItems.Add(prog.ToString("0.00"));
+					item.SubItems.Add(buf[5].GetStringa());
+					sezioni.Add(new KeyValuePair<double, ListViewItem>(prog, item));
+				}
+			}
+			foreach (KeyValuePair<double, ListViewItem> s in sezioni.OrderBy(s => s.Key))
+				lv_sez.Items.Add(s.Value);
 		}
 
 		private IEntityIDMgd FindSezPlanimetrica(string _nomeSez, string _nomeTrac)

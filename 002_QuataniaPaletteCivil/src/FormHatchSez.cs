@@ -130,6 +130,31 @@ namespace Quatania.PaletteCivil
             patterns.Add("TRIANG", Properties.Resources.triang);            
         }
 
+        /// <summary>
+        /// One row per article of the current style: code, article, pattern (combo of the known
+        /// patterns plus the style's own), preview, colour (cell BackColor), scale, angle.
+        /// </summary>
+        private void InitGrid()
+        {
+            dgv.Rows.Clear();
+            foreach (DataGridViewColumn c in dgv.Columns)
+                c.HeaderText = diz.TrMsg(c.HeaderText);
+            Column5.Items.Clear();
+            Column5.Items.AddRange(patterns.Keys.ToArray());
+            Column3.ValueType = typeof(double);
+            Column4.ValueType = typeof(double);
+            if (!hm.Hs.ContainsKey(curArt))
+                return;
+            foreach (HatchSez h in hm.Hs[curArt])
+            {
+                if (!Column5.Items.Contains(h.Pattern))
+                    Column5.Items.Add(h.Pattern);
+                Bitmap preview = patterns.ContainsKey(h.Pattern) ? patterns[h.Pattern] : null;
+                int r = dgv.Rows.Add(h.Code, h.Desc, h.Pattern, preview, "", h.Scale, h.Angle);
+                dgv[4, r].Style.BackColor = Color.FromArgb(h.R, h.G, h.B);
+            }
+        }
+
         private void SaveGrid()
         {
             //salvataggio
@@ -438,7 +463,7 @@ namespace Quatania.PaletteCivil
             CADDatoArrayMgd ssets = new CADDatoArrayMgd();
             CADDatoArrayMgd filter = new CADDatoArrayMgd();
             filter.Add(DatoEnum.FILTER_ENTITY, "HATCH");            
-            generalUtils.Prompt(diz.TrMsg("\nSelezionare i retini dei cartigli sezioni..."));
+            generalUtils.Prompt("\n" + diz.TrMsg("Selezionare i retini dei cartigli sezioni..."));
             if (entityUtils.SSGetEntity(ssets, null,null,null,filter) <= 0)
                 return 0;
             generalUtils.LockCurDoc(true);

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Windows.Forms.Layout;
-using Quatania.Foundation.Mix;
 
 namespace Quatania.PaletteCivil;
 

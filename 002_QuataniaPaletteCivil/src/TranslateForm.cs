@@ -16,7 +16,7 @@ namespace Quatania.PaletteCivil
       }
     }
 
-    public static void Translate(ContextMenuStrip cms, TranslationManager diz)
+    public static void Translate(ToolStrip cms, TranslationManager diz)
     {
       foreach (ToolStripItem c in cms.Items)
       {

@@ -14,17 +14,11 @@ namespace Quatania.PaletteCivil
             
             InitializeComponent();
             //spaziatura testo dai bordi
-            this.b_cdifc .Text = "\n" + this.b_cdifc.Text;
-            this.b_cdimpifc .Text = "\n" + this.b_cdimpifc.Text;
+            this.b_cdifc .Text = "\n" + diz.TrMsg(this.b_cdifc.Text);
+            this.b_cdimpifc .Text = "\n" + diz.TrMsg(this.b_cdimpifc.Text);
 
             this.b_cdimpifc.Click += new System.EventHandler(this.B_cdimpifc_Click);
             this.b_cdifc.Click += new System.EventHandler(this.B_cdifc_Click);
-
-            //translation
-            b_cdifc.Text = diz.TrMsg(b_cdifc.Text);
-            // TrMsg receives the texts with the leading newline already added, so its keys must
-            // include that newline.
-            b_cdimpifc.Text = diz.TrMsg(b_cdimpifc.Text);
 
             //pulsanti
             foreach (System.Windows.Forms.Control c in tbl_cmd.Controls) { if (c is Button) { ButtonHelper.Define(c as Button); } }

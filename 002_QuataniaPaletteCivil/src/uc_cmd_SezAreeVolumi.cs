@@ -42,6 +42,7 @@ namespace Quatania.PaletteCivil
             b_elsimid.Text = "\n" + diz.TrMsg(b_elsimid.Text);
             b_areasez.Text = "\n" + diz.TrMsg(b_areasez.Text);
             b_lineasez.Text = "\n" + diz.TrMsg(b_lineasez.Text);
+            b_retini.Text = diz.TrMsg(b_retini.Text);
 
             foreach (Control ctrl in tbl_cmd.Controls)
             {

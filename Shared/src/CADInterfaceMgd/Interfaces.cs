@@ -80,6 +80,8 @@ namespace Quatania.CADInterfaceMgd
         void Prompt(string text);
         /// <summary>Punto indicato dall'utente: &gt; 0 e ≠ 5000 = punto dato.</summary>
         int GetPoint(Point3DMgd basePt, string prompt, out Point3DMgd pt);
+        /// <summary>Valore reale indicato dall'utente: 1 = dato, 0 = risposta vuota, &lt; 0 = annullato.</summary>
+        int GetReal(string prompt, out double value);
         void Zoom(Point3DMgd p1, Point3DMgd p2, string mode);
         int ReadDbFromFile(out IDatabaseMgd db, string dwgPath);
         bool IsCDInizializzato();

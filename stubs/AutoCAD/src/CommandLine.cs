@@ -29,6 +29,9 @@ namespace CadHost
 
         public bool IsRunning { get { return running; } }
 
+        /// <summary>Name of the command that is running (as typed), null when none.</summary>
+        public string CurrentCommand { get; private set; }
+
         public void Register(string name, Action action)
         {
             commands[name] = action;
@@ -115,6 +118,7 @@ namespace CadHost
                 return;
             }
             running = true;
+            CurrentCommand = name;
             try
             {
                 action();
@@ -128,6 +132,7 @@ namespace CadHost
             finally
             {
                 running = false;
+                CurrentCommand = null;
             }
             CommandEnded?.Invoke(name);
         }

@@ -22,6 +22,12 @@ namespace Quatania.CADFactoryMgd
             return new TableUtils();
         }
 
+        /// <summary>Id of an entity of the current drawing (as the CAD's reactors hand it on).</summary>
+        public static IEntityIDMgd GetEntityID(Entity e)
+        {
+            return EntityID.Of(Host.Drawing, e);
+        }
+
         /// <summary>Drawing of the given side database, else the current one.</summary>
         internal static Drawing Dwg(IDatabaseMgd db = null)
         {

@@ -1,4 +1,5 @@
 // Stand-in binding (see CADFactory.cs): command line, prompts, view and suite state.
+using System.Globalization;
 using CadHost;
 using Quatania.CADInterfaceMgd;
 using Quatania.GenericDatoMgd;
@@ -31,6 +32,22 @@ namespace Quatania.CADFactoryMgd
             Pnt? p = Host.Commands.GetPoint(prompt);
             pt = p == null ? null : Conv.P(p.Value);
             return p == null ? 5000 : 1;
+        }
+
+        public int GetReal(string prompt, out double value)
+        {
+            value = 0;
+            while (true)
+            {
+                string line = Host.Commands.Prompt(prompt);
+                if (line == null)
+                    return -1;
+                if (line.Trim() == "")
+                    return 0;
+                if (double.TryParse(line.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                    return 1;
+                Host.Commands.Write("Requires a number.");
+            }
         }
 
         public void Zoom(Point3DMgd p1, Point3DMgd p2, string mode)
