@@ -5,6 +5,7 @@ namespace Quatania.CdinizMgd
     using Quatania.CartManager;
     using Quatania.CdInizMgd;
     using Quatania.CDPlSez;
+    using Quatania.PaletteCivil;
     using CdinizMgd.Properties;
     using System;
     using System.Windows.Forms;

@@ -2,6 +2,8 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Runtime;
 using Quatania.CADFactoryMgd;
 using Quatania.CADInterfaceMgd;
+using Quatania.CdinizMgd;
+using Quatania.PaletteCivil;
 using Quatania.ProjectManager;
 
 namespace Quatania.CdInizMgd
@@ -37,7 +39,8 @@ namespace Quatania.CdInizMgd
 
         /// <summary>
         /// Doppio clic su un'entità (la selezione implicita): cartiglio sezione CD-SE*,
-        /// cartiglio profilo CD-RR* o sezione planimetrica (LINE con xdata della suite, voce 1 = 200).
+        /// cartiglio profilo CD-RR*, sezione planimetrica (LINE con xdata della suite, voce 1 = 200)
+        /// o sezione del profilo (altro blocco con xdata della suite): il suo menu.
         /// </summary>
         void Application_BeginDoubleClick(object sender, BeginDoubleClickEventArgs e)
         {
@@ -45,12 +48,18 @@ namespace Quatania.CdInizMgd
             if (CADFactory.GetEntityUtils().SSGetEntity(sel, "_I", null, null, null) <= 0)
                 return;
             IEntityIDMgd id = sel[0].GetEntityID();
-            string tipo = TipoEntita(id);
-            if (tipo != "")
-                Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n" + tipo);
+            CdEntityMenu.TIPO_ENT tipo = TipoEntita(id);
+            if (tipo == CdEntityMenu.TIPO_ENT.NONE)
+                return;
+            TranslationManager diz = new TranslationManager();
+            diz.CreateDictionary();
+            CdEntityMenu menu = tipo == CdEntityMenu.TIPO_ENT.SEZ_PLAN
+                ? new CdEntityMenu(tipo, id, diz)
+                : new CdEntityMenu(tipo, (IBlockRefIDMgd)id, diz);
+            menu.ShowEntityMenu();
         }
 
-        static string TipoEntita(IEntityIDMgd id)
+        static CdEntityMenu.TIPO_ENT TipoEntita(IEntityIDMgd id)
         {
             CADDatoArrayMgd dati = new CADDatoArrayMgd();
             dati.Add(0);
@@ -58,14 +67,16 @@ namespace Quatania.CdInizMgd
             id.GetDato(dati);
             string nomeBlocco = dati[1].GetStringa().ToUpperInvariant();
             if (id is IBlockRefIDMgd && nomeBlocco.StartsWith("CD-SE"))
-                return "CDSE";
+                return CdEntityMenu.TIPO_ENT.CDSE;
             if (id is IBlockRefIDMgd && nomeBlocco.StartsWith("CD-RR"))
-                return "CDRR";
+                return CdEntityMenu.TIPO_ENT.CDRR;
 
             CADDatoArrayMgd xd = new CADDatoArrayMgd();
             if (dati[0].GetStringa() == "LINE" && id.GetXData(APP_PD, xd) > 0 && xd.GetCount() > 5 && xd[1].GetIntero() == 200)
-                return "SEZ_PLAN";
-            return "";
+                return CdEntityMenu.TIPO_ENT.SEZ_PLAN;
+            if (id is IBlockRefIDMgd && id.GetXData(APP_PD, xd) > 0)
+                return CdEntityMenu.TIPO_ENT.SEZ_PROF;
+            return CdEntityMenu.TIPO_ENT.NONE;
         }
     }
 }
