@@ -11,7 +11,6 @@ namespace CadHost
         readonly Dictionary<string, Action> commands = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
         readonly LinkedList<string> input = new LinkedList<string>();
         readonly List<string> sent = new List<string>();
-        bool running;
 
         public const string ESC = "\x1B";
 
@@ -27,7 +26,7 @@ namespace CadHost
         /// </summary>
         public Func<string> WaitInput;
 
-        public bool IsRunning { get { return running; } }
+        public bool IsRunning { get { return CurrentCommand != null; } }
 
         /// <summary>Name of the command that is running (as typed), null when none.</summary>
         public string CurrentCommand { get; private set; }
@@ -80,17 +79,17 @@ namespace CadHost
         public void Send(string text)
         {
             sent.AddRange(Lines(text));
-            if (!running)
+            if (!IsRunning)
                 Pump();
         }
 
         /// <summary>Runs queued lines as commands until the input is empty.</summary>
         public void Pump()
         {
-            if (running)
+            if (IsRunning)
                 return;
             TakeSent();
-            while (input.Count > 0 && !running)
+            while (input.Count > 0 && !IsRunning)
             {
                 string line = input.First.Value;
                 input.RemoveFirst();
@@ -117,7 +116,6 @@ namespace CadHost
                 Write("Unknown command \"" + name.ToUpperInvariant() + "\".  Press F1 for help.");
                 return;
             }
-            running = true;
             CurrentCommand = name;
             try
             {
@@ -131,7 +129,6 @@ namespace CadHost
             }
             finally
             {
-                running = false;
                 CurrentCommand = null;
             }
             CommandEnded?.Invoke(name);
