@@ -1,6 +1,6 @@
 using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
-using CadHost;
 using Quatania.CADFactoryMgd;
 using Quatania.PaletteCivil;
 
@@ -11,7 +11,7 @@ namespace Quatania.CdInizMgd
     /// </summary>
     public partial class CdInizApp
     {
-        static Drawing disegnoCollegato;
+        static Database disegnoCollegato;
 
         /// <summary>
         /// Toolbox strade: 0 = agganciata, completa (tracciati stradali ordinati per nome);
@@ -53,16 +53,22 @@ namespace Quatania.CdInizMgd
         static void CollegaDisegno(Document doc)
         {
             if (disegnoCollegato != null)
-                disegnoCollegato.Modified -= Disegno_Modified;
-            disegnoCollegato = doc?.Database.Drawing;
+            {
+                disegnoCollegato.ObjectAppended -= Disegno_Modified;
+                disegnoCollegato.ObjectModified -= Disegno_Modified;
+            }
+            disegnoCollegato = doc?.Database;
             if (disegnoCollegato != null)
-                disegnoCollegato.Modified += Disegno_Modified;
+            {
+                disegnoCollegato.ObjectAppended += Disegno_Modified;
+                disegnoCollegato.ObjectModified += Disegno_Modified;
+            }
         }
 
-        static void Disegno_Modified(Entity e)
+        static void Disegno_Modified(object sender, ObjectEventArgs e)
         {
-            string comando = (Host.Commands.CurrentCommand ?? "").ToUpperInvariant();
-            CDPaletteCommand.UpdateRoad(CADFactory.GetEntityID(e), 0, comando);
+            string comando = Application.DocumentManager.MdiActiveDocument.CommandInProgress.ToUpperInvariant();
+            CDPaletteCommand.UpdateRoad(CADFactory.GetEntityID(e.DBObject.ObjectId), 0, comando);
         }
     }
 }

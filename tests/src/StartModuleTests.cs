@@ -203,7 +203,7 @@ namespace Quatania.Tests
             Drawing dwg = Suite.Start(Dwg);
             dwg.Ambiente = "CD_SE";
             TranslationManager diz = new TranslationManager();
-            IEntityIDMgd line = CADFactoryMgd.CADFactory.GetEntityID(dwg.Find("C1"));
+            IEntityIDMgd line = CADFactoryMgd.CADFactory.GetEntityID(new Autodesk.AutoCAD.DatabaseServices.ObjectId(dwg.Find("C1")));
             CdEntityMenu menu = new CdEntityMenu(CdEntityMenu.TIPO_ENT.SEZ_PLAN, line, diz);
             menu.CME_AttivaPlanimetria_Click(null, EventArgs.Empty);
             Assert.Equal("CD_PX", dwg.Ambiente);

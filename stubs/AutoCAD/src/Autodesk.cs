@@ -28,15 +28,54 @@ namespace Autodesk.AutoCAD.Runtime
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
+    /// <summary>Id of an object of the drawing.</summary>
+    public struct ObjectId
+    {
+        public ObjectId(Entity entity)
+        {
+            Entity = entity;
+        }
+
+        /// <summary>The host's entity, for the CAD binding.</summary>
+        public Entity Entity { get; }
+    }
+
+    public class DBObject
+    {
+        internal DBObject(Entity entity)
+        {
+            ObjectId = new ObjectId(entity);
+        }
+
+        public ObjectId ObjectId { get; }
+    }
+
+    public class ObjectEventArgs : EventArgs
+    {
+        internal ObjectEventArgs(Entity entity)
+        {
+            DBObject = new DBObject(entity);
+        }
+
+        public DBObject DBObject { get; }
+    }
+
+    public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
+
     /// <summary>Database of a document: the host's in-memory drawing.</summary>
     public class Database
     {
         internal Database(Drawing drawing)
         {
             Drawing = drawing;
+            drawing.Appended += e => ObjectAppended?.Invoke(this, new ObjectEventArgs(e));
+            drawing.Modified += e => ObjectModified?.Invoke(this, new ObjectEventArgs(e));
         }
 
         public Drawing Drawing { get; }
+
+        public event ObjectEventHandler ObjectAppended;
+        public event ObjectEventHandler ObjectModified;
     }
 }
 
@@ -66,6 +105,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Database Database { get; }
         public Editor Editor { get; } = new Editor();
         public string Name { get { return Database.Drawing.FileName; } }
+
+        /// <summary>Name of the command that is running, "" when none.</summary>
+        public string CommandInProgress { get { return Host.Commands.CurrentCommand ?? ""; } }
 
         /// <summary>Queues text on the command line; it runs once the current command has ended.</summary>
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)

@@ -119,7 +119,10 @@ namespace CadHost
         /// <summary>Implied (pickfirst) selection.</summary>
         public List<Entity> PickFirst = new List<Entity>();
 
-        /// <summary>Raised after an entity is added or changed.</summary>
+        /// <summary>Raised after an entity is added.</summary>
+        public event Action<Entity> Appended;
+
+        /// <summary>Raised after an entity is changed.</summary>
         public event Action<Entity> Modified;
 
         public void OnModified(Entity e)
@@ -134,7 +137,7 @@ namespace CadHost
             Entities.Add(e);
             if (GetLayer(e.Layer) == null)
                 Layers.Add(new Layer { Name = e.Layer });
-            OnModified(e);
+            Appended?.Invoke(e);
             return e;
         }
 

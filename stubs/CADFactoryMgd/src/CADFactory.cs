@@ -1,5 +1,6 @@
 // Stand-in for the suite's binding to its CAD program (Quatania.CADFactoryMgd): the
 // Quatania.CADInterfaceMgd interfaces implemented over the host's in-memory drawing.
+using Autodesk.AutoCAD.DatabaseServices;
 using CadHost;
 using Quatania.CADInterfaceMgd;
 
@@ -23,9 +24,9 @@ namespace Quatania.CADFactoryMgd
         }
 
         /// <summary>Id of an entity of the current drawing (as the CAD's reactors hand it on).</summary>
-        public static IEntityIDMgd GetEntityID(Entity e)
+        public static IEntityIDMgd GetEntityID(ObjectId id)
         {
-            return EntityID.Of(Host.Drawing, e);
+            return EntityID.Of(Host.Drawing, id.Entity);
         }
 
         /// <summary>Drawing of the given side database, else the current one.</summary>
