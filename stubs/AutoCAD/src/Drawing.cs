@@ -156,16 +156,6 @@ namespace CadHost
             return Blocks.FirstOrDefault(b => string.Equals(b.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
-        /// <summary>Inserts a block: attributes take the definitions' default values.</summary>
-        public Entity Insert(BlockDef block, Pnt at, string layer = "0")
-        {
-            Entity e = new Entity { Type = "INSERT", BlockName = block.Name, Layer = layer };
-            e.Points.Add(at);
-            foreach (Attribute a in block.AttDefs)
-                e.Attributes.Add(new Attribute { Tag = a.Tag, Value = a.Value });
-            return Add(e);
-        }
-
         /// <summary>Bounding box of the entity; an INSERT adds its block's geometry at the insertion point.</summary>
         public bool Extents(Entity e, out Pnt min, out Pnt max)
         {

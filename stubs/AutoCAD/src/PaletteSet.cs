@@ -1,38 +1,13 @@
 // Stand-in for the CAD program's palette set (Autodesk.AutoCAD.Windows.PaletteSet): a tool
-// window holding one tab per palette control; showing or hiding it raises StateChanged.
+// window holding one tab per palette control.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Autodesk.AutoCAD.Windows
 {
-    public enum StateEventIndex
-    {
-        Show,
-        Hide,
-    }
-
     public class PaletteSetStateEventArgs : EventArgs
     {
-        public PaletteSetStateEventArgs(StateEventIndex newState)
-        {
-            NewState = newState;
-        }
-
-        public StateEventIndex NewState { get; }
-    }
-
-    public delegate void PaletteSetStateEventHandler(object sender, PaletteSetStateEventArgs e);
-
-    /// <summary>One palette of a set.</summary>
-    public class Palette
-    {
-        internal Palette(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; }
     }
 
     public class PaletteSet : Form
@@ -48,7 +23,6 @@ namespace Autodesk.AutoCAD.Windows
             StartPosition = FormStartPosition.Manual;
             Location = new Point(930, 0);
             Controls.Add(tabs);
-            VisibleChanged += (s, e) => StateChanged?.Invoke(this, new PaletteSetStateEventArgs(Visible ? StateEventIndex.Show : StateEventIndex.Hide));
             // closing the window hides the set, as the CAD program does
             FormClosing += (s, e) =>
             {
@@ -60,15 +34,8 @@ namespace Autodesk.AutoCAD.Windows
             };
         }
 
-        public event PaletteSetStateEventHandler StateChanged;
-
-        public int Count
-        {
-            get { return tabs.TabPages.Count; }
-        }
-
         /// <summary>Adds a palette (the control fills its tab); the window grows to fit it.</summary>
-        public Palette Add(string name, Control control)
+        public void Add(string name, Control control)
         {
             Size need = new Size(control.Width + 8, control.Height + 26);
             TabPage page = new TabPage(name);
@@ -76,7 +43,6 @@ namespace Autodesk.AutoCAD.Windows
             page.Controls.Add(control);
             tabs.TabPages.Add(page);
             ClientSize = new Size(Math.Max(ClientSize.Width, need.Width), Math.Max(ClientSize.Height, need.Height));
-            return new Palette(name);
         }
 
         public void Activate(int index)
@@ -87,11 +53,6 @@ namespace Autodesk.AutoCAD.Windows
         public void Remove(int index)
         {
             tabs.TabPages.RemoveAt(index);
-        }
-
-        public Palette this[int index]
-        {
-            get { return new Palette(tabs.TabPages[index].Text); }
         }
     }
 }
