@@ -55,8 +55,6 @@ namespace CDPuntiMGD
             FormPntsost form = new FormPntsost();
             form.DrawUtils = drawUtils;
             form.InizializzaDati();
-            // Mono chiude la finestra (e la convalida) appena il pulsante imposta DialogResult,
-            // prima del suo Click: l'inserimento singolo va impostato prima
             if (form.ShowDialog() != DialogResult.OK)
                 return;
             int n = drawUtils.SostituisciPunti();

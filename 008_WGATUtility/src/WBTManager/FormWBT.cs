@@ -129,7 +129,7 @@ namespace WBTManager
             filter.Add(5020, "INSERT");
             filter.Add(-4, "or>");
             CADDatoArrayMgd sel = new CADDatoArrayMgd();
-            CADFactory.GetGeneralUtils().Prompt(diz.TrMsg("\nSelezionare punti/blocchi delle sezioni di chiusura..."));
+            CADFactory.GetGeneralUtils().Prompt("\n" + diz.TrMsg("Selezionare punti/blocchi delle sezioni di chiusura..."));
             if (CADFactory.GetEntityUtils().SSGetEntity(sel, null, null, null, filter, 10003) > 0)
             {
                 picked.Clear();
