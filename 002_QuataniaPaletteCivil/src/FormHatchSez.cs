@@ -75,7 +75,7 @@ namespace Quatania.PaletteCivil
             if (e.ColumnIndex>=5)
             {
                 double x;
-                if (!double.TryParse(e.FormattedValue as string, out x))
+                if (!double.TryParse(Convert.ToString(e.FormattedValue), out x))
                     e.Cancel = true;
             }
         }

@@ -292,6 +292,7 @@ namespace Quatania.Tests
             Control page = Node(road, "areevol");
 
             List<string> stlt = null;
+            List<bool> refused = new List<bool>();
             Host.Commands.WaitInput = () => "H1 H2";
             try
             {
@@ -303,8 +304,14 @@ namespace Quatania.Tests
                     stlt = dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[2].Value + " " + r.Cells[5].Value).ToList();
                     cb.SelectedItem = "stradale";
                     dgv[2, 1].Value = "ANSI31";
-                    dgv[5, 1].Value = 0.5;
-                    dgv[6, 1].Value = 90.0;
+                    // scale and angle are typed in the cell: a number is taken, other text keeps the user in the cell
+                    foreach (string[] t in new[] { new[] { "5", "abc" }, new[] { "5", "0.5" }, new[] { "6", "90" } })
+                    {
+                        dgv.CurrentCell = dgv[int.Parse(t[0]), 1];
+                        dgv.BeginEdit(true);
+                        dgv.EditingControl.Text = t[1];
+                        refused.Add(!dgv.EndEdit());
+                    }
                     Dialogs.Click(f, "b_ok");
                 }))
                 {
@@ -317,6 +324,7 @@ namespace Quatania.Tests
                 Host.Commands.WaitInput = null;
             }
             Assert.Equal(new[] { "A HEX 2", "N DOTS 1" }, stlt);
+            Assert.Equal(new[] { true, false, false }, refused);
             Assert.Equal(new[] { "A;Rilevato;GRAVEL;0.1;0;127;0;3", "B;Scotico;ANSI31;0.5;90;255;0;0", "C;Pavimento;SOLID;1;0;153;153;153" },
                 File.ReadAllLines(items + "stradale.htc"));
             Entity h2 = dwg.Find("H2");
