@@ -330,9 +330,9 @@ namespace CDPuntiMGD
             if (dialogo.ShowDialog() == DialogResult.OK)
             {
                 cb_piani.Items.Add( dialogo.NomePianoQuotato );
-                cb_piani.SelectedItem = dialogo.NomePianoQuotato;
                 drawUtils.ElencoPianiQuotati.Add(dialogo.NomePianoQuotato);
                 drawUtils.LastPointPianiQuotati.Add(0);
+                cb_piani.SelectedItem = dialogo.NomePianoQuotato;
             }
         }
 
@@ -363,6 +363,7 @@ namespace CDPuntiMGD
             isInserimentoSingolo = false;
             if( impostaDatiDaForm() == 0 )
             {
+                isInserimentoSingolo = true;
                 return;
             }
             DialogResult = DialogResult.OK;
@@ -370,8 +371,8 @@ namespace CDPuntiMGD
         }
 
         /// <summary>
-        /// This Click handler runs before the DialogResult-driven close, so the single-insertion
-        /// flag is set when FormClosing validates.
+        /// Under Mono the DialogResult-driven close is validated before this handler runs, so the
+        /// flag is already true then (b_OKcontinuo_Click puts it back when its check fails).
         /// </summary>
         private void b_OKsingolo_Click(object sender, EventArgs e)
         {

@@ -97,32 +97,26 @@ namespace Quatania.Tests
         {
             Drawing dwg = Suite.Start(Piani);
             bool aperto = false;
+            int punti = 0;
             using (Dialogs d = new Dialogs().On("Inserisci punto/i", f =>
                 {
                     Testo(f, "tb_nome", "P41");
                     Dialogs.Click(f, "b_OKcontinuo");
                     aperto = f.Visible;
-                    Dialogs.Click(f, "b_annulla");
-                }).On("Attenzione!", f => f.Close()))
-            {
-                Host.Commands.Submit("INSPNT2\n");
-                Assert.Equal(0, d.Pending);
-            }
-            Assert.True(aperto);
-            Assert.Equal(3, Punti(dwg, "RILIEVO").Length + Punti(dwg, "STRADA").Length);
-
-            using (Dialogs d = new Dialogs().On("Inserisci punto/i", f =>
-                {
+                    punti = Punti(dwg, "RILIEVO").Length + Punti(dwg, "STRADA").Length;
+                    // the refused run leaves the single insertion of the same name possible
                     Dialogs.Find<ComboBox>(f, "cb_piani").SelectedItem = "RILIEVO";
                     Testo(f, "tb_prefisso", "");
                     Testo(f, "tb_suffisso", "");
                     Testo(f, "tb_nome", "P41");
                     Dialogs.Click(f, "b_OKsingolo");
-                }))
+                }).On("Attenzione!", f => f.Close()))
             {
                 Host.Commands.Submit("INSPNT2\n7,8,9.5\n");
                 Assert.Equal(0, d.Pending);
             }
+            Assert.True(aperto);
+            Assert.Equal(3, punti);
             Entity p = Punti(dwg, "RILIEVO").Last();
             Assert.Equal("P41", Att(p, "NOME"));
             Assert.Equal(9.5, p.Points[0].Z);
@@ -226,11 +220,13 @@ namespace Quatania.Tests
         {
             Suite.Start(Piani);
             object scelto = null;
+            string nome = null;
             DrawUtlity du = null;
             using (Dialogs d = new Dialogs().On("Inserisci punto/i", f =>
                 {
                     Dialogs.Click(f, "b_nuovo");
                     scelto = Dialogs.Find<ComboBox>(f, "cb_piani").SelectedItem;
+                    nome = Dialogs.Find<TextBox>(f, "tb_nome").Text;
                     du = ((FormInspnt)f).DrawUtils;
                     Dialogs.Click(f, "b_annulla");
                 })
@@ -244,6 +240,7 @@ namespace Quatania.Tests
                 Assert.Equal(0, d.Pending);
             }
             Assert.Equal("NUOVO", scelto);
+            Assert.Equal("1", nome);
             Assert.Equal(new[] { "RILIEVO", "STRADA", "NUOVO" }, du.ElencoPianiQuotati);
             Assert.Equal(new[] { 12, 40, 0 }, du.LastPointPianiQuotati);
         }
