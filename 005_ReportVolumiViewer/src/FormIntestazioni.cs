@@ -9,7 +9,6 @@ namespace ReportVolumiViewer
     public partial class FormIntestazioni : Form
     {
         protected ManagerIntestazioni manager;
-        bool edited = false;
         public ManagerIntestazioni Manager
         {
             set { manager = value; }
@@ -22,29 +21,20 @@ namespace ReportVolumiViewer
         /// </summary>
         public void init()
         {
-            DataTable table = new DataTable();
-
-            DataColumn column1 = new DataColumn("Codice Intestazione");
-            DataColumn column2 = new DataColumn("Intestazione CSV");
-            table.Columns.Add(column1);
-            table.Columns.Add(column2);
+            // The grid is filled unbound: under Mono a grid bound to a DataView ends the program
+            // when the user adds a row.
+            dataGridView1.Rows.Clear();
+            if (dataGridView1.ColumnCount == 0)
+            {
+                dataGridView1.Columns.Add("column1", "Codice Intestazione");
+                dataGridView1.Columns.Add("column2", "Intestazione CSV");
+            }
 
             foreach (String key in this.manager.Properties.Keys)
             {
-                DataRow row = table.NewRow();
-                object[] array = { key, manager.Properties[key] };
-                row.ItemArray = array;
-
-                table.Rows.Add(row);
+                dataGridView1.Rows.Add(key, manager.Properties[key]);
             }
 
-            DataView view = new DataView(table);
-            view.AllowDelete = true;
-            view.AllowEdit = true;
-            view.AllowNew = true;
-
-            dataGridView1.AutoGenerateColumns = true;
-            this.dataGridView1.DataSource = view;
             this.dataGridView1.AllowUserToResizeColumns = true;
             this.dataGridView1.AllowUserToResizeRows = true;
         }
@@ -56,21 +46,12 @@ namespace ReportVolumiViewer
 
 
         /// <summary>
-        /// Only the first edit enables the buttons. Later edits find the flag already set and
-        /// change nothing.
+        /// Every edit enables the buttons, also after a save or a cancel.
         /// </summary>
         private void dataGridView1_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            if (this.edited == true)
-            {
-                return;
-            }
-            else
-            {
-                this.edited = true;
-                this.buttonConfirm.Enabled = true;
-                this.buttonCancel.Enabled = true;
-            }
+            this.buttonConfirm.Enabled = true;
+            this.buttonCancel.Enabled = true;
         }
 
         private void buttonConfirm_Click(object sender, EventArgs e)
@@ -84,17 +65,12 @@ namespace ReportVolumiViewer
             {
                 Dictionary<String, String> dict = new Dictionary<string, string>();
 
-                DataTable table = (dataGridView1.DataSource as DataView).Table;
-                // Committing first drops rows the user deleted. Reading ItemArray on a row still
-                // marked deleted would throw.
-                table.AcceptChanges();
-
-                foreach (DataRow row in table.Rows)
+                foreach (DataGridViewRow row in dataGridView1.Rows)
                 {
-                    // Empty cells hold DBNull, which "as string" turns into null. Those rows are
-                    // skipped, and if a key repeats, the last row wins.
-                    string key = row.ItemArray[0] as string;
-                    string value = row.ItemArray[1] as string;
+                    // Empty cells hold null or DBNull, which "as string" turns into null. Those
+                    // rows (the new row too) are skipped, and if a key repeats, the last row wins.
+                    string key = row.Cells[0].Value as string;
+                    string value = row.Cells[1].Value as string;
                     if (key != null && value != null)
                     {
                         dict[key] = value;

@@ -86,8 +86,8 @@ namespace Quatania.Tests
 
         /// <summary>
         /// The program shows the viewer; Opzioni → Intestazioni shows the header table of the CD folder:
-        /// Annulla drops an edit, Salva writes one, Ripristina shows the factory values without
-        /// writing them; the next view expands with the saved table.
+        /// Annulla drops an edit, Salva writes one and then a new key, Ripristina shows the factory
+        /// values without writing them; the next view expands with the saved table.
         /// </summary>
         [Fact]
         public void Program_ShowsTheViewer_TheHeaderEditorSavesCancelsAndRestores()
@@ -108,6 +108,10 @@ namespace Quatania.Tests
                         Dialogs.Click(f, "buttonCancel");
                         annullato = Colonna(g, 1);
                         Modifica(g, 0, 1, "Sezione;Km<acapo>;;m");
+                        Dialogs.Click(f, "buttonConfirm");
+                        // a second change after the save: a new key typed into the new row
+                        Modifica(g, g.NewRowIndex, 0, "NUOVA");
+                        Modifica(g, g.NewRowIndex - 1, 1, "X;Y");
                         Dialogs.Click(f, "buttonConfirm");
                         salvato = File.ReadAllLines(file);
                         Dialogs.Click(f, "buttonFactoryPresets");
@@ -135,7 +139,7 @@ namespace Quatania.Tests
             Assert.Equal(fabbrica.Select(l => l.Split('=')[0]), chiavi);
             Assert.Equal(fabbrica.Select(l => l.Substring(l.IndexOf('=') + 1)), annullato);
             Assert.Equal(chiavi[0] + "=Sezione;Km<acapo>;;m", salvato[0]);
-            Assert.Equal(fabbrica.Skip(1), salvato.Skip(1));
+            Assert.Equal(fabbrica.Skip(1).Concat(new[] { "NUOVA=X;Y" }), salvato.Skip(1));
             Assert.Equal(fabbrica.Select(l => l.Substring(l.IndexOf('=') + 1)), predefiniti);
             Assert.Equal(salvato, dopo);
             Assert.Equal(new object[] { "Sezione", "Km", "m" }, vista);
