@@ -56,11 +56,17 @@ namespace Quatania.ge_exp {
             StringBuilder codice = new StringBuilder("", 50);
             StringBuilder descrizione = new StringBuilder("", 500);
             StringBuilder cod_proj = new StringBuilder("", 50);
+            // the dialog fills the geoid buffers below in place: Annulla puts the previous choice back
+            string[] geoide = { _originGeoidDesc.ToString(), _originGeoidCode.ToString(), _originGeoidGridfullpath.ToString() };
 
             using (SelSystem sel = new SelSystem(codice, descrizione, cod_proj, rm, (altitudeModeEnum)Properties.Settings.Default.altmode)) {
                 DialogResult res = sel.ShowDialog();
-                if (res != DialogResult.OK)
+                if (res != DialogResult.OK) {
+                    _originGeoidDesc.Clear().Append(geoide[0]);
+                    _originGeoidCode.Clear().Append(geoide[1]);
+                    _originGeoidGridfullpath.Clear().Append(geoide[2]);
                     return res;
+                }
                 _originCartSystCode = sel.Codice.ToString();
                 _originCartSystDesc = sel.CartSystDesc.ToString();
                 _originGeoidDesc = sel.OriginGeoidDesc;

@@ -9,8 +9,9 @@ namespace Quatania.Tests
     public class GeExpTests
     {
         /// <summary>
-        /// cdge from the host: "..." fills the origin system from the chooser, OK keeps the
-        /// choice and the altitude mode, and the next cdge shows them again.
+        /// cdge from the host: "..." fills the origin system and the elevation model from the
+        /// choosers, OK keeps the choice and the altitude mode, and the next cdge shows them again;
+        /// Annulla keeps the previous choice.
         /// </summary>
         [Fact]
         public void Cdge_ChoiceIsKeptForTheNextCall()
@@ -24,6 +25,8 @@ namespace Quatania.Tests
                     Dialogs.Find<ListBox>(f, "lista").SelectedIndex = 2;
                     Dialogs.Click(f, "ok");
                 })
+                .On("Sistema di origine", f => Dialogs.Click(f, "button_geoid"))
+                .On("Modello delle quote", f => Quote(f, 3))
                 .On("Sistema di origine", f =>
                 {
                     shown = Dialogs.Find<TextBox>(f, "textBox_cart_origin").Text;
@@ -42,14 +45,25 @@ namespace Quatania.Tests
                 {
                     shown = Dialogs.Find<TextBox>(f, "textBox_cart_origin").Text;
                     mode2d3d = Dialogs.Find<RadioButton>(f, "radioBut_2d3d").Checked;
-                    Dialogs.Click(f, "button_cancel");
-                }))
+                    Dialogs.Click(f, "button_geoid");
+                })
+                .On("Modello delle quote", f => Quote(f, 1))
+                .On("Sistema di origine", f => Dialogs.Click(f, "button_cancel")))
             {
                 Host.Commands.Submit("cdge\n");
                 Assert.Equal(0, d.Pending);
             }
             Assert.Equal("Monte Mario / Italy zone 2", shown);
             Assert.True(mode2d3d);
+            // the elevation model chosen before Annulla is dropped
+            Assert.Equal("ITALGEO2005", Main._originGeoidCode.ToString());
+        }
+
+        /// <summary>The elevation model chooser: pick a row, OK.</summary>
+        static void Quote(Form f, int riga)
+        {
+            Dialogs.Find<ListBox>(f, "lista").SelectedIndex = riga;
+            Dialogs.Click(f, "ok");
         }
     }
 }
