@@ -88,13 +88,13 @@ namespace Quatania.Tests
             Assert.Equal(1, tr.getDato(d) & 1);
             Assert.Equal(1150.0, d.reale, 6);
 
-            // chainage 1120 lies 20 m along the second (northward) segment
+            // chainage 1120 lies 20 m along the second (northward) segment: its tangent is at 90° from x
             Point3DMgd c = new Point3DMgd();
             double az = -1, r = -1;
             Assert.Equal(1, tr.getDatiAProg(1120, c, ref az, null, ref r));
             Assert.Equal(100, c.x, 6);
             Assert.Equal(20, c.y, 6);
-            Assert.Equal(0, az, 6);
+            Assert.Equal(Math.PI / 2, az, 6);
             Assert.Equal(0, tr.getDatiAProg(999, c, ref az, null, ref r));
 
             // a polyline without the alignment's data is no alignment

@@ -118,8 +118,8 @@ namespace Quatania.CDEngineeringMix.Tracciato
         }
 
         /// <summary>
-        /// Punto dell'asse alla progressiva, azimut (radianti, da nord in senso orario) e raggio
-        /// (0 in rettifilo).
+        /// Punto dell'asse alla progressiva, azimut (angolo della tangente in radianti, dall'asse x
+        /// in senso antiorario) e raggio (0 in rettifilo).
         /// </summary>
         public int getDatiAProg(double prog, Point3DMgd centro, ref double azimut, Point3DMgd ptRif, ref double raggio)
         {
@@ -147,7 +147,7 @@ namespace Quatania.CDEngineeringMix.Tracciato
                         ptRif.y = centro.y;
                         ptRif.z = centro.z;
                     }
-                    azimut = Math.Atan2(dx, dy);
+                    azimut = Math.Atan2(dy, dx);
                     raggio = 0;
                     return 1;
                 }
