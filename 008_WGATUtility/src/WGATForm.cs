@@ -535,7 +535,7 @@ namespace WGATUtility
             double raggio = 0;
             if (!double.TryParse(tb_raggio.Text, out raggio))
             {
-                MessageBox.Show("Valore del raggio non valido!", "CIVIL Design");
+                MessageBox.Show("Valore del raggio non valido!", Text);
                 return;
             }
             WgatUti.Snap_dist = raggio;

@@ -134,7 +134,7 @@ namespace Quatania.Tests
                     Dialogs.Click(f, "button2");
                 })
                 .On("Parametri WhiteboxTools", Params("tb_dem", Valley(cd)))
-                .On("CIVIL Design", f => f.Close()))
+                .On("WhiteboxTools", f => f.Close()))
             {
                 Host.Commands.Submit("cdbacwgat\n");
                 Assert.Equal(0, d.Pending);
@@ -163,7 +163,7 @@ namespace Quatania.Tests
             bool shown = false;
             using (Dialogs d = new Dialogs()
                 .On("Parametri WhiteboxTools", Params("tb_dem", cd + "bad.tif"))
-                .On("CIVIL Design", f => { shown = true; f.Close(); }))
+                .On("WhiteboxTools", f => { shown = true; f.Close(); }))
             {
                 Host.Commands.Submit("cdstrahlerwgat\n");
                 Assert.Equal(0, d.Pending);
@@ -194,7 +194,7 @@ namespace Quatania.Tests
             string dem = cd + "dem.asc";
             using (Dialogs d = new Dialogs()
                 .On("Parametri WhiteboxTools", Params("tb_resolution", "10", "tb_output", dem))
-                .On("CIVIL Design", f => f.Close()))
+                .On("WhiteboxTools", f => f.Close()))
             {
                 Host.Commands.Submit("PointsToDem\nA1 A2 A3 A4 A5 A6\n");
                 Assert.Equal(0, d.Pending);

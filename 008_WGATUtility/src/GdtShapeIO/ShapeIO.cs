@@ -52,7 +52,7 @@ namespace GdtShapeIO
             }
             if (pts.Count == 0)
             {
-                MessageBox.Show(diz.TrMsg("Nessun punto da esportare!"), "CIVIL Design");
+                MessageBox.Show(diz.TrMsg("Nessun punto da esportare!"), diz.TrMsg("Esportazione shapefile"));
                 return 0;
             }
 
@@ -71,7 +71,7 @@ namespace GdtShapeIO
             }
             catch (Exception ex)
             {
-                MessageBox.Show(diz.TrMsg("Impossibile scrivere lo shapefile") + " " + Shp_filename + ":\n" + ex.Message, "CIVIL Design");
+                MessageBox.Show(diz.TrMsg("Impossibile scrivere lo shapefile") + " " + Shp_filename + ":\n" + ex.Message, diz.TrMsg("Esportazione shapefile"));
                 return 0;
             }
         }

@@ -73,7 +73,7 @@ namespace WBTManager
 
         private void Msg(string text)
         {
-            MessageBox.Show(diz.TrMsg(text), "CIVIL Design");
+            MessageBox.Show(diz.TrMsg(text), Text);
         }
 
         /// <summary>Numero nella cultura corrente o con il punto decimale.</summary>

@@ -140,13 +140,13 @@ namespace WBTManager
             }
             if (error != null)
             {
-                MessageBox.Show(diz.TrMsg("Errore di WhiteboxTools") + " (" + tool + "):\n" + error, "CIVIL Design");
+                MessageBox.Show(diz.TrMsg("Errore di WhiteboxTools") + " (" + tool + "):\n" + error, "WhiteboxTools");
                 return false;
             }
 
             if (calc == WBT_CALC.SLOPE || calc == WBT_CALC.TINGRIDDING)
             {
-                MessageBox.Show(diz.TrMsg("Elaborazione completata:") + "\n" + form.Output, "CIVIL Design");
+                MessageBox.Show(diz.TrMsg("Elaborazione completata:") + "\n" + form.Output, "WhiteboxTools");
                 return true;
             }
             ImportStreams = form.ImportStreams && File.Exists(Wm.StreamShp);
