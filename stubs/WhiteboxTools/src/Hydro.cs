@@ -9,8 +9,7 @@ namespace WhiteboxToolsStandIn
     {
         /// <summary>
         /// Depressions removed by a priority flood from the edges: each cell is raised to a hair
-        /// above the lowest way out, so that every cell has a downslope path (used for both
-        /// BreachDepressions and FillDepressions).
+        /// above the lowest way out, so that every cell has a downslope path (BreachDepressions).
         /// </summary>
         public static Grid Fill(Grid dem)
         {
@@ -129,9 +128,9 @@ namespace WhiteboxToolsStandIn
         }
 
         /// <summary>Strahler order of each stream cell: a head is 1; two inflows of the highest order m give m + 1.</summary>
-        public static Grid Strahler(Grid pntr, Grid streams, double background)
+        public static Grid Strahler(Grid pntr, Grid streams)
         {
-            Grid o = streams.Like(background);
+            Grid o = streams.Like(streams.NoData);
             int[] max = new int[o.N], count = new int[o.N];
             foreach (int i in Order(pntr, i => IsStream(streams, i)))
             {
@@ -221,8 +220,8 @@ namespace WhiteboxToolsStandIn
             return o;
         }
 
-        /// <summary>Slope in degrees (or percent) by Horn's 3x3 method; missing neighbours take the centre value.</summary>
-        public static Grid Slope(Grid dem, double zfactor, bool percent)
+        /// <summary>Slope in degrees by Horn's 3x3 method; missing neighbours take the centre value.</summary>
+        public static Grid Slope(Grid dem)
         {
             Grid o = dem.Like(dem.NoData);
             for (int i = 0; i < dem.N; i++)
@@ -233,13 +232,13 @@ namespace WhiteboxToolsStandIn
                 for (int k = 0; k < 8; k++)
                 {
                     int n = dem.Nb(i, k);
-                    z[k] = (dem.Valid(n) ? dem.V[n] : dem.V[i]) * zfactor;
+                    z[k] = dem.Valid(n) ? dem.V[n] : dem.V[i];
                 }
                 // z: 0 NE, 1 E, 2 SE, 3 S, 4 SW, 5 W, 6 NW, 7 N
                 double dzdx = ((z[0] + 2 * z[1] + z[2]) - (z[6] + 2 * z[5] + z[4])) / (8 * dem.Cell);
                 double dzdy = ((z[6] + 2 * z[7] + z[0]) - (z[4] + 2 * z[3] + z[2])) / (8 * dem.Cell);
                 double g = Math.Sqrt(dzdx * dzdx + dzdy * dzdy);
-                o.V[i] = percent ? g * 100 : Math.Atan(g) * 180 / Math.PI;
+                o.V[i] = Math.Atan(g) * 180 / Math.PI;
             }
             return o;
         }

@@ -19,7 +19,7 @@ namespace WhiteboxToolsStandIn
         static readonly Dictionary<string, string> opt = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, string> alias = new Dictionary<string, string>
         {
-            { "r", "run" }, { "i", "input" }, { "o", "output" }, { "dem", "input" }, { "d8_pntr", "pntr" }, { "flow_accum", "input" }
+            { "i", "input" }, { "o", "output" }, { "dem", "input" }, { "d8_pntr", "pntr" }, { "flow_accum", "input" }
         };
 
         static int Main(string[] args)
@@ -74,7 +74,6 @@ namespace WhiteboxToolsStandIn
         {
             Func<string, Grid> In = k => Grid.Read(File_(k, wd));
             string output = File_("output", wd);
-            double bg = Get("zero_background", "false") == "true" ? 0 : double.NaN;
             switch (tool.ToLowerInvariant())
             {
                 case "mosaic":
@@ -82,43 +81,33 @@ namespace WhiteboxToolsStandIn
                         .Select(f => Grid.Read(Path.Combine(wd, Fix(f.Trim())))).ToList()).Write(output);
                     break;
                 case "breachdepressions":
-                case "filldepressions":
                     Hydro.Fill(In("input")).Write(output);
                     break;
                 case "d8pointer":
                     Hydro.D8(In("input")).Write(output);
                     break;
                 case "d8flowaccumulation":
-                    {
-                        Grid g = In("input");
-                        Grid a = Hydro.Accumulation(Get("pntr", "false") == "true" ? g : Hydro.D8(g));
-                        string type = Get("out_type", "cells").ToLowerInvariant();
-                        double f = type.StartsWith("catchment") ? a.Cell * a.Cell : type.StartsWith("specific") ? a.Cell : 1;
-                        for (int i = 0; i < a.N; i++)
-                            if (a.Valid(i)) a.V[i] *= f;
-                        a.Write(output);
-                        break;
-                    }
+                    Hydro.Accumulation(Hydro.D8(In("input"))).Write(output);
+                    break;
                 case "extractstreams":
                     {
                         Grid a = In("input");
                         double t = Num("threshold", 0);
                         Grid s = a.Like(a.NoData);
                         for (int i = 0; i < a.N; i++)
-                            s.V[i] = a.Valid(i) && a.V[i] > t ? 1 : double.IsNaN(bg) ? a.NoData : 0;
+                            s.V[i] = a.Valid(i) && a.V[i] > t ? 1 : a.NoData;
                         s.Write(output);
                         break;
                     }
                 case "strahlerstreamorder":
                     {
-                        Grid s = In("streams");
-                        Hydro.Strahler(In("pntr"), s, double.IsNaN(bg) ? s.NoData : 0).Write(output);
+                        Hydro.Strahler(In("pntr"), In("streams")).Write(output);
                         break;
                     }
                 case "strahlerorderbasins":
                     {
                         Grid p = In("pntr"), s = In("streams");
-                        Grid ord = Hydro.Strahler(p, s, s.NoData);
+                        Grid ord = Hydro.Strahler(p, s);
                         Hydro.Label(p, i => Hydro.IsStream(ord, i) ? ord.V[i] : double.NaN).Write(output);
                         break;
                     }
@@ -165,14 +154,11 @@ namespace WhiteboxToolsStandIn
                     Vector.RasterToPolygons(In("input"), output);
                     break;
                 case "slope":
-                    Hydro.Slope(In("input"), Num("zfactor", 1), Get("units", "degrees").ToLowerInvariant() == "percent").Write(output);
+                    Hydro.Slope(In("input")).Write(output);
                     break;
                 case "tingridding":
-                    {
-                        string field = Get("use_z", "false") == "true" ? null : Get("field", "FID");
-                        Vector.Tin(Vector.ReadPoints(File_("input", wd), field), Num("resolution", 1), Num("max_triangle_edge_length", 0)).Write(output);
-                        break;
-                    }
+                    Vector.Tin(Vector.ReadPoints(File_("input", wd), Get("field", "FID")), Num("resolution", 1)).Write(output);
+                    break;
                 default:
                     throw new Exception("tool not available in this stand-in: " + tool);
             }

@@ -164,7 +164,7 @@ namespace WhiteboxToolsStandIn
         }
 
         /// <summary>Delaunay triangles of the points, each cell centre inside one taking the value of the triangle's plane.</summary>
-        public static Grid Tin(List<Coordinate> pts, double res, double maxEdge)
+        public static Grid Tin(List<Coordinate> pts, double res)
         {
             double x0 = pts.Min(p => p.X), y0 = pts.Min(p => p.Y);
             Grid o = new Grid { Cell = res, X0 = x0 - res / 2, Y0 = y0 - res / 2,
@@ -179,8 +179,6 @@ namespace WhiteboxToolsStandIn
             for (int t = 0; t < tris.NumGeometries; t++)
             {
                 Coordinate[] c = tris.GetGeometryN(t).Coordinates;
-                if (maxEdge > 0 && Enumerable.Range(0, 3).Any(k => c[k].Distance(c[k + 1]) > maxEdge))
-                    continue;
                 double[] zz = Enumerable.Range(0, 3).Select(k => z[(c[k].X, c[k].Y)]).ToArray();
                 double det = (c[1].Y - c[2].Y) * (c[0].X - c[2].X) + (c[2].X - c[1].X) * (c[0].Y - c[2].Y);
                 if (det == 0)
