@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Quatania.CDTranslatorMgd;
 using Control = System.Windows.Forms.Control;
-using CADFactoryMgd;
 using PointCloudForm.Loader_pc;
 using PointCloudModel;
 using WaitWnd;
@@ -123,6 +122,7 @@ namespace PointCloudForm
             if (CRunningFormReference.loaderThreadForm == null)
             {
                 save_bpcOnLoad = Properties.Settings.Default.check_SaveBpcOnLoad;
+                checkBox_saveBPC.Checked = save_bpcOnLoad;
                 // The saved setting is used both for this form's flag and for the loader's own
                 // dialog option.
                 modelLoader.SetDialogSaveBPC(save_bpcOnLoad);
@@ -269,7 +269,7 @@ namespace PointCloudForm
                     else
                         item.SubItems.Add(diz.TrMsg("No"));
                     if (loadedModel.AutomaticSavedBPC == 1)
-                        item.SubItems.Add(diz.TrMsg("Sì"));
+                        item.SubItems.Add(diz.TrMsg("Si"));
                     else
                         item.SubItems.Add(diz.TrMsg("No"));
                     item.SubItems.Add(loadedModel.MinElev.ToString("N3", ci));
@@ -314,10 +314,10 @@ namespace PointCloudForm
                 // "C:\data\scan.bpc", Substring gives "\scan.bpc", Remove(0, 1) gives "scan.bpc",
                 // and the Remove below drops the last 9 characters to leave "C:\data" with no
                 // trailing backslash.
-                fileName = fileNameComplete.Substring(fileNameComplete.LastIndexOf('\\'));
+                fileName = fileNameComplete.Substring(fileNameComplete.LastIndexOf(Path.DirectorySeparatorChar));
                 fileName = fileName.Remove(0, 1);
 
-                lastOpenFilePath = fileNameComplete.Remove(fileNameComplete.LastIndexOf('\\'), fileName.Length + 1);
+                lastOpenFilePath = fileNameComplete.Remove(fileNameComplete.LastIndexOf(Path.DirectorySeparatorChar), fileName.Length + 1);
                 Properties.Settings.Default.last_folder = lastOpenFilePath;
                 Properties.Settings.Default.Save();
 
@@ -769,10 +769,10 @@ namespace PointCloudForm
                     // The same backslash split as in the binary load: the folder goes into
                     // lastOpenFilePath and the bare file name into nomeFile. Here the folder is
                     // not written to the last_folder setting.
-                    nomeFile = fileNameComplete.Substring(fileNameComplete.LastIndexOf('\\'));
+                    nomeFile = fileNameComplete.Substring(fileNameComplete.LastIndexOf(Path.DirectorySeparatorChar));
                     nomeFile = nomeFile.Remove(0, 1);
 
-                    lastOpenFilePath = fileNameComplete.Remove(fileNameComplete.LastIndexOf('\\'), nomeFile.Length + 1);
+                    lastOpenFilePath = fileNameComplete.Remove(fileNameComplete.LastIndexOf(Path.DirectorySeparatorChar), nomeFile.Length + 1);
                     try
                     {
                         Cursor.Current = Cursors.WaitCursor;
@@ -789,9 +789,9 @@ namespace PointCloudForm
 
         private void saveBPC_CheckedChanged(object sender, System.EventArgs e)
         {
-            // Changes only the static flag used by later loads. The next Load without a thread
-            // form reads the setting again.
+            // Changes the flag used by later loads and the setting, saved when the form closes.
             save_bpcOnLoad = checkBox_saveBPC.Checked;
+            Properties.Settings.Default.check_SaveBpcOnLoad = save_bpcOnLoad;
         }
 
         /*******************************************************

@@ -1,7 +1,4 @@
-using Quatania.CBMgd;
-using Quatania.CModelMgd;
 using Quatania.CDTranslatorMgd;
-using Quatania.CLibraryMgd;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -339,7 +336,7 @@ namespace PointCloudForm
             {
                 Terminating(FormCloseType.ABORT_CLOSE);
             }
-            else if ((int)e.Result == 1)
+            else if (e.Error == null && (int)e.Result == 1)
             {
                 Terminating(FormCloseType.NORMAL_CLOSE);
             }

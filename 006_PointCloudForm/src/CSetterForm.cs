@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
 using Quatania.CDTranslatorMgd;
-using Quatania.CADEngineering.CADFrameWork.GenericForms;
-using Quatania.CData.Dizionario2Mgd;
 
 
 using System.IO;

@@ -111,21 +111,6 @@ namespace PointCloudForm
         }
     }
 
-    //********* Georeferenziazione
-    public class CGeoref_zf : PointCloudForm.CGeorefForm
-    {
-        public CGeoref_zf()
-            : base()
-        { }
-    }/*end class CGeoref_zf*/
-
-    public class CGeoref_faro : PointCloudForm.CGeorefForm
-    {
-        public CGeoref_faro()
-            : base()
-        { }
-    }/*end class CGeoref_faro*/
-
     #region Form import/export matrice rototraslazione
     /// <summary>
     /// One dialog serves three jobs. Import loads a matrix file into the grid, export shows the
@@ -283,12 +268,12 @@ namespace PointCloudForm
                 {
                     _lastOpenFilePath = openFileDialog1.FileName;
                     //Salvataggio in settings dell'ultimo file letto
-                    string fileNameAndExtension = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                    string fileNameAndExtension = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                     // Splits off the folder for the settings. For "C:\data\m.txt", Substring gives
                     // "\m.txt", Remove(0,1) gives "m.txt" (length 5), and removing 6 characters
                     // from the last backslash leaves "C:\data".
                     fileNameAndExtension = fileNameAndExtension.Remove(0, 1);
-                    _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), fileNameAndExtension.Length + 1);
+                    _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), fileNameAndExtension.Length + 1);
                     //
                     Properties.Settings.Default.last_folder = _lastOpenFilePath;
                     // Saved so the next open or save dialog starts in the same folder via
@@ -322,11 +307,11 @@ namespace PointCloudForm
                 {
                     _lastOpenFilePath = saveFileDialog1.FileName;
                     //Salvataggio in settings dell'ultimo file letto
-                    string fileNameAndExtension = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                    string fileNameAndExtension = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                     // Same folder extraction as in the import branch: "C:\data\m.txt" becomes
                     // "C:\data".
                     fileNameAndExtension = fileNameAndExtension.Remove(0, 1);
-                    _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), fileNameAndExtension.Length + 1);
+                    _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), fileNameAndExtension.Length + 1);
                     //
                     Properties.Settings.Default.last_folder = _lastOpenFilePath;
                     Properties.Settings.Default.Save();
@@ -365,6 +350,9 @@ namespace PointCloudForm
                         //read line
                         if (line.Length != 0)
                         {
+                            // a row with fewer than four fields gets empty ones (read as 0)
+                            while (line.Split(separator).Length < 4)
+                                line += " ";
                             int index = 0;
                             index = line.IndexOfAny(separator, index);
                             int old_index = index;
@@ -630,7 +618,7 @@ namespace PointCloudForm
             }
             catch (Exception)
             {
-                return true;
+                return false;
             }
             return true;   //success
         }

@@ -138,13 +138,14 @@ namespace Quatania.CADFactoryMgd
             return 1;
         }
 
-        /// <summary>8 layer, 62 colour, 10 point or vertex list; other codes become the entity's data.</summary>
+        /// <summary>0 type (the suite's custom entities), 8 layer, 62 colour, 10 point or vertex list; other codes become the entity's data.</summary>
         static Entity Fill(Entity e, CADDatoArrayMgd data)
         {
             foreach (CADDatoArrayMgd.CADDato d in data)
             {
                 switch (d.Codice)
                 {
+                    case 0: e.Type = d.GetStringa().ToUpperInvariant(); break;
                     case 8: e.Layer = d.GetStringa(); break;
                     case 62: e.Color = d.GetIntero(); break;
                     case 10:
