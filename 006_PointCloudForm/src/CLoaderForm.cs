@@ -252,7 +252,8 @@ namespace PointCloudForm
         {
             // The rows are rebuilt from the loader each time, so the list always reflects the
             // models in memory, not earlier edits to the rows.
-            foreach (ListViewItem item in listView_Models.Items)
+            // (a copy of the rows: Mono's collection does not allow removing while enumerating it)
+            foreach (ListViewItem item in listView_Models.Items.Cast<ListViewItem>().ToArray())
                 listView_Models.Items.Remove(item);
 
 

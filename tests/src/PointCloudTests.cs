@@ -4,6 +4,9 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
+using BitMiracle.LibTiff.Classic;
+using PointCloudModel;
 using System.Windows.Forms;
 using CadHost;
 using Quatania.Tests.Helpers;
@@ -77,15 +80,23 @@ namespace Quatania.Tests
                 i.Selected = models.Contains(i.Text);
         }
 
-        /// <summary>Runs cd_pcl; the steps act on its dialogs, the last one closes the loader.</summary>
-        static void CdPcl(Dialogs d)
+        /// <summary>Runs cd_pcl; the steps act on its dialogs, then the loader is closed (unless a step closed it).</summary>
+        static void CdPcl(Dialogs d, bool close = true)
         {
-            d.On(Loader, Click("button_Ok"));
+            if (close)
+                d.On(Loader, Click("button_Ok"));
             Host.Commands.Submit("cd_pcl\n");
             Assert.Equal(0, d.Pending);
         }
 
         /// <summary>Steps that import a file through "Importa Modello Da File" and the background import.</summary>
+        static void Clear()
+        {
+            PointCloudLoader.CLoader loader = new PointCloudLoader.CLoader();
+            foreach (CManagedModel m in loader.GetModelsInMemoryMgd() ?? new System.Collections.ArrayList())
+                loader.DestroyModelByNameMgd(m.Name);
+        }
+
         static Dialogs Import(Dialogs d, string file)
         {
             return d.On(Loader, Click("button_LoadAsciiFile")).On("Open", File_(file)).On(Manager, Answer("OK"));
@@ -100,6 +111,7 @@ namespace Quatania.Tests
         public void CdPcl_ImportsXyz_SavesLoadsAndReplacesTheBpc()
         {
             Suite.Start();
+            Clear();
             string dir = Suite.NewCdPath();
             string xyz = Grid(dir, "grid.xyz"), bpc = Path.Combine(dir, "grid.bpc");
             string[][] imported = null, reloaded = null, replaced = null;
@@ -118,6 +130,273 @@ namespace Quatania.Tests
             Assert.Equal(imported, reloaded);
             Assert.Contains("sovrascritto", Assert.Single(asked));
             Assert.Equal(imported, replaced);
+        }
+
+        static double[] Points(string model)
+        {
+            return CModelStore.Find(model).Xyz;
+        }
+
+        /// <summary>Steps that export the selected model to the file type (1 XYZ, 2 PLY, 3 LAS) of the export dialog.</summary>
+        static Dialogs Export(Dialogs d, string model, string file, int type, Action<Form> plyOptions = null)
+        {
+            d.On(Loader, f => { Select(f, model); Dialogs.Click(f, "button_SaveAsciiFile"); }).On("Save As", File_(file, type));
+            if (type == 2)
+                d.On("Esportazione PLY", plyOptions);
+            return d.On(Manager, Answer("OK"));
+        }
+
+        /// <summary>Annulla during a background import: no model is left and the BPC it wrote is deleted.</summary>
+        [Fact]
+        public void CdPcl_CancelledImport_LeavesNoModelAndNoBpc()
+        {
+            Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            string big = Path.Combine(dir, "big.xyz");
+            using (StreamWriter w = new StreamWriter(big))
+                for (int i = 0; i < 1500000; i++)
+                    w.WriteLine(i % 1000 + " " + i / 1000 + " 1.5");
+            using (Dialogs d = new Dialogs())
+            {
+                d.On(Loader, Click("button_LoadAsciiFile")).On("Open", File_(big))
+                    .On("Importazione Nuvole Punti", Click("button_StopThread"));
+                CdPcl(d);
+                // the import goes on to its end, then its form closes without a message
+                DateTime end = DateTime.Now.AddSeconds(60);
+                while (PointCloudForm.CRunningFormReference.loaderThreadForm != null && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            }
+            Assert.Null(PointCloudForm.CRunningFormReference.loaderThreadForm);
+            Assert.Null(CModelStore.Find("big"));
+            Assert.False(File.Exists(Path.Combine(dir, "big.bpc")));
+        }
+
+        /// <summary>
+        /// Export to XYZ, PLY (ASCII with its decimals, binary, binary with float coordinates) and
+        /// LAS, imported back: the same points (LAS to its millimetre, float to its precision).
+        /// </summary>
+        [Fact]
+        public void CdPcl_ExportsXyzPlyLas_AndTheyImportBackToTheSamePoints()
+        {
+            Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            string xyz = Grid(dir, "grid.xyz");
+            string[] files = { "e.xyz", "a.ply", "b.ply", "c.ply", "l.las" };
+            using (Dialogs d = new Dialogs())
+            {
+                Import(d, xyz);
+                Export(d, "grid", Path.Combine(dir, files[0]), 1);
+                Export(d, "grid", Path.Combine(dir, files[1]), 2, f => { Dialogs.Find<NumericUpDown>(f, "numericUpDown_Precision").Value = 3; Dialogs.Click(f, "button_Ok"); });
+                Export(d, "grid", Path.Combine(dir, files[2]), 2, f => { Dialogs.Find<RadioButton>(f, "radioButton_Binary").Checked = true; Dialogs.Click(f, "button_Ok"); });
+                Export(d, "grid", Path.Combine(dir, files[3]), 2, f =>
+                {
+                    Dialogs.Find<RadioButton>(f, "radioButton_Binary").Checked = true;
+                    Dialogs.Find<CheckBox>(f, "checkBox_Compliant").Checked = true;
+                    Dialogs.Click(f, "button_Ok");
+                });
+                Export(d, "grid", Path.Combine(dir, files[4]), 3);
+                foreach (string f in files)
+                    Import(d, Path.Combine(dir, f));
+                CdPcl(d);
+            }
+            Assert.Contains("1.000 0.000 0.100", File.ReadAllLines(Path.Combine(dir, "a.ply")));
+            Assert.StartsWith("ply\nformat binary_little_endian 1.0\nelement vertex 100\nproperty double x", File.ReadAllText(Path.Combine(dir, "b.ply")));
+            Assert.Contains("property float x", File.ReadAllText(Path.Combine(dir, "c.ply")));
+            double[] grid = Points("grid");
+            Assert.Equal(300, grid.Length);
+            foreach (string f in files)
+            {
+                double[] back = Points(Path.GetFileNameWithoutExtension(f));
+                Assert.Equal(grid.Length, back.Length);
+                for (int i = 0; i < grid.Length; i++)
+                    Assert.Equal(grid[i], back[i], 6);
+            }
+        }
+
+        /// <summary>A LAS header of the given version and point format, with n points of the record length.</summary>
+        static byte[] LasHeader(int minor, int format, int length, int n, double scale, double offset)
+        {
+            int size = minor >= 4 ? 375 : 227;
+            byte[] h = new byte[size];
+            Encoding.ASCII.GetBytes("LASF").CopyTo(h, 0);
+            h[24] = 1; h[25] = (byte)minor;
+            BitConverter.GetBytes((ushort)size).CopyTo(h, 94);
+            BitConverter.GetBytes((uint)size).CopyTo(h, 96);
+            h[104] = (byte)format;
+            BitConverter.GetBytes((ushort)length).CopyTo(h, 105);
+            if (minor >= 4)
+                BitConverter.GetBytes((ulong)n).CopyTo(h, 247);
+            else
+                BitConverter.GetBytes((uint)n).CopyTo(h, 107);
+            for (int k = 0; k < 3; k++)
+            {
+                BitConverter.GetBytes(scale).CopyTo(h, 131 + 8 * k);
+                BitConverter.GetBytes(offset).CopyTo(h, 155 + 8 * k);
+            }
+            return h;
+        }
+
+        /// <summary>
+        /// The import of every format through the loader: PLY binary big endian with colours (and
+        /// a face element after the vertices); LAS 1.4 point format 7 (16-bit colours) and LAS 1.0
+        /// format 1; an ESRI grid with NODATA (points at the cell centres, the TIN of the full cells
+        /// in a selection from ASC); a float TIF with its world file (through a temporary grid,
+        /// deleted afterwards); Z+F, FARO and E57 scan files (the E57 scans chosen in a dialog);
+        /// a LAZ with uncompressed points, while a compressed one fails.
+        /// </summary>
+        [Fact]
+        public void CdPcl_ImportsPlyLasAscTifScansAndLaz()
+        {
+            Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            Func<string, string> F = n => Path.Combine(dir, n);
+
+            using (BinaryWriter w = new BinaryWriter(File.Create(F("be.ply"))))
+            {
+                w.Write(Encoding.ASCII.GetBytes("ply\nformat binary_big_endian 1.0\nelement vertex 2\nproperty float x\nproperty float y\nproperty float z\n" +
+                    "property uchar red\nproperty uchar green\nproperty uchar blue\nelement face 1\nproperty list uchar int vertex_indices\nend_header\n"));
+                foreach (float[] v in new[] { new float[] { 1.5f, 2, 3 }, new float[] { -4, 5, 6.25f } })
+                {
+                    foreach (float c in v)
+                        w.Write(Enumerable.Reverse(BitConverter.GetBytes(c)).ToArray());
+                    w.Write(new byte[] { 10, 20, 30 });
+                }
+            }
+            using (BinaryWriter w = new BinaryWriter(File.Create(F("p7.las"))))
+            {
+                w.Write(LasHeader(4, 7, 36, 2, 0.01, 1000));
+                foreach (int i in new[] { 0, 1 })
+                {
+                    byte[] p = new byte[36];
+                    BitConverter.GetBytes(100 * i + 5).CopyTo(p, 0);
+                    BitConverter.GetBytes(200 * i).CopyTo(p, 4);
+                    BitConverter.GetBytes(-50).CopyTo(p, 8);
+                    BitConverter.GetBytes((ushort)(256 * 200)).CopyTo(p, 30);
+                    BitConverter.GetBytes((ushort)(256 * 100)).CopyTo(p, 32);
+                    BitConverter.GetBytes((ushort)65535).CopyTo(p, 34);
+                    w.Write(p);
+                }
+            }
+            using (BinaryWriter w = new BinaryWriter(File.Create(F("p1.las"))))
+            {
+                w.Write(LasHeader(0, 1, 28, 1, 0.5, 0));
+                byte[] p = new byte[28];
+                BitConverter.GetBytes(2).CopyTo(p, 0);
+                BitConverter.GetBytes(4).CopyTo(p, 4);
+                BitConverter.GetBytes(6).CopyTo(p, 8);
+                w.Write(p);
+            }
+            File.WriteAllText(F("dem.asc"), "ncols 3\nnrows 3\nxllcorner 100\nyllcorner 200\ncellsize 10\nNODATA_value -9999\n1 2 3\n4 5 -9999\n7 8 9\n");
+            using (Tiff t = Tiff.Open(F("rilievo.tif"), "w"))
+            {
+                t.SetField(TiffTag.IMAGEWIDTH, 3);
+                t.SetField(TiffTag.IMAGELENGTH, 2);
+                t.SetField(TiffTag.BITSPERSAMPLE, 32);
+                t.SetField(TiffTag.SAMPLESPERPIXEL, 1);
+                t.SetField(TiffTag.SAMPLEFORMAT, SampleFormat.IEEEFP);
+                t.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISBLACK);
+                t.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
+                t.SetField(TiffTag.ROWSPERSTRIP, 2);
+                for (int r = 0; r < 2; r++)
+                {
+                    byte[] line = new byte[12];
+                    for (int c = 0; c < 3; c++)
+                        BitConverter.GetBytes(10f * r + c).CopyTo(line, 4 * c);
+                    t.WriteScanline(line, r);
+                }
+            }
+            File.WriteAllLines(F("rilievo.tfw"), new[] { "2", "0", "0", "-2", "501", "999" });
+            string scan = "SCAN {0} 2 2 0 90 -45 45\n1 0 0\n0 1 0\n-\n{1} 1 1\n";
+            File.WriteAllText(F("zf.zfs"), string.Format(scan, "s", 2));
+            File.WriteAllText(F("fa.fls"), string.Format(scan, "s", 3));
+            File.WriteAllText(F("two.e57"), string.Format(scan, "s1", 4) + string.Format(scan, "s2", 5));
+
+            using (Dialogs d = new Dialogs())
+            {
+                Import(d, Grid(dir, "grid.xyz"));
+                Export(d, "grid", F("u.laz"), 3);
+                foreach (string f in new[] { "be.ply", "p7.las", "p1.las", "dem.asc", "rilievo.tif", "zf.zfs", "fa.fls", "u.laz" })
+                    Import(d, F(f));
+                d.On(Loader, Click("button_LoadAsciiFile")).On("Open", File_(F("two.e57")))
+                    .On("Scansioni E57", f => { Dialogs.Find<CheckedListBox>(f, "checkedListBox_Scans").SetItemChecked(0, false); Dialogs.Click(f, "button_Ok"); })
+                    .On(Manager, Answer("OK"));
+                List<string> error = new List<string>();
+                d.On(Loader, f =>
+                {
+                    byte[] laz = File.ReadAllBytes(F("u.laz"));
+                    laz[104] |= 0x80;
+                    File.WriteAllBytes(F("z.laz"), laz);
+                    Dialogs.Click(f, "button_LoadAsciiFile");
+                }).On("Open", File_(F("z.laz"))).On(Manager, Answer("OK", error));
+                CdPcl(d);
+                Assert.Equal(new[] { "Importazione terminata con errore!" }, error);
+            }
+            Assert.Equal(new double[] { 1.5, 2, 3, -4, 5, 6.25 }, Points("be"));
+            Assert.Equal(new byte[] { 10, 20, 30, 10, 20, 30 }, CModelStore.Find("be").Rgb);
+            Assert.Equal(new[] { 1000.05, 1000, 999.5, 1001.05, 1002, 999.5 }, Points("p7").Select(v => Math.Round(v, 6)));
+            Assert.Equal(new byte[] { 200, 100, 255, 200, 100, 255 }, CModelStore.Find("p7").Rgb);
+            Assert.Equal(new double[] { 1, 2, 3 }, Points("p1"));
+            Assert.Null(CModelStore.Find("p1").Rgb);
+
+            CCloudModel dem = CModelStore.Find("dem");
+            Assert.Equal(new double[] { 105, 225, 1, 115, 225, 2, 125, 225, 3, 105, 215, 4, 115, 215, 5, 105, 205, 7, 115, 205, 8, 125, 205, 9 }, dem.Xyz);
+            CSelection tin = Assert.Single(dem.Selections);
+            Assert.True(tin.FromAsc);
+            Assert.Equal("dem_ASC", tin.Name);
+            // the two full cells on the left, two triangles each
+            Assert.Equal(new[] { 3, 4, 0, 0, 4, 1, 5, 6, 3, 3, 6, 4 }, tin.Triangles);
+            Assert.Equal(Enumerable.Range(0, 8), tin.Indices);
+
+            Assert.Equal(new double[] { 501, 999, 0, 503, 999, 1, 505, 999, 2, 501, 997, 10, 503, 997, 11, 505, 997, 12 }, Points("rilievo"));
+            Assert.False(File.Exists(F("rilievo.asc")));
+            Assert.True(File.Exists(F("rilievo.bpc")));
+            // Z+F: line (column) by line; FARO and E57: row by row; the cell with no return left out
+            Assert.Equal(new double[] { 1, 0, 0, 0, 1, 0, 2, 1, 1 }, Points("zf"));
+            Assert.Equal(new double[] { 1, 0, 0, 0, 1, 0, 3, 1, 1 }, Points("fa"));
+            Assert.Null(CModelStore.Find("two_s1"));
+            Assert.Equal(new double[] { 1, 0, 0, 0, 1, 0, 5, 1, 1 }, Points("two_s2"));
+            Assert.Equal(Points("grid").Select(v => Math.Round(v, 6)), Points("u").Select(v => Math.Round(v, 6)));
+            Assert.Null(CModelStore.Find("z"));
+        }
+
+        /// <summary>
+        /// Two grids 5 m apart merge into a BPC of 200 points keeping the overlaps, 150 without
+        /// (the 50 points of the second inside the first are dropped); drawing a model adds its
+        /// cloud entity and closes the loader.
+        /// </summary>
+        [Fact]
+        public void CdPcl_MergesWithAndWithoutOverlaps_AndDrawsTheModel()
+        {
+            Drawing dwg = Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            string a = Grid(dir, "a.xyz"), b = Grid(dir, "b.xyz", 5);
+            string keep = Path.Combine(dir, "keep.bpc"), drop = Path.Combine(dir, "drop.bpc");
+            string[][] rows = null;
+            using (Dialogs d = new Dialogs())
+            {
+                Import(d, a);
+                Import(d, b);
+                d.On(Loader, Click("button_CloudMerge")).On("Save As", File_(keep)).On(Manager, Answer("Yes")).On("CIVIL Design", Answer("OK"));
+                d.On(Loader, Click("button_CloudMerge")).On("Save As", File_(drop)).On(Manager, Answer("No")).On("CIVIL Design", Answer("OK"));
+                foreach (string f in new[] { keep, drop })
+                    d.On(Loader, Click("button_LoadBinaryFile")).On("Open", File_(f));
+                d.On(Loader, f => rows = Rows(f));
+                d.On(Loader, f => { Select(f, "b"); Dialogs.Click(f, "button_Draw"); });
+                CdPcl(d, false);
+            }
+            Assert.Equal(new[] { "a 100", "b 100", "keep 200", "drop 150" }, rows.Select(r => r[0] + " " + r[1]));
+            Entity cloud = Assert.Single(dwg.Entities, e => e.Type == "CDPOINTCLOUD");
+            Assert.Equal("b", cloud.Data[1]);
+            Assert.Equal(100, cloud.Data[90]);
+            Assert.Equal(new[] { new Pnt(5, 0, 0), new Pnt(14, 9, 2.7) }, cloud.Points);
+            Assert.Equal(1, new PointCloudLoader.CLoader().GetIsEntityMgd("b"));
         }
     }
 }
