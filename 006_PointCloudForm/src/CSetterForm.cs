@@ -769,10 +769,12 @@ namespace PointCloudForm
 
 		/// <summary>
 		/// Unlike the other radio buttons, this one is wired to CheckedChanged, so it also runs
-		/// when Checked is set in code and when the button turns off, not only when it turns on.
+		/// when Checked is set in code; it acts only when the button turns on.
 		/// </summary>
 		private void radioButton_TrianglesRGBColor_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if (!radioButton_TrianglesRGBColor.Checked)
+				return;
 			//Tolgo la visualizzazione per perdere meno tempo
 			this.Visible = false;
 			entitySetter.SetTriangleColorMgd(2);

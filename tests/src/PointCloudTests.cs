@@ -365,6 +365,156 @@ namespace Quatania.Tests
             Assert.Null(CModelStore.Find("z"));
         }
 
+        const string Setter = "Gestione Entita";
+
+        /// <summary>The grid as a drawn model, its entity picked first (as the user selects it before the command).</summary>
+        static Entity DrawnGrid(Drawing dwg, string dir)
+        {
+            Grid(dir, "grid.xyz");
+            new PointCloudLoaderThread.CLoaderThread().InsertModelFromASCIIMgd(dir, "grid.xyz", false);
+            new PointCloudLoader.CLoader().CreateCustomEntityMgd("grid");
+            Entity cloud = dwg.Entities.Single(e => e.Type == "CDPOINTCLOUD");
+            dwg.PickFirst.Add(cloud);
+            return cloud;
+        }
+
+        /// <summary>cd_pcle on the picked-first cloud: its open form.</summary>
+        static Form CdPcle()
+        {
+            Host.Commands.Submit("cd_pcle\n");
+            return Application.OpenForms.Cast<Form>().Single(f => f.Text == Setter);
+        }
+
+        /// <summary>
+        /// cd_pcle takes the cloud picked first; display mode, colours, limits, point size and
+        /// dynamic zoom go to its entity and stay with the model: the form opened again shows them.
+        /// </summary>
+        [Fact]
+        public void CdPcle_DisplaySettings_GoToTheEntity_AndStayWithTheModel()
+        {
+            Drawing dwg = Suite.Start();
+            Clear();
+            Entity cloud = DrawnGrid(dwg, Suite.NewCdPath());
+            using (Form f = CdPcle())
+            {
+                Assert.Equal("grid", Dialogs.Find<TextBox>(f, "textBox_EntityName").Text);
+                Dialogs.Find<RadioButton>(f, "radioButton_Tri").PerformClick();
+                Dialogs.Find<RadioButton>(f, "radioButton_PointsLayerColor").PerformClick();
+                Dialogs.Find<RadioButton>(f, "radioButton_TrianglesLayerColor").PerformClick();
+                Dialogs.Find<TextBox>(f, "textBox_NPV2D").Text = "5000";
+                Dialogs.Find<TextBox>(f, "textBox_NPV3D").Text = "abc";
+                Dialogs.Find<TextBox>(f, "textBox_DIMPN").Text = (0.05).ToString(CultureInfo.CurrentCulture);
+                Dialogs.Find<CheckBox>(f, "checkBox_DynamicZoom").Checked = true;
+                Dialogs.Click(f, "button_OK");
+            }
+            object[] expected = { 2, 1, 1, 5000, 100000, 0.05, 1 };
+            int[] codes = { 70, 71, 72, 91, 92, 40, 290 };
+            Assert.Equal(expected, codes.Select(c => cloud.Data[c]));
+
+            using (Form f = CdPcle())
+            {
+                Assert.True(Dialogs.Find<RadioButton>(f, "radioButton_Tri").Checked);
+                Assert.True(Dialogs.Find<RadioButton>(f, "radioButton_PointsLayerColor").Checked);
+                Assert.True(Dialogs.Find<RadioButton>(f, "radioButton_TrianglesLayerColor").Checked);
+                Assert.Equal("5000", Dialogs.Find<TextBox>(f, "textBox_NPV2D").Text);
+                Assert.True(Dialogs.Find<CheckBox>(f, "checkBox_DynamicZoom").Checked);
+                Dialogs.Click(f, "button_Cancel");
+            }
+            Assert.Equal(expected, codes.Select(c => cloud.Data[c]));
+        }
+
+        /// <summary>
+        /// The selections of the model: checking one activates it (the entity shows the active
+        /// ones), a rename to a name in use is refused, a rename and a delete change the model;
+        /// "Esporta ASCII Selezioni" writes the points of the active selections, once each.
+        /// </summary>
+        [Fact]
+        public void CdPcle_Selections_ActivateRenameDeleteAndExport()
+        {
+            Drawing dwg = Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            Entity cloud = DrawnGrid(dwg, dir);
+            CCloudModel m = CModelStore.Find("grid");
+            m.Selections.Add(new CSelection { Name = "A", Indices = new[] { 0, 1, 2 }, Active = true });
+            m.Selections.Add(new CSelection { Name = "B", Indices = new[] { 2, 11 } });
+            m.Selections.Add(new CSelection { Name = "C", Indices = new[] { 99 } });
+            string xyz = Path.Combine(dir, "sel.xyz");
+            List<string> refused = new List<string>();
+            using (Form f = CdPcle())
+            {
+                ListView list = Dialogs.Find<ListView>(f, "listView_Selection");
+                Assert.Equal(new[] { "A True", "B False", "C False" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.Checked));
+                list.Items[1].Checked = true;
+                Assert.Equal("A;B", cloud.Data[300]);
+
+                MethodInfo before = typeof(ListView).GetMethod("OnBeforeLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance);
+                MethodInfo after = typeof(ListView).GetMethod("OnAfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance);
+                using (Dialogs d = new Dialogs().On("", Answer("OK", refused)))
+                {
+                    before.Invoke(list, new object[] { new LabelEditEventArgs(2) });
+                    after.Invoke(list, new object[] { new LabelEditEventArgs(2, "A") });
+                }
+                before.Invoke(list, new object[] { new LabelEditEventArgs(1) });
+                after.Invoke(list, new object[] { new LabelEditEventArgs(1, "Bordo") });
+
+                list.Items[0].Selected = true;
+                list.Items[0].Focused = true;
+                ToolStripMenuItem erase = (ToolStripMenuItem)f.GetType().GetField("eliminaToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                erase.PerformClick();
+
+                using (Dialogs d = new Dialogs().On("Save As", File_(xyz)))
+                    Dialogs.Click(f, "button_Save_Ascii_Selection");
+                Dialogs.Click(f, "button_OK");
+            }
+            Assert.Contains("non può essere rinominata", Assert.Single(refused));
+            Assert.Equal(new[] { "Bordo True", "C False" }, m.Selections.Select(x => x.Name + " " + x.Active));
+            Assert.Equal(new[] { "2 0 0.2", "1 1 0.3" }, File.ReadAllLines(xyz));
+        }
+
+        /// <summary>
+        /// The 4x4 matrix of the drawn model: a matrix file (90 degrees about Z, then 10, 5, 2)
+        /// imported and applied moves the entity; exported it gives the same rows; undone the
+        /// entity is back where it was.
+        /// </summary>
+        [Fact]
+        public void CdPcle_MatrixImportApplyExportAndUndo()
+        {
+            Drawing dwg = Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            Entity cloud = DrawnGrid(dwg, dir);
+            string mat = Path.Combine(dir, "mat.txt"), back = Path.Combine(dir, "back.txt");
+            File.WriteAllLines(mat, new[] { "0 -1 0 10", "1;0;0;5", "0\t0\t1\t2", "0 0 0 1" });
+            List<Pnt> moved = null;
+            using (Form f = CdPcle())
+            {
+                using (Dialogs d = new Dialogs()
+                    .On("Importa matrice di rototraslazione", f2 => Dialogs.Click(f2, "buttonselfile"))
+                    .On("Open", File_(mat))
+                    .On("Importa matrice di rototraslazione", f2 => Dialogs.Click(f2, "button_apply_mat")))
+                {
+                    Dialogs.Click(f, "button_matimp");
+                    Assert.Equal(0, d.Pending);
+                }
+                moved = cloud.Points.ToList();
+                using (Dialogs d = new Dialogs()
+                    .On("Esporta matrice di rototraslazione", f2 => Dialogs.Click(f2, "buttonselfile"))
+                    .On("Save As", File_(back))
+                    .On("Esporta matrice di rototraslazione", f2 => ((ToolStrip)f2.Controls.Find("toolStrip1", true)[0]).Items[0].PerformClick()))
+                {
+                    Dialogs.Click(f, "button_matexp");
+                    Assert.Equal(0, d.Pending);
+                }
+                Dialogs.Click(f, "button_invert");
+                Dialogs.Click(f, "button_OK");
+            }
+            // x' = -y + 10, y' = x + 5, z' = z + 2 over the grid 0..9 x 0..9 x 0..2.7
+            Assert.Equal(new[] { new Pnt(1, 5, 2), new Pnt(10, 14, 4.7) }, moved);
+            Assert.Equal(new[] { "0 -1 0 10", "1 0 0 5", "0 0 1 2", "0 0 0 1" }, File.ReadAllLines(back));
+            Assert.Equal(new[] { new Pnt(0, 0, 0), new Pnt(9, 9, 2.7) }, cloud.Points);
+        }
+
         /// <summary>
         /// Two grids 5 m apart merge into a BPC of 200 points keeping the overlaps, 150 without
         /// (the 50 points of the second inside the first are dropped); drawing a model adds its
