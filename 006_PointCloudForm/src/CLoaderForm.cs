@@ -564,7 +564,8 @@ namespace PointCloudForm
                                 else if (SaveFileDialog1.FilterIndex == 2)
                                 {
                                    
-                                        PlyExportMessageBox plyExport = new PlyExportMessageBox();
+                                        using (PlyExportMessageBox plyExport = new PlyExportMessageBox())
+                                        {
                                         // Cancelling the PLY options skips only this model. The
                                         // continue still passes through the finally block, so
                                         // waitControl.Close runs and the message is shown if ret
@@ -583,6 +584,7 @@ namespace PointCloudForm
 
                                     waitControl.Show();
                                     ret = modelLoader.WriteFileCloudMgd((int)fileMode, (int)fileType, precision, loadedModel.Name, fileName);
+                                        }
                                 }
                                 else if (SaveFileDialog1.FilterIndex == 3)
                                 {

@@ -1229,12 +1229,14 @@ namespace PointCloudForm
                 bool loadDone, isImp;
                 loadDone = false;
                 isImp = true;
-                PointCloud_IOmat mm = new PointCloud_IOmat(diz.TrMsg("Importa matrice di rototraslazione"), modelName, isImp, ref loadDone);
-                // PointCloud_IOmat reports through loadDone whether it could be prepared. The
-                // dialog is shown only in that case.
-                if (loadDone)
+                using (PointCloud_IOmat mm = new PointCloud_IOmat(diz.TrMsg("Importa matrice di rototraslazione"), modelName, isImp, ref loadDone))
                 {
-                    mm.ShowDialog();
+                    // PointCloud_IOmat reports through loadDone whether it could be prepared. The
+                    // dialog is shown only in that case.
+                    if (loadDone)
+                    {
+                        mm.ShowDialog();
+                    }
                 }
             }
             else
@@ -1257,10 +1259,12 @@ namespace PointCloudForm
                 loadDone = false;
                 isImp = false;
 
-                PointCloud_IOmat mm = new PointCloud_IOmat(diz.TrMsg("Esporta matrice di rototraslazione"), modelName, isImp, ref loadDone);
-                if (loadDone)
+                using (PointCloud_IOmat mm = new PointCloud_IOmat(diz.TrMsg("Esporta matrice di rototraslazione"), modelName, isImp, ref loadDone))
                 {
-                    mm.ShowDialog();
+                    if (loadDone)
+                    {
+                        mm.ShowDialog();
+                    }
                 }
             }
         }
