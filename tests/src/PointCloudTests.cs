@@ -386,8 +386,9 @@ namespace Quatania.Tests
         }
 
         /// <summary>
-        /// cd_pcle takes the cloud picked first; display mode, colours, limits, point size and
-        /// dynamic zoom go to its entity and stay with the model: the form opened again shows them.
+        /// cd_pcle takes the cloud picked first (or picked with its button); display mode, colours,
+        /// limits, point size and dynamic zoom go to its entity and stay with the model: the form
+        /// opened again on the cloud shows them.
         /// </summary>
         [Fact]
         public void CdPcle_DisplaySettings_GoToTheEntity_AndStayWithTheModel()
@@ -411,8 +412,21 @@ namespace Quatania.Tests
             int[] codes = { 70, 71, 72, 91, 92, 40, 290 };
             Assert.Equal(expected, codes.Select(c => cloud.Data[c]));
 
+            // opened again with nothing picked first: the cloud is picked on the command line
+            dwg.PickFirst.Clear();
             using (Form f = CdPcle())
             {
+                Assert.Equal("Nessuna Entita' Selezionata", Dialogs.Find<TextBox>(f, "textBox_EntityName").Text);
+                Host.Commands.WaitInput = () => cloud.Handle;
+                try
+                {
+                    Dialogs.Click(f, "button_SelectEntity");
+                }
+                finally
+                {
+                    Host.Commands.WaitInput = null;
+                }
+                Assert.Equal("grid", Dialogs.Find<TextBox>(f, "textBox_EntityName").Text);
                 Assert.True(Dialogs.Find<RadioButton>(f, "radioButton_Tri").Checked);
                 Assert.True(Dialogs.Find<RadioButton>(f, "radioButton_PointsLayerColor").Checked);
                 Assert.True(Dialogs.Find<RadioButton>(f, "radioButton_TrianglesLayerColor").Checked);

@@ -12,7 +12,7 @@ namespace PointCloudSetter
     /// e matrice di rototraslazione dei modelli disegnati. Le impostazioni stanno nel modello e
     /// sono riportate sulla sua entita'.
     /// </summary>
-    public class CSetter : IDisposable
+    public partial class CSetter : IDisposable
     {
         CCloudModel model;
         IEntityIDMgd entity;
