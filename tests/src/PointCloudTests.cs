@@ -173,6 +173,7 @@ namespace Quatania.Tests
             Assert.Null(PointCloudForm.CRunningFormReference.loaderThreadForm);
             Assert.Null(CModelStore.Find("big"));
             Assert.False(File.Exists(Path.Combine(dir, "big.bpc")));
+            File.Delete(big);
         }
 
         /// <summary>
