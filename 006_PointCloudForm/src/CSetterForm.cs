@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
 using Quatania.CDTranslatorMgd;
-using Quatania.CADEngineering.CADFrameWork.GenericForms;
-using Quatania.CData.Dizionario2Mgd;
 
 
 using System.IO;
@@ -771,10 +769,12 @@ namespace PointCloudForm
 
 		/// <summary>
 		/// Unlike the other radio buttons, this one is wired to CheckedChanged, so it also runs
-		/// when Checked is set in code and when the button turns off, not only when it turns on.
+		/// when Checked is set in code; it acts only when the button turns on.
 		/// </summary>
 		private void radioButton_TrianglesRGBColor_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if (!radioButton_TrianglesRGBColor.Checked)
+				return;
 			//Tolgo la visualizzazione per perdere meno tempo
 			this.Visible = false;
 			entitySetter.SetTriangleColorMgd(2);
@@ -1229,12 +1229,14 @@ namespace PointCloudForm
                 bool loadDone, isImp;
                 loadDone = false;
                 isImp = true;
-                PointCloud_IOmat mm = new PointCloud_IOmat(diz.TrMsg("Importa matrice di rototraslazione"), modelName, isImp, ref loadDone);
-                // PointCloud_IOmat reports through loadDone whether it could be prepared. The
-                // dialog is shown only in that case.
-                if (loadDone)
+                using (PointCloud_IOmat mm = new PointCloud_IOmat(diz.TrMsg("Importa matrice di rototraslazione"), modelName, isImp, ref loadDone))
                 {
-                    mm.ShowDialog();
+                    // PointCloud_IOmat reports through loadDone whether it could be prepared. The
+                    // dialog is shown only in that case.
+                    if (loadDone)
+                    {
+                        mm.ShowDialog();
+                    }
                 }
             }
             else
@@ -1257,10 +1259,12 @@ namespace PointCloudForm
                 loadDone = false;
                 isImp = false;
 
-                PointCloud_IOmat mm = new PointCloud_IOmat(diz.TrMsg("Esporta matrice di rototraslazione"), modelName, isImp, ref loadDone);
-                if (loadDone)
+                using (PointCloud_IOmat mm = new PointCloud_IOmat(diz.TrMsg("Esporta matrice di rototraslazione"), modelName, isImp, ref loadDone))
                 {
-                    mm.ShowDialog();
+                    if (loadDone)
+                    {
+                        mm.ShowDialog();
+                    }
                 }
             }
         }
