@@ -193,7 +193,7 @@ namespace Quatania.PaletteCivil
         {
             HatchManager hm = new HatchManager(diz);
             hm.LoadHatchData();
-            FormHatchSez f = new FormHatchSez(diz, hm);
+            using FormHatchSez f = new FormHatchSez(diz, hm);
             if (f.ShowDialog()==System.Windows.Forms.DialogResult.OK)
             {
                 // Every style's .htc is written. Only the style selected at OK is applied to

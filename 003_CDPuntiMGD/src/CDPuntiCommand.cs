@@ -21,7 +21,7 @@ namespace CDPuntiMGD
         {
             DrawUtlity drawUtils = new DrawUtlity(ultimoPunto);
             drawUtils.LeggiPianiQuotati(false);
-            FormInspnt form = new FormInspnt(false);
+            using FormInspnt form = new FormInspnt(false);
             form.DrawUtils = drawUtils;
             form.InizializzaDati();
             // Mono chiude la finestra (e la convalida) appena il pulsante imposta DialogResult,
@@ -40,7 +40,7 @@ namespace CDPuntiMGD
             IBlockRefIDMgd id = drawUtils.ScegliPunto();
             if (id == null)
                 return;
-            FormInspnt form = new FormInspnt(true);
+            using FormInspnt form = new FormInspnt(true);
             form.DrawUtils = drawUtils;
             form.InizializzaDati();
             form.IsInserimentoSingolo = true;
@@ -52,7 +52,7 @@ namespace CDPuntiMGD
         {
             DrawUtlity drawUtils = new DrawUtlity(new CDPunto());
             drawUtils.LeggiPianiQuotati(true);
-            FormPntsost form = new FormPntsost();
+            using FormPntsost form = new FormPntsost();
             form.DrawUtils = drawUtils;
             form.InizializzaDati();
             if (form.ShowDialog() != DialogResult.OK)

@@ -213,7 +213,7 @@ namespace CDPuntiMGD
         /// </summary>
         private void b_simbolo_Click(object sender, EventArgs e)
         {
-            FormSimboli formSimboli = new FormSimboli();
+            using FormSimboli formSimboli = new FormSimboli();
             formSimboli.setCellFromSimbolo(tb_simbolo.Text);
             if (formSimboli.ShowDialog() == DialogResult.OK)
             {
@@ -326,7 +326,7 @@ namespace CDPuntiMGD
         /// </summary>
         private void b_nuovo_Click(object sender, EventArgs e)
         {
-            FormNuovoPiano dialogo = new FormNuovoPiano();
+            using FormNuovoPiano dialogo = new FormNuovoPiano();
             if (dialogo.ShowDialog() == DialogResult.OK)
             {
                 cb_piani.Items.Add( dialogo.NomePianoQuotato );

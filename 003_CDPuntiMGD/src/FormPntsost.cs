@@ -169,7 +169,7 @@ namespace CDPuntiMGD
         /// </summary>
         private void bb_simbolo_Click(object sender, System.EventArgs e)
         {
-            FormSimboli form_simboli = new FormSimboli();
+            using FormSimboli form_simboli = new FormSimboli();
             form_simboli.setCellFromSimbolo(drawUtils.CDP.Simbolo);
             if (form_simboli.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -180,7 +180,7 @@ namespace CDPuntiMGD
 
         private void bp_simbolo_Click(object sender, System.EventArgs e)
         {
-            FormSimboli form_simboli = new FormSimboli();
+            using FormSimboli form_simboli = new FormSimboli();
             form_simboli.setCellFromSimbolo(drawUtils.CDP.Simbolo);
             if (form_simboli.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {

@@ -21,7 +21,7 @@ namespace WGATUtility
             // Nothing runs unless the CD is initialised. This check comes after the dictionary
             // lookup.
             if (!CADFactory.GetGeneralUtils().IsCDInizializzato()) return;
-            FormAskAnalysis formask = new FormAskAnalysis(dmgd);
+            using FormAskAnalysis formask = new FormAskAnalysis(dmgd);
             DialogResult res = formask.ShowDialog();
 
             if (res == DialogResult.Cancel) return;
@@ -65,7 +65,7 @@ namespace WGATUtility
         {
             IDizionarioMgd dmgd = IDizionarioFactoryMgd.getFactory().getDizionario("WGATUtility.dll");
             if (!CADFactory.GetGeneralUtils().IsCDInizializzato()) return;
-            new WGATForm(dmgd, false).ShowDialog();
+            using (WGATForm form = new WGATForm(dmgd, false)) form.ShowDialog();
         }
 
         public static void cdstrahlerwgat()
@@ -106,13 +106,13 @@ namespace WGATUtility
         {
             IDizionarioMgd dmgd = IDizionarioFactoryMgd.getFactory().getDizionario("WGATUtility.dll");
             if (!CADFactory.GetGeneralUtils().IsCDInizializzato()) return;
-            new WGATForm(dmgd, true).ShowDialog();
+            using (WGATForm form = new WGATForm(dmgd, true)) form.ShowDialog();
         }
 
         public static void cdhorton()
         {
             IDizionarioMgd dmgd = IDizionarioFactoryMgd.getFactory().getDizionario("WGATUtility.dll");
-            ParametriHorton formz = new ParametriHorton(dmgd);
+            using ParametriHorton formz = new ParametriHorton(dmgd);
             formz.ShowDialog();
         }
 

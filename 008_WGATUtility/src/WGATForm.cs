@@ -97,7 +97,7 @@ namespace WGATUtility
         #region Buttons
         private void toolStripButtonSettings_Click(object sender, EventArgs e)
         {
-            SettingsForm setForm = new SettingsForm(settings, WgatUti);
+            using SettingsForm setForm = new SettingsForm(settings, WgatUti);
             setForm.ShowDialog();
         }
 

@@ -79,8 +79,10 @@ namespace Quatania.Tests
             return Suite.Output.Where(l => l.StartsWith("Command: ")).Select(l => l.Substring(9)).ToList();
         }
 
+        /// <summary>The user has clicked in the toolbox (it holds the focus), then closes it.</summary>
         static void Close(CDPaletteRoad p)
         {
+            Dialogs.Find<TreeView>(p, "tv_commands").Select();
             Field<ToolStripButton>(p, "tsb_exit").PerformClick();
         }
 
@@ -127,6 +129,7 @@ namespace Quatania.Tests
             Host.Commands.Register("cdrotat", () => Host.Drawing.OnModified(Host.Drawing.Find("A1")));
             Host.Commands.Submit("cdtestasse\n");
             Assert.Equal(new[] { "ASSE0", "ASSE1", "ASSE2" }, Combo(road));
+            Dialogs.Find<TreeView>(road, "tv_commands").Select();
 
             using (Dialogs d = new Dialogs().On("CIVIL Design", f => f.Close()))
             {

@@ -103,7 +103,7 @@ namespace WBTManager
         {
             ImportStreams = ImportBasins = ImportSubbasins = false;
             IDizionarioMgd diz = Diz;
-            FormWBT form = new FormWBT(calc, diz);
+            using FormWBT form = new FormWBT(calc, diz);
             if (form.ShowDialog() != DialogResult.OK)
                 return false;
 

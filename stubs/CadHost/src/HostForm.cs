@@ -3,6 +3,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace CadHost
@@ -119,9 +120,15 @@ namespace CadHost
             waiting = true;
             typed = null;
             prompt.Text = ">";
-            // a prompt takes input even while a suite dialog (hidden for the pick) is modal
+            // a prompt takes input even while a suite dialog (hidden for the pick) is modal: Mono's
+            // ShowDialog clears Enabled of the other windows and its modal loop also disables them natively
             bool enabled = Enabled;
             Enabled = true;
+            Type xplat = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI");
+            MethodInfo enable = xplat.GetMethod("EnableWindow", BindingFlags.NonPublic | BindingFlags.Static);
+            object handle = Handle;
+            object native = xplat.GetMethod("IsEnabled", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { handle });
+            enable.Invoke(null, new[] { handle, true });
             commandLine.Focus();
             while (typed == null && !closed)
             {
@@ -129,6 +136,7 @@ namespace CadHost
                 System.Threading.Thread.Sleep(15);
             }
             waiting = false;
+            enable.Invoke(null, new[] { handle, native });
             Enabled = enabled;
             prompt.Text = "Command:";
             string line = typed;

@@ -3,6 +3,7 @@
 // runs the script's lines as typed input, then waits for the user.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -30,6 +31,9 @@ namespace CadHost
             };
             Application.Run(form);
             Host.Terminate();
+            // the windows left (palette sets) are disposed: under Mono their controls' finalizers end the program
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                f.Dispose();
         }
     }
 }
