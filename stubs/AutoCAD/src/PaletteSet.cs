@@ -52,10 +52,10 @@ namespace Autodesk.AutoCAD.Windows
 
         public void Remove(int index)
         {
-            // the focus leaves the page first: Mono's TabControl throws when the page holding it goes
-            if (tabs.TabPages[index].Contains(ActiveControl))
-                ActiveControl = tabs;
             TabPage page = tabs.TabPages[index];
+            // the focus leaves the page first: Mono's TabControl throws when the page holding it goes
+            if (page.Contains(ActiveControl))
+                ActiveControl = tabs;
             tabs.TabPages.RemoveAt(index);
             // the removed palette is disposed: under Mono the finalizer of an undisposed ToolStrip combo ends the program
             page.Dispose();
