@@ -7,8 +7,6 @@ using System.Text;
 using System.Data;
 using System.Runtime.CompilerServices;
 using System.Resources;
-using Excel = Microsoft.Office.Interop.Excel;
-using Word = Microsoft.Office.Interop.Word;
 using Roundabout = SimulaRotatoria.Roundabout;
 using Environment = SimulaRotatoria.Environment;
 using Function = SimulaRotatoria.Function;
@@ -2381,7 +2379,7 @@ namespace CapacitaRotatorieLib
 			this.graphicCap.MaxY = 10F;
 			this.graphicCap.Name = "graphicCap";
 			this.graphicCap.PrintColors = false;
-			this.graphicCap.Serie = ((System.Collections.Generic.List<float[]>)(resources.GetObject("graphicCap.Serie")));
+			this.graphicCap.Serie = new System.Collections.Generic.List<float[]>();
 			this.graphicCap.SerieName = new string[] {
 			null};
 			this.graphicCap.StepY = 1F;
@@ -2402,7 +2400,7 @@ namespace CapacitaRotatorieLib
 			this.graphicWait.MaxY = 10F;
 			this.graphicWait.Name = "graphicWait";
 			this.graphicWait.PrintColors = false;
-			this.graphicWait.Serie = ((System.Collections.Generic.List<float[]>)(resources.GetObject("graphicWait.Serie")));
+			this.graphicWait.Serie = new System.Collections.Generic.List<float[]>();
 			this.graphicWait.SerieName = new string[] {
 			null};
 			this.graphicWait.StepY = 1F;
@@ -2432,7 +2430,7 @@ namespace CapacitaRotatorieLib
 			this.graphicLmm.MaxY = 10F;
 			this.graphicLmm.Name = "graphicLmm";
 			this.graphicLmm.PrintColors = false;
-			this.graphicLmm.Serie = ((System.Collections.Generic.List<float[]>)(resources.GetObject("graphicLmm.Serie")));
+			this.graphicLmm.Serie = new System.Collections.Generic.List<float[]>();
 			this.graphicLmm.SerieName = new string[] {
 			null};
 			this.graphicLmm.StepY = 1F;

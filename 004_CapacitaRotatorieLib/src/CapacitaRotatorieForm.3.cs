@@ -29,14 +29,10 @@ namespace CapacitaRotatorieLib
             // has been closed.
             Cursor.Current = Cursors.WaitCursor;
 
-            // The chosen path is split at the last backslash into a folder and a file name. For
-            // example, "C:\out\r.html" gives positionToPath 6, nomeFile "r.html" and projectPath
-            // "C:\out\". The folder keeps its trailing backslash so image names can be appended to
-            // it directly.
-            int offset = saveFileDialog1.FileName.Length;
-			int positionToPath = saveFileDialog1.FileName.LastIndexOf("\\", offset);
-			string nomeFile = saveFileDialog1.FileName.Substring(positionToPath + 1, offset - positionToPath - 1);
-			string projectPath = saveFileDialog1.FileName.Substring(0, positionToPath + 1);
+            // The chosen path is split into its folder and file name. The folder keeps its
+            // trailing separator so image names can be appended to it directly.
+			string nomeFile = Path.GetFileName(saveFileDialog1.FileName);
+			string projectPath = Path.GetDirectoryName(saveFileDialog1.FileName) + Path.DirectorySeparatorChar;
 
 			// Folder plus name rebuilds the full path the user chose. projectPath is kept
 			// separately because every chart image is written there.
@@ -512,7 +508,7 @@ namespace CapacitaRotatorieLib
                     // The image is saved under a fixed name in the report's folder, so exporting
                     // again to the same folder replaces it. The page refers to it by bare file
                     // name, which means the HTML and its images must stay together.
-                    oBitmap.Save(projectPath + "SetraTm.jpg");
+                    oBitmap.Save(projectPath + "SetraTm.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("SetraTm.jpg");
                     Pagina.WriteText("", "text");
@@ -537,7 +533,7 @@ namespace CapacitaRotatorieLib
 
                     Bitmap oBitmap = new Bitmap(800, 800);
                     oGraph.DrawToBitmap(oBitmap, oGraph.ClientRectangle);
-                    oBitmap.Save(projectPath + "SetraLmm.jpg");
+                    oBitmap.Save(projectPath + "SetraLmm.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("SetraLmm.jpg");
                     Pagina.WriteText("", "text");
@@ -562,7 +558,7 @@ namespace CapacitaRotatorieLib
 
                     Bitmap oBitmap = new Bitmap(800, 800);
                     oGraph.DrawToBitmap(oBitmap, oGraph.ClientRectangle);
-                    oBitmap.Save(projectPath + "SetraCap.jpg");
+                    oBitmap.Save(projectPath + "SetraCap.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("SetraCap.jpg");
                     Pagina.WriteText("", "text");
@@ -773,7 +769,7 @@ namespace CapacitaRotatorieLib
 
                     Bitmap oBitmap = new Bitmap(800, 800);
                     oGraph.DrawToBitmap(oBitmap, oGraph.ClientRectangle);
-                    oBitmap.Save(projectPath + "KimberTm.jpg");
+                    oBitmap.Save(projectPath + "KimberTm.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("KimberTm.jpg");
                     Pagina.WriteText("", "text");
@@ -796,7 +792,7 @@ namespace CapacitaRotatorieLib
 
                     Bitmap oBitmap = new Bitmap(800, 800);
                     oGraph.DrawToBitmap(oBitmap, oGraph.ClientRectangle);
-                    oBitmap.Save(projectPath + "KimberLmm.jpg");
+                    oBitmap.Save(projectPath + "KimberLmm.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("KimberLmm.jpg");
                     Pagina.WriteText("", "text");
@@ -819,7 +815,7 @@ namespace CapacitaRotatorieLib
 
                     Bitmap oBitmap = new Bitmap(800, 800);
                     oGraph.DrawToBitmap(oBitmap, oGraph.ClientRectangle);
-                    oBitmap.Save(projectPath + "KimberCap.jpg");
+                    oBitmap.Save(projectPath + "KimberCap.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("KimberCap.jpg");
                     Pagina.WriteText("", "text");
@@ -839,7 +835,7 @@ namespace CapacitaRotatorieLib
                 DataGridView[] oArray2 = new DataGridView[2] { dataGridViewTotCapSetra, dataGridViewTotCapKimber };
 
                 Pagina.OpenDiv();
-                Pagina.WriteBreakText("Grafici");
+                Pagina.WriteBreakText(CapacitaRotatorie.Grafici);
 
                 // GenGraph controls the whole combined section, and each chart inside it also
                 // needs its own option.
@@ -864,7 +860,7 @@ namespace CapacitaRotatorieLib
 
                     Bitmap oBitmap = new Bitmap(oFlowDiagram.ClientRectangle.Width, oFlowDiagram.ClientRectangle.Height);
                     oFlowDiagram.DrawToBitmap(oBitmap, oFlowDiagram.ClientRectangle);
-                    oBitmap.Save(projectPath + "Flows.jpg");
+                    oBitmap.Save(projectPath + "Flows.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("Flows.jpg");
                     Pagina.WriteText("", "text");
@@ -890,7 +886,7 @@ namespace CapacitaRotatorieLib
                     // image is 801x801.
                     Bitmap oBitmap = new Bitmap(oGraph.ClientRectangle.Width + 1, oGraph.ClientRectangle.Height + 1);
                     oGraph.DrawToBitmap(oBitmap, oGraph.ClientRectangle);
-                    oBitmap.Save(projectPath + "Tm.jpg");
+                    oBitmap.Save(projectPath + "Tm.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("Tm.jpg");
                     Pagina.WriteText("", "text");
@@ -913,7 +909,7 @@ namespace CapacitaRotatorieLib
 
                     Bitmap oBitmap = new Bitmap(oGraph.ClientRectangle.Width + 1, oGraph.ClientRectangle.Height + 1);
                     oGraph.DrawToBitmap(oBitmap, oGraph.ClientRectangle);
-                    oBitmap.Save(projectPath + "Lmm.jpg");
+                    oBitmap.Save(projectPath + "Lmm.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("Lmm.jpg");
                     Pagina.WriteText("", "text");
@@ -936,11 +932,13 @@ namespace CapacitaRotatorieLib
 
                     Bitmap oBitmap = new Bitmap(oGraph.ClientRectangle.Width + 1, oGraph.ClientRectangle.Height + 1);
                     oGraph.DrawToBitmap(oBitmap, oGraph.ClientRectangle);
-                    oBitmap.Save(projectPath + "Cap.jpg");
+                    oBitmap.Save(projectPath + "Cap.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     Pagina.InsertImage("Cap.jpg");
                     Pagina.WriteText("", "text");
                 }
+
+                Pagina.CloseDiv();
             }
 
             // Legenda
@@ -1010,6 +1008,8 @@ namespace CapacitaRotatorieLib
                 Pagina.WriteText(oText, "text");
                 oText = CapacitaRotatorie.LOS.Replace("\\t", "\t\t");
                 Pagina.WriteText(oText, "text");
+
+                Pagina.CloseDiv();
             }
 
 			// The report is closed only after every selected section has been written. Any section

@@ -74,9 +74,7 @@ namespace CapacitaRotatorieLib
                     if (tableLarghAnn != null)
                     {
                         row = tableLarghAnn.Rows[0];
-                        // Casting to int truncates toward zero, so a stored width of 7.9 loads as
-                        // 7.
-                        numericUpDownRingWidth.Value = (int)float.Parse(row["ANN"].ToString(),
+                        numericUpDownRingWidth.Value = (decimal)float.Parse(row["ANN"].ToString(),
                                                         NumberStyles.Float | NumberStyles.AllowThousands,
                                                         provider.NumberFormat);
                     }
@@ -92,10 +90,10 @@ namespace CapacitaRotatorieLib
                         {
                             row = tableNameAngles.Rows[i];
                             dataGridViewGeometry["AppName", i].Value = row["NomeRami"];
-                            dataGridViewGeometry["Angle", i].Value = row["Angoli"];
                             _gridUsed._angle[i] = float.Parse(row["Angoli"].ToString(),
                                                         NumberStyles.Float | NumberStyles.AllowThousands,
                                                         provider.NumberFormat);
+                            dataGridViewGeometry["Angle", i].Value = _gridUsed._angle[i];
                         }
                     }
 

@@ -3,7 +3,6 @@
 using System;
 using System.Windows.Forms;
 using RepoUtils;
-using GraphLib;
 using SetraLib;
 
 #endregion
@@ -500,7 +499,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicWait.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         // The control is sized before PrepareSingleGraph and before
@@ -533,7 +532,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicLmm.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -553,7 +552,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicCap.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -766,7 +765,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicWait.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -786,7 +785,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicLmm.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -806,7 +805,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicCap.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -854,7 +853,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelFlowDiag.Text, true, 9, "");
 
-                        GraphLib.FlowDiagram flowDiagram = new GraphLib.FlowDiagram();
+                        FlowDiagram flowDiagram = new FlowDiagram();
 
                         flowDiagram.Height = 400;
                         // Width is copied from Height, so the diagram is always square at 400 by
@@ -879,7 +878,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicWait.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -899,7 +898,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicLmm.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -919,7 +918,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicCap.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);

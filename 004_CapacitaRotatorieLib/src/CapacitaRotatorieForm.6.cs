@@ -1,4 +1,3 @@
-using Microsoft.Office.Interop.Excel;
 using SimulaRotatoria;
 using System;
 using System.Windows.Forms;
@@ -151,7 +150,7 @@ namespace CapacitaRotatorieLib
                     }
                     nStartExcelRow += nNumRows + 2;
 
-                    nNumRows = dataGridViewInFlow.RowCount;
+                    nNumRows = dataGridViewInFlow.RowCount + 1;
                     nNumCols = dataGridViewInFlow.ColumnCount;
                     mPrintCapRot.FormatCells($"{cStartExcelCol}{nStartExcelRow}", $"{(char)(cStartExcelCol + nNumCols - 1)}{nStartExcelRow + nNumRows - 1}", $"#.##0,00", 9f, false, true);
 
@@ -463,9 +462,8 @@ namespace CapacitaRotatorieLib
 
                     if (_printOptions.SetraGraphTime)
                     {
-                        // The wait-time chart restarts at row 1, so its label is written into A1,
-                        // the same cell as the sheet title above.
-                        nStartExcelRow = 1;
+                        // The wait-time chart label goes below the sheet title.
+                        nStartExcelRow = 3;
                         nStartExcelCol = 1;
 
                         mPrintCapRot.FormatCells($"{cStartExcelCol}{nStartExcelRow}", $"{(char)(cStartExcelCol + nNumCols - 1)}{nStartExcelRow + nNumRows - 1}", "", 14f, true);
@@ -768,8 +766,8 @@ namespace CapacitaRotatorieLib
 
                     if (_printOptions.KimberGraphTime)
                     {
-                        // The wait-time chart label goes to A1, as on the Setra chart sheet.
-                        nStartExcelRow = 1;
+                        // The wait-time chart label goes below the sheet title, as on the Setra chart sheet.
+                        nStartExcelRow = 3;
                         nStartExcelCol = 1;
 
                         mPrintCapRot.FormatCells($"{cStartExcelCol}{nStartExcelRow}", $"{(char)(cStartExcelCol + nNumCols - 1)}{nStartExcelRow + nNumRows - 1}", "", 14f, true);
@@ -880,7 +878,7 @@ namespace CapacitaRotatorieLib
                     if (_printOptions.GenGraphFlow)
                     {
                         // Diagramma dei flussi
-                        nStartExcelRow = 1;
+                        nStartExcelRow = 3;
                         nStartExcelCol = 1;
 
                         mPrintCapRot.FormatCells($"{cStartExcelCol}{nStartExcelRow}", $"{(char)(cStartExcelCol + nNumCols - 1)}{nStartExcelRow + nNumRows - 1}", "", 14f, true);
@@ -1001,10 +999,7 @@ namespace CapacitaRotatorieLib
                 ////////////////////////////////////////////////////////////////////////////////
                 if (_showLegend)
                 {
-                    // The legend sheet is added using the resource name
-                    // CapacitaRotatorie.GraficiKimber, the same name given to the Kimber chart
-                    // sheet.
-                    mPrintCapRot.AddWorkSheet(CapacitaRotatorie.GraficiKimber);
+                    mPrintCapRot.AddWorkSheet(CapacitaRotatorie.Legend);
                     nNumRows = 1;
                     nNumCols = 1;
                     cStartExcelCol = 'A';

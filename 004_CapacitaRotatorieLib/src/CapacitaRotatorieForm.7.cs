@@ -165,9 +165,8 @@ namespace CapacitaRotatorieLib
                 _totCapPrintSetra.DrawDataGridView(e.Graphics);
 
                 left = 10;
-                // The second row is spaced from the height of the geometry grid on page 1, not
-                // from the grids just drawn above it.
-                top += (int)_geomPrint.TheDataGridViewHeigth + 100;
+                // The second row is spaced from the height of the capacity grid just drawn above it.
+                top += (int)_capacityPrintSetra.TheDataGridViewHeigth + 100;
                 _serviceLevelPrintSetra.TopOffset = top;
                 _serviceLevelPrintSetra.LeftOffset = left;
 
@@ -391,9 +390,8 @@ namespace CapacitaRotatorieLib
                 _totCapPrintKimber.DrawDataGridView(e.Graphics);
 
                 left = 10;
-                // As on the Setra page, the vertical step uses the height of the page-1 geometry
-                // grid.
-                top += (int)_geomPrint.TheDataGridViewHeigth + 100;
+                // As on the Setra page, the vertical step uses the height of the capacity grid.
+                top += (int)_capacityPrintKimber.TheDataGridViewHeigth + 100;
                 _serviceLevelPrintKimber.TopOffset = top;
                 _serviceLevelPrintKimber.LeftOffset = left;
 
@@ -598,7 +596,7 @@ namespace CapacitaRotatorieLib
                 //stampa diagramma dei flussi
                 if (_printOptions.GenGraphFlow)
                 {
-                    printString = labelGraphicCap.Text;
+                    printString = labelFlowDiag.Text;
                     stringFormat.Alignment = StringAlignment.Near;
                     graph.DrawString(printString, _printFont, Brushes.Black, new Point(left, top), stringFormat);
                     top += 10;

@@ -24,7 +24,7 @@ namespace CapacitaRotatorieLib
             if (_printOptions.GeometryFlows)
             {
                 // The order of the additions below sets the printed page order.
-                _printPages.Add(PrintPages.GeometryFlows);
+                _printPages.Add(PrintPages.General);
                 _totalPrintPages++;
             }
 
@@ -78,7 +78,7 @@ namespace CapacitaRotatorieLib
             Properties.Settings.Default.printShowLegend = _showLegend;
 
             // For any other graph type, printGraphMethod keeps its previously saved value.
-            if (_gPrintType == GraphType.Manual)
+            if (_gPrintType == GraphType.Method)
                 Properties.Settings.Default.printGraphMethod = "M";
             else if (_gPrintType == GraphType.Approach)
                 Properties.Settings.Default.printGraphMethod = "A";

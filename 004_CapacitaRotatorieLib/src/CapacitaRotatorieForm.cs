@@ -137,7 +137,7 @@ namespace CapacitaRotatorieLib
                     // Entry width is shared by both methods. Copying every row, not just the
                     // edited cell, keeps the two grids equal, and the row-count check avoids
                     // indexing an empty grid.
-                    dataGridViewGeomKimber["E", i].Value = dataGridViewGeomSetra["Ent", i].Value;
+                    dataGridViewGeomKimber["E", i].Value = dataGridViewGeomSetra["ENT", i].Value;
                 }
             }
             // Ricalcolo portate
@@ -166,7 +166,7 @@ namespace CapacitaRotatorieLib
                 {
                     // Mirror of the copy in the other grid. Setting a value from code raises no
                     // CellValidated event, so this does not loop back.
-                    dataGridViewGeomSetra["Ent", i].Value = dataGridViewGeomKimber["E", i].Value;
+                    dataGridViewGeomSetra["ENT", i].Value = dataGridViewGeomKimber["E", i].Value;
                 }
             }
             // Ricalcolo portate
@@ -211,7 +211,11 @@ namespace CapacitaRotatorieLib
 
         private void nuovoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Nuova pagina di valori iniziali
+            // Nuova pagina di valori iniziali: nessun ricalcolo finché le tabelle non sono pronte,
+            // distribuzione e flussi entranti ripartono da zero
+            _noRedraw = true;
+            dataGridViewFlowMatrix.Rows.Clear();
+            dataGridViewInFlow.Rows.Clear();
             // Numero di bracci: 4
             numericUpDownApproachNum.Value = 4;
             // _approachNum is expected to be updated by the change to numericUpDownApproachNum
@@ -219,9 +223,9 @@ namespace CapacitaRotatorieLib
             for (int i = 0; i < _approachNum; i++)
             {
                 // Offset dall'asse centrale: 7.5 metri
-                dataGridViewGeomSetra["Sep", i].Value = 7.5;
+                dataGridViewGeomSetra["SEP", i].Value = 7.5;
                 // Ampiezza approccio: 3.5 metri
-                dataGridViewGeomSetra["Ent", i].Value = 3.5;
+                dataGridViewGeomSetra["ENT", i].Value = 3.5;
                 // Ampiezza di entrata: 3.5 (sincronizzato con il precedente)
                 dataGridViewGeomKimber["V", i].Value = 3.5;
                 // Ampiezza di entrata: 3.5 (sincronizzato con il precedente)

@@ -345,9 +345,9 @@ namespace CapacitaRotatorieLib
         /// </summary>
         private void buttonHeaders_Click(object sender, EventArgs e)
         {
-            FormHeaders frmHeader = new FormHeaders();
-            if (frmHeader.ShowDialog() == DialogResult.OK) 
-                textBoxHeader.Text = frmHeader.Header;
+            using (FormHeaders frmHeader = new FormHeaders())
+                if (frmHeader.ShowDialog() == DialogResult.OK)
+                    textBoxHeader.Text = frmHeader.Header;
         }
         #endregion
         #region IComponent
@@ -377,6 +377,38 @@ namespace CapacitaRotatorieLib
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormPrintData));
+            System.Windows.Forms.TreeNode treeNode1 = new System.Windows.Forms.TreeNode("Dati");
+            System.Windows.Forms.TreeNode treeNode2 = new System.Windows.Forms.TreeNode("Tempo medio di attesa");
+            System.Windows.Forms.TreeNode treeNode3 = new System.Windows.Forms.TreeNode("Lunghezza media della coda");
+            System.Windows.Forms.TreeNode treeNode4 = new System.Windows.Forms.TreeNode("Capacità totale");
+            System.Windows.Forms.TreeNode treeNode5 = new System.Windows.Forms.TreeNode("Grafici", new System.Windows.Forms.TreeNode[] {
+            treeNode2,
+            treeNode3,
+            treeNode4});
+            System.Windows.Forms.TreeNode treeNode6 = new System.Windows.Forms.TreeNode("Metodo Setra", new System.Windows.Forms.TreeNode[] {
+            treeNode1,
+            treeNode5});
+            System.Windows.Forms.TreeNode treeNode7 = new System.Windows.Forms.TreeNode("Dati");
+            System.Windows.Forms.TreeNode treeNode8 = new System.Windows.Forms.TreeNode("Tempo medio di attesa");
+            System.Windows.Forms.TreeNode treeNode9 = new System.Windows.Forms.TreeNode("Lunghezza media della coda");
+            System.Windows.Forms.TreeNode treeNode10 = new System.Windows.Forms.TreeNode("Capacità totale");
+            System.Windows.Forms.TreeNode treeNode11 = new System.Windows.Forms.TreeNode("Grafici", new System.Windows.Forms.TreeNode[] {
+            treeNode8,
+            treeNode9,
+            treeNode10});
+            System.Windows.Forms.TreeNode treeNode12 = new System.Windows.Forms.TreeNode("Metodo Kimber", new System.Windows.Forms.TreeNode[] {
+            treeNode7,
+            treeNode11});
+            System.Windows.Forms.TreeNode treeNode13 = new System.Windows.Forms.TreeNode("Diagramma dei flussi");
+            System.Windows.Forms.TreeNode treeNode14 = new System.Windows.Forms.TreeNode("Tempo medio di attesa");
+            System.Windows.Forms.TreeNode treeNode15 = new System.Windows.Forms.TreeNode("Lunghezza media della coda");
+            System.Windows.Forms.TreeNode treeNode16 = new System.Windows.Forms.TreeNode("Capacità totale");
+            System.Windows.Forms.TreeNode treeNode17 = new System.Windows.Forms.TreeNode("Grafici generali", new System.Windows.Forms.TreeNode[] {
+            treeNode13,
+            treeNode14,
+            treeNode15,
+            treeNode16});
+            System.Windows.Forms.TreeNode treeNode18 = new System.Windows.Forms.TreeNode("Geometria e flussi");
             this.labelHeader = new System.Windows.Forms.Label();
             this.textBoxHeader = new System.Windows.Forms.TextBox();
             this.labelFooter = new System.Windows.Forms.Label();
@@ -433,11 +465,47 @@ namespace CapacitaRotatorieLib
             this.treeViewPrint.CheckBoxes = true;
             resources.ApplyResources(this.treeViewPrint, "treeViewPrint");
             this.treeViewPrint.Name = "treeViewPrint";
+            treeNode1.Name = "NodeSetraData";
+            treeNode1.Text = "Dati";
+            treeNode2.Name = "NodeSetraDiagTime";
+            treeNode2.Text = "Tempo medio di attesa";
+            treeNode3.Name = "NodeSetraDiagLength";
+            treeNode3.Text = "Lunghezza media della coda";
+            treeNode4.Name = "NodeSetraDiagCap";
+            treeNode4.Text = "Capacità totale";
+            treeNode5.Name = "NodeSetraGraph";
+            treeNode5.Text = "Grafici";
+            treeNode6.Name = "NodeSetra";
+            treeNode6.Text = "Metodo Setra";
+            treeNode7.Name = "NodeKimberData";
+            treeNode7.Text = "Dati";
+            treeNode8.Name = "NodeKimberDiagTime";
+            treeNode8.Text = "Tempo medio di attesa";
+            treeNode9.Name = "NodeKimberDiagLength";
+            treeNode9.Text = "Lunghezza media della coda";
+            treeNode10.Name = "NodeKimberDiagCap";
+            treeNode10.Text = "Capacità totale";
+            treeNode11.Name = "NodeKimberGraph";
+            treeNode11.Text = "Grafici";
+            treeNode12.Name = "NodeKimber";
+            treeNode12.Text = "Metodo Kimber";
+            treeNode13.Name = "NodeGraphFlow";
+            treeNode13.Text = "Diagramma dei flussi";
+            treeNode14.Name = "NodeGraphTime";
+            treeNode14.Text = "Tempo medio di attesa";
+            treeNode15.Name = "NodeGraphLength";
+            treeNode15.Text = "Lunghezza media della coda";
+            treeNode16.Name = "NodeGraphCap";
+            treeNode16.Text = "Capacità totale";
+            treeNode17.Name = "NodeGeneralDiagrams";
+            treeNode17.Text = "Grafici generali";
+            treeNode18.Name = "NodeGeomFlows";
+            treeNode18.Text = "Geometria e flussi";
             this.treeViewPrint.Nodes.AddRange(new System.Windows.Forms.TreeNode[] {
-            ((System.Windows.Forms.TreeNode)(resources.GetObject("treeViewPrint.Nodes"))),
-            ((System.Windows.Forms.TreeNode)(resources.GetObject("treeViewPrint.Nodes1"))),
-            ((System.Windows.Forms.TreeNode)(resources.GetObject("treeViewPrint.Nodes2"))),
-            ((System.Windows.Forms.TreeNode)(resources.GetObject("treeViewPrint.Nodes3")))});
+            treeNode18,
+            treeNode6,
+            treeNode12,
+            treeNode17});
             this.treeViewPrint.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeViewPrint_AfterCheck);
             // 
             // labelPages

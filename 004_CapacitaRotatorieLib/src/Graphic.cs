@@ -157,10 +157,14 @@ namespace CapacitaRotatorieLib
                     gray3Pen.Color = Color.Black;
                     _labelColor = Color.Black;
                 }
-                // Set pen point
-                blackPen.Width = 1 / xFact;
-                gray1Pen.Width = 1 / yFact;
-                gray2Pen.Width = 1 / yFact;
+                // Set pen point: one pixel wide in both directions, through the pen's own
+                // transform (libgdiplus widens pens thinner than a world unit by the smaller scale)
+                blackPen.Width = 1;
+                blackPen.ScaleTransform(1 / xFact, 1 / yFact);
+                gray1Pen.Width = 1;
+                gray1Pen.ScaleTransform(1 / xFact, 1 / yFact);
+                gray2Pen.Width = 1;
+                gray2Pen.ScaleTransform(1 / xFact, 1 / yFact);
                 // Dash Pattern
                 float[] dashValues = {2/xFact,2/xFact};
                 gray3Pen.Width = 1 / yFact;
@@ -212,7 +216,8 @@ namespace CapacitaRotatorieLib
                 if (_LOSref != null)
                 {
                     Pen pen = new Pen(Color.Orange);
-                    pen.Width = 1 / yFact;
+                    pen.Width = 1;
+                    pen.ScaleTransform(1 / xFact, 1 / yFact);
                     StringFormat format = new StringFormat();
                     format.LineAlignment = StringAlignment.Far;
                     format.Alignment = StringAlignment.Center;
@@ -311,6 +316,9 @@ namespace CapacitaRotatorieLib
         {
             // Repainting the control forces the label, where the chart is drawn, to repaint too.
             labelChart.Invalidate();
+            // The chart is also drawn on the control itself (the label covers it on screen): under
+            // Mono, DrawToBitmap paints the control alone, without its child label.
+            labelChart_Paint(labelChart, e);
         }
 
         #region Component
