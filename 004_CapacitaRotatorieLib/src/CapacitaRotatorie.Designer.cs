@@ -389,7 +389,7 @@ namespace CapacitaRotatorieLib {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Raggio esterno (m).
+        ///   Looks up a localized string similar to Raggio esterno.
         /// </summary>
         internal static string Raggio {
             get {

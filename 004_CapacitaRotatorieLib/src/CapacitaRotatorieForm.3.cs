@@ -429,7 +429,7 @@ namespace CapacitaRotatorieLib
                         {
                             Pagina.WriteTableCell(dataGridViewServiceLevelSetra.Columns[col - 1].HeaderText);
                         }
-                        else if (col == colN)
+                        else if (col == 1 || col == colN)
                         {
                             Pagina.WriteTableCell(dataGridViewServiceLevelSetra[col - 1, row - 2].Value.ToString());
                         }
@@ -702,7 +702,7 @@ namespace CapacitaRotatorieLib
                         {
                             Pagina.WriteTableCell(dataGridViewServiceLevelKimber.Columns[col - 1].HeaderText);
                         }
-                        else if (col == colN)
+                        else if (col == 1 || col == colN)
                         {
                             Pagina.WriteTableCell(dataGridViewServiceLevelKimber[col - 1, row - 2].Value.ToString());
                         }

@@ -434,10 +434,9 @@ namespace CapacitaRotatorieLib
                                                  true);
                             else
                             {
-                                // In the service-level table, the last column is copied as text
-                                // and the columns before it are numeric. This is the opposite of
-                                // the capacity tables, where the text column comes first.
-                                if (col == cols)
+                                // In the service-level table, the first column (the approach
+                                // names) and the last are copied as text, the others are numeric.
+                                if (col == 1 || col == cols)
                                     rep.SetTableCell(col, row,
                                                      dataGridViewServiceLevelSetra[col - 1, row - 2].Value.ToString(),
                                                      false);
@@ -702,9 +701,9 @@ namespace CapacitaRotatorieLib
                                                  true);
                             else
                             {
-                                // In the service-level table, the last column is text and the
-                                // columns before it are numeric, as in the Setra table.
-                                if (col == cols)
+                                // In the service-level table, the first and last columns are text
+                                // and the others numeric, as in the Setra table.
+                                if (col == 1 || col == cols)
                                     rep.SetTableCell(col, row,
                                                      dataGridViewServiceLevelKimber[col - 1, row - 2].Value.ToString(),
                                                      false);

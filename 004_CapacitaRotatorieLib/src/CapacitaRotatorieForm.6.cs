@@ -393,10 +393,10 @@ namespace CapacitaRotatorieLib
                                 mPrintCapRot.WriteCell(row, col, dataGridViewServiceLevelSetra.Columns[col - 1].HeaderText);
                             else
                             {
-                                // In the service-level grid it is the last column that is written
-                                // as text. Every other column is parsed and written to two
-                                // decimals.
-                                if (col == nNumCols)
+                                // In the service-level grid the first column (the approach names)
+                                // and the last are written as text. Every other column is parsed
+                                // and written to two decimals.
+                                if (col == 1 || col == nNumCols)
                                     mPrintCapRot.WriteCell(row, col, dataGridViewServiceLevelSetra[col - 1, i - 2].Value.ToString());
                                 else
                                 {
@@ -704,8 +704,8 @@ namespace CapacitaRotatorieLib
                                 mPrintCapRot.WriteCell(row, col, dataGridViewServiceLevelKimber.Columns[col - 1].HeaderText);
                             else
                             {
-                                // As in the Setra service-level grid, the last column is text.
-                                if (col == nNumCols)
+                                // As in the Setra service-level grid, the first and last columns are text.
+                                if (col == 1 || col == nNumCols)
                                     mPrintCapRot.WriteCell(row, col, dataGridViewServiceLevelKimber[col - 1, i - 2].Value.ToString());
                                 else
                                 {

@@ -27,8 +27,8 @@ namespace CapacitaRotatorieLib
             _writer.WriteLine("<style>");
             _writer.WriteLine(".title {{ font-family: {0}; font-size: {1}px; font-weight: bold; }}", font2, size2);
             _writer.WriteLine(".text {{ font-family: {0}; font-size: {1}px; white-space: pre-wrap; margin: 2px 0; }}", font1, size1);
-            _writer.WriteLine("table.text {{ border-collapse: collapse; white-space: normal; }}");
-            _writer.WriteLine("table.text td {{ border: 1px solid #808080; padding: 2px 6px; text-align: right; }}");
+            _writer.WriteLine("table.text { border-collapse: collapse; white-space: normal; }");
+            _writer.WriteLine("table.text td { border: 1px solid #808080; padding: 2px 6px; text-align: right; }");
             _writer.WriteLine("</style>");
             _writer.WriteLine("</head>");
             _writer.WriteLine("<body>");

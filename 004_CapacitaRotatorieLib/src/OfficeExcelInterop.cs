@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using ClosedXML.Excel.Drawings;
@@ -11,9 +12,9 @@ namespace OfficeExcelInterop
 {
     /// <summary>
     /// Il resoconto in una cartella Excel (ClosedXML): fogli, celle, formati, immagini; si scrive
-    /// sempre nell'ultimo foglio aggiunto. Quando chi scrive ha finito (il programma torna
-    /// inattivo) la cartella si salva in un file temporaneo e si apre con il programma associato;
-    /// se nessuno la apre, un messaggio dice dov'è.
+    /// sempre nell'ultimo foglio aggiunto. Quando chi scrive ha finito (al ritorno alla coda dei
+    /// messaggi dell'interfaccia) la cartella si salva in un file temporaneo e si apre con il
+    /// programma associato; se nessuno la apre, un messaggio dice dov'è.
     /// </summary>
     public class OfficeExcelInterop
     {
@@ -22,7 +23,7 @@ namespace OfficeExcelInterop
 
         public OfficeExcelInterop()
         {
-            Application.Idle += Termina;
+            SynchronizationContext.Current.Post(Termina, null);
         }
 
         public void AddWorkSheet(string name)
@@ -73,9 +74,8 @@ namespace OfficeExcelInterop
             _sheet.AddPicture(ms, XLPictureFormat.Png).MoveTo(_sheet.Cell(fromCell));
         }
 
-        void Termina(object sender, EventArgs e)
+        void Termina(object state)
         {
-            Application.Idle -= Termina;
             if (_workbook.Worksheets.Count == 0)
                 return;
             string file = Path.Combine(Path.GetTempPath(), "CapacitaRotatorie-" + DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + ".xlsx");

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
@@ -16,9 +17,9 @@ namespace RepoUtils
 {
     /// <summary>
     /// Il resoconto in un documento Word (Open XML): paragrafi, tabelle, immagini, salti pagina,
-    /// nell'ordine delle chiamate. Quando chi scrive ha finito (il programma torna inattivo) il
-    /// documento si salva in un file temporaneo e si apre con il programma associato; se nessuno
-    /// lo apre, un messaggio dice dov'è.
+    /// nell'ordine delle chiamate. Quando chi scrive ha finito (al ritorno alla coda dei messaggi
+    /// dell'interfaccia) il documento si salva in un file temporaneo e si apre con il programma
+    /// associato; se nessuno lo apre, un messaggio dice dov'è.
     /// </summary>
     public class OfficeWordInterop
     {
@@ -32,7 +33,7 @@ namespace RepoUtils
         {
             _doc = WordprocessingDocument.Create(_stream, WordprocessingDocumentType.Document);
             _doc.AddMainDocumentPart().Document = new Document(_body);
-            Application.Idle += Termina;
+            SynchronizationContext.Current.Post(Termina, null);
         }
 
         /// <summary>Paragrafo; align "Center" lo centra. Le tabulazioni del testo restano tali.</summary>
@@ -135,9 +136,8 @@ namespace RepoUtils
             _body.Append(new Paragraph(new Run(new Break { Type = BreakValues.Page })));
         }
 
-        void Termina(object sender, EventArgs e)
+        void Termina(object state)
         {
-            Application.Idle -= Termina;
             string file = Path.Combine(Path.GetTempPath(), "CapacitaRotatorie-" + DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + ".docx");
             try
             {

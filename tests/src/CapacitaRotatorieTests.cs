@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -8,10 +10,13 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CadHost;
+using DocumentFormat.OpenXml.Packaging;
 using CapacitaRotatorieLib;
 using Quatania.Tests.Helpers;
 using SetraLib;
 using Xunit;
+using W = DocumentFormat.OpenXml.Wordprocessing;
+using X = DocumentFormat.OpenXml.Spreadsheet;
 
 namespace Quatania.Tests
 {
@@ -220,6 +225,149 @@ namespace Quatania.Tests
             Assert.All(inNuovo, v => Assert.Equal(0, v));
             Assert.All(matriceNuovo, v => Assert.Equal(0, v));
             Assert.Equal(qcPrima, qcDopo);
+        }
+
+        static string Messaggio(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box);
+        }
+
+        /// <summary>
+        /// File → Esporta, HTML, Word and Excel, of the symmetric project: each writes a file whose
+        /// tables hold the grids' values (the approach names included) and the charts as images:
+        /// JPEG files beside the page, pictures in the document and in the workbook, one sheet per
+        /// section with the legend on a sheet of its own.
+        /// </summary>
+        [Fact]
+        public void Exports_WriteTheGridsAndTheCharts()
+        {
+            Suite.Start();
+            string progetto = Scrivi(Progetto());
+            string dir = Path.Combine(Path.GetTempPath(), "rot-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            List<string> messaggi = new List<string>();
+            using (Dialogs d = new Dialogs()
+                .On(Titolo, f =>
+                {
+                    Menu(f, "apriToolStripMenuItem").PerformClick();
+                    Menu(f, "impostaPaginaToolStripMenuItem").PerformClick();
+                    Menu(f, "hTMLToolStripMenuItem").PerformClick();
+                    Menu(f, "wordToolStripMenuItem").PerformClick();
+                    Application.DoEvents();
+                    Menu(f, "excelToolStripMenuItem").PerformClick();
+                    Application.DoEvents();
+                    f.Close();
+                })
+                .On("Open", f => RispondiFile(f, progetto))
+                .On("Imposta pagina", f =>
+                {
+                    // every section, and the legend
+                    foreach (TreeNode n in Ctl<TreeView>(f, "treeViewPrint").Nodes)
+                    {
+                        n.Checked = false;
+                        n.Checked = true;
+                    }
+                    Ctl<CheckBox>(f, "checkBoxLegend").Checked = true;
+                    Dialogs.Click(f, "buttonOk");
+                })
+                .On("Esporta in HTML", f => RispondiFile(f, Path.Combine(dir, "rapporto.html")))
+                .On("", f => { messaggi.Add(Messaggio(f)); f.Close(); })
+                .On("Esportazione", f => { messaggi.Add(Messaggio(f)); f.Close(); })
+                .On("Esportazione", f => { messaggi.Add(Messaggio(f)); f.Close(); }))
+            {
+                Host.Commands.Submit("cdcaprot\n");
+                Assert.Equal(0, d.Pending);
+            }
+
+            string html = File.ReadAllText(Path.Combine(dir, "rapporto.html"));
+            Assert.Contains("<td>Est</td>\n<td>600.00</td>\n<td>600.00</td>\n<td>800.00</td>\n<td>770.00</td>", html);
+            Assert.Contains("<td>Est</td>\n<td>0.78</td>", html);
+            Assert.Equal(html.Split(new[] { "<div>" }, StringSplitOptions.None).Length, html.Split(new[] { "</div>" }, StringSplitOptions.None).Length);
+            foreach (string img in new[] { "SetraTm", "SetraLmm", "SetraCap", "KimberTm", "KimberLmm", "KimberCap", "Flows", "Tm", "Lmm", "Cap" })
+            {
+                Assert.Contains("<img src=\"" + img + ".jpg\"", html);
+                using (Image i = Image.FromFile(Path.Combine(dir, img + ".jpg")))
+                    Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg.Guid, i.RawFormat.Guid);
+            }
+
+            // Mono opens no document through the shell: the message says where each one is
+            Assert.Equal("Esportazione terminata", messaggi[0]);
+            string[] file = messaggi.Skip(1).Select(m => m.Substring(m.IndexOf("File salvato in ") + 16)).ToArray();
+            Assert.Equal(new[] { ".docx", ".xlsx" }, file.Select(Path.GetExtension));
+
+            using (WordprocessingDocument doc = WordprocessingDocument.Open(file[0], false))
+            {
+                List<string[][]> tabelle = doc.MainDocumentPart.Document.Body.Descendants<W.Table>().Select(t =>
+                    t.Elements<W.TableRow>().Select(r => r.Elements<W.TableCell>().Select(c => c.InnerText).ToArray()).ToArray()).ToList();
+                Assert.Equal(new[] { "Uscita", "Est", "Nord", "Ovest", "Sud" }, tabelle[1][0]);
+                Assert.Equal(new[] { "Totale", "100.00", "100.00", "100.00", "100.00" }, tabelle[1][5]);
+                Assert.Equal(new[] { "Est", "600.00", "600.00", "800.00", "770.00", "0.28", "687.93", "687.93", "0.00" }, tabelle[6][1]);
+                Assert.Equal(new[] { "Sud", "0.77", "21.93", "3.66", "21.93", "7.46", "44.78", "C" }, tabelle[12][4]);
+                Assert.Equal(10, doc.MainDocumentPart.ImageParts.Count());
+            }
+
+            using (SpreadsheetDocument doc = SpreadsheetDocument.Open(file[1], false))
+            {
+                WorkbookPart wb = doc.WorkbookPart;
+                List<X.Sheet> fogli = wb.Workbook.Descendants<X.Sheet>().ToList();
+                Assert.Equal(new[] { "Geometria e flussi", "Dati Setra", "Grafici Setra", "Dati Kimber", "Grafici Kimber", "Grafici", "Legenda" },
+                    fogli.Select(s => s.Name.Value));
+                X.SharedStringItem[] testi = wb.SharedStringTablePart.SharedStringTable.Elements<X.SharedStringItem>().ToArray();
+                Func<int, Dictionary<string, string>> celle = n => ((WorksheetPart)wb.GetPartById(fogli[n].Id)).Worksheet.Descendants<X.Cell>()
+                    .ToDictionary(c => c.CellReference.Value, c => c.DataType?.Value == X.CellValues.SharedString
+                        ? testi[int.Parse(c.CellValue.Text)].InnerText : c.CellValue?.Text);
+                Dictionary<string, string> geo = celle(0), setra = celle(1), legenda = celle(6);
+                // the entry flows: header, four arms and the total
+                Assert.Equal(new[] { "Qe", "600", "600", "600", "600", "2400" }, Enumerable.Range(23, 6).Select(r => geo["A" + r]));
+                Assert.Equal(new[] { "Est", "600", "600", "800", "770", "0.28", "687.93", "687.93", "0" },
+                    "ABCDEFGHI".Select(c => setra[c + "13"]));
+                Assert.Equal(new[] { "Est", "0.78", "22.98", "3.83", "22.98", "7.76", "46.54", "C" }, "ABCDEFGH".Select(c => setra[c + "29"]));
+                Assert.Equal("Ctot (eph) =", setra["A37"]);
+                Assert.Equal("2751.7", setra["B37"]);
+                Assert.Equal(new[] { "eph", "Autovetture equivalenti all'ora" }, new[] { legenda["A2"], legenda["B2"] });
+                Assert.Equal(new[] { 3, 3, 4 }, new[] { 2, 4, 5 }.Select(n => ((WorksheetPart)wb.GetPartById(fogli[n].Id)).DrawingsPart.ImageParts.Count()));
+            }
+        }
+
+        /// <summary>
+        /// Imposta pagina: unticking "Metodo Kimber" unticks its pages; the print then queues the
+        /// general page, the SETRA data and charts and the general charts, the legend after them.
+        /// (Rendering the pages needs an installed printer: Mono's page settings refuse without one.)
+        /// </summary>
+        [Fact]
+        public void PageSetup_ChoosesThePrintedPages()
+        {
+            Suite.Start();
+            string file = Scrivi(Progetto());
+            bool[] kimber = null;
+            object pagine = null, legenda = null;
+            using (Dialogs d = new Dialogs()
+                .On(Titolo, f =>
+                {
+                    Menu(f, "apriToolStripMenuItem").PerformClick();
+                    Menu(f, "impostaPaginaToolStripMenuItem").PerformClick();
+                    Type t = typeof(CapacitaRotatorieForm);
+                    t.GetMethod("PreparaStampa", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
+                    pagine = t.GetField("_printPages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    legenda = t.GetField("_showLegend", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    f.Close();
+                })
+                .On("Open", f => RispondiFile(f, file))
+                .On("Imposta pagina", f =>
+                {
+                    TreeView tree = Ctl<TreeView>(f, "treeViewPrint");
+                    tree.Nodes["NodeKimber"].Checked = false;
+                    kimber = new[] { tree.Nodes["NodeKimber"].Nodes["NodeKimberData"].Checked,
+                        tree.Nodes["NodeKimber"].Nodes["NodeKimberGraph"].Nodes["NodeKimberDiagCap"].Checked };
+                    Dialogs.Click(f, "buttonOk");
+                }))
+            {
+                Host.Commands.Submit("cdcaprot\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.Equal(new[] { false, false }, kimber);
+            Assert.Equal(new[] { PrintPages.General, PrintPages.Setra, PrintPages.SetraGraph, PrintPages.Graph }, ((List<PrintPages>)pagine).ToArray());
+            Assert.Equal(true, legenda);
         }
 
         /// <summary>The standalone start keeps its licence check: with no licence the tool does not open.</summary>
