@@ -29,11 +29,12 @@ namespace Quatania.Tests
         /// A project of four arms, E N W S counterclockwise, 600 eph entering each; of each entry 30 %
         /// takes the first exit, 40 % the second, 30 % the third (columns = entries, rows = exits).
         /// </summary>
-        static string Progetto(string angoloNord = "90", string ann = "8")
+        static string Progetto(string angoloNord = "90", string ann = "8", bool estVersoOvest = false)
         {
             string[] nomi = { "Est", "Nord", "Ovest", "Sud" };
             string[] angoli = { "0", angoloNord, "180", "270" };
             int[] quota = { 0, 30, 40, 30 };
+            Func<int, int, int> q = (j, i) => estVersoOvest && i == 0 ? (j == 2 ? 100 : 0) : quota[(j - i + 4) % 4];
             string x = "<NewDataSet><Nome><NomeRot>Rotatoria</NomeRot></Nome><NumeroRami><Numero>4</Numero></NumeroRami>"
                 + "<Raggio><ValoreRaggio>30</ValoreRaggio></Raggio><LarghezzaAnello><ANN>" + ann + "</ANN></LarghezzaAnello>";
             for (int i = 0; i < 4; i++)
@@ -44,7 +45,7 @@ namespace Quatania.Tests
                 x += "<GeometriaKimber><V>3.5</V><E>3.5</E><Lsv>10</Lsv><RadIng>10</RadIng><AngIng>20</AngIng></GeometriaKimber>";
             for (int j = 0; j < 4; j++)
                 x += "<DistribuzioneFlussi>" + string.Concat(Enumerable.Range(0, 4).Select(i =>
-                    "<" + nomi[i] + ">" + quota[(j - i + 4) % 4] + "</" + nomi[i] + ">")) + "</DistribuzioneFlussi>";
+                    "<" + nomi[i] + ">" + q(j, i) + "</" + nomi[i] + ">")) + "</DistribuzioneFlussi>";
             for (int i = 0; i < 4; i++)
                 x += "<FlussiEntrata><FlussoEntrata>600</FlussoEntrata></FlussiEntrata>";
             return x + "<PeriodoAnalisi><Periodo>0.25</Periodo></PeriodoAnalisi>"
@@ -368,6 +369,83 @@ namespace Quatania.Tests
             Assert.Equal(new[] { false, false }, kimber);
             Assert.Equal(new[] { PrintPages.General, PrintPages.Setra, PrintPages.SetraGraph, PrintPages.Graph }, ((List<PrintPages>)pagine).ToArray());
             Assert.Equal(true, legenda);
+        }
+
+        /// <summary>
+        /// Simulazione → Riproduci, with "AVI" and a file: the window plays the project's roundabout
+        /// (vehicles on the arms, in the ring, leaving) and records it; over an hour the exits of
+        /// each entry follow the distribution (all of Est to Ovest, 30/40/30 from the others); the
+        /// file is a RIFF AVI whose header and index count every recorded JPEG frame.
+        /// </summary>
+        [Fact]
+        public void Simulation_PlaysTheRoundaboutAndRecordsAnAvi()
+        {
+            Suite.Start();
+            string file = Scrivi(Progetto(estVersoOvest: true));
+            string avi = Path.Combine(Path.GetTempPath(), "rot-" + Guid.NewGuid().ToString("N") + ".avi");
+            int frames = 0;
+            int[] stadi = null, entrati = null;
+            int[,] usciti = null;
+            using (Dialogs d = new Dialogs()
+                .On(Titolo, f =>
+                {
+                    Menu(f, "apriToolStripMenuItem").PerformClick();
+                    Ctl<TabControl>(f, "tabControl").SelectedIndex = 4;
+                    Ctl<CheckBox>(f, "checkBoxAvi").Checked = true;
+                    Dialogs.Click(f, "buttonAviFile");
+                    Ctl<TrackBar>(f, "trackBarVelocita").Value = 3;
+                    Dialogs.Click(f, "buttonRiproduci");
+                    SimulaRotatoria.Environment sim = Application.OpenForms.OfType<SimulaRotatoria.Environment>().Single();
+                    DateTime fine = DateTime.Now.AddSeconds(20);
+                    while ((sim.Frames < 40 || sim.OnStage[1] == 0) && DateTime.Now < fine)
+                        Application.DoEvents();
+                    stadi = sim.OnStage;
+                    sim.Advance(3600);
+                    frames = sim.Frames;
+                    sim.Close();
+                    entrati = sim.Entered;
+                    usciti = sim.Left;
+                    f.Close();
+                })
+                .On("Open", f => RispondiFile(f, file))
+                .On("Save As", f => RispondiFile(f, avi)))
+            {
+                Host.Commands.Submit("cdcaprot\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.True(stadi[0] + stadi[2] > 0 && stadi[1] > 0, string.Join(",", stadi));
+            Assert.All(entrati, n => Assert.InRange(n, 480, 720));
+            int[] daEst = Enumerable.Range(0, 4).Select(j => usciti[0, j]).ToArray();
+            Assert.Equal(daEst.Sum(), daEst[2]);
+            for (int i = 1; i < 4; i++)
+            {
+                double tot = Enumerable.Range(0, 4).Sum(j => usciti[i, j]);
+                Assert.InRange(tot, 450, 720);
+                Assert.Equal(0, usciti[i, i]);
+                Assert.InRange(usciti[i, (i + 1) % 4] / tot, 0.22, 0.38);
+                Assert.InRange(usciti[i, (i + 2) % 4] / tot, 0.32, 0.48);
+            }
+
+            byte[] b = File.ReadAllBytes(avi);
+            Func<int, int> u32 = i => BitConverter.ToInt32(b, i);
+            Func<int, string> cc = i => System.Text.Encoding.ASCII.GetString(b, i, 4);
+            Assert.Equal("RIFF", cc(0));
+            Assert.Equal(b.Length - 8, u32(4));
+            Assert.Equal("AVI ", cc(8));
+            Assert.Equal("avih", cc(24));
+            Assert.Equal(frames, u32(24 + 8 + 16));
+            Assert.True(frames >= 40);
+            int movi = Enumerable.Range(0, b.Length - 4).First(i => cc(i) == "movi");
+            int at = movi + 4, n = 0;
+            while (cc(at) == "00dc")
+            {
+                Assert.Equal(new byte[] { 0xFF, 0xD8 }, b.Skip(at + 8).Take(2).ToArray());
+                at += 8 + u32(at + 4) + u32(at + 4) % 2;
+                n++;
+            }
+            Assert.Equal(frames, n);
+            Assert.Equal("idx1", cc(at));
+            Assert.Equal(frames * 16, u32(at + 4));
         }
 
         /// <summary>The standalone start keeps its licence check: with no licence the tool does not open.</summary>
