@@ -448,6 +448,63 @@ namespace Quatania.Tests
             Assert.Equal(frames * 16, u32(at + 4));
         }
 
+        /// <summary>
+        /// A chart switches to the approach view and opens enlarged on a double-click; the flow
+        /// matrix copies with its headers and, after an edit, "Ripristina" puts it back; Esci closes.
+        /// </summary>
+        [Fact]
+        public void ChartsMatrixCopyRestoreAndExit()
+        {
+            Suite.Start();
+            string file = Scrivi(Progetto());
+            GraphType vista = GraphType.Method;
+            int categorie = 0;
+            bool ingrandito = false;
+            string copia = null;
+            double modificato = 0, ripristinato = 0, totale = 0;
+            using (Dialogs d = new Dialogs()
+                .On(Titolo, f =>
+                {
+                    Menu(f, "apriToolStripMenuItem").PerformClick();
+                    Ctl<ComboBox>(f, "comboBoxTypeGraphWait").SelectedIndex = 1;
+                    Graphic g = Ctl<Graphic>(f, "graphicWait");
+                    vista = g.TypeDraw;
+                    categorie = g.Categories;
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(Dialogs.Find<Label>(g, "labelChart"), new object[] { EventArgs.Empty });
+                    Application.DoEvents();
+                    FormGraphics zoom = Application.OpenForms.OfType<FormGraphics>().Single();
+                    ingrandito = zoom.IsOpen && zoom.Text == Ctl<Label>(f, "labelGraphicWait").Text;
+                    zoom.Close();
+
+                    Ctl<TabControl>(f, "tabControl").SelectedIndex = 1;
+                    DataGridView m = Grid(f, "dataGridViewFlowMatrix");
+                    m.ClearSelection();
+                    m[1, 0].Selected = true;
+                    m[2, 0].Selected = true;
+                    m.ContextMenuStrip.Items["copiaToolStripMenuItem"].PerformClick();
+                    copia = Clipboard.GetText();
+                    Modifica(m, 0, 2, "55");
+                    modificato = Convert.ToDouble(m[2, 4].Value);
+                    m.ContextMenuStrip.Items["ripristinaToolStripMenuItem"].PerformClick();
+                    ripristinato = Convert.ToDouble(m[2, 0].Value);
+                    totale = Convert.ToDouble(m[2, 4].Value);
+                    Menu(f, "esciToolStripMenuItem").PerformClick();
+                })
+                .On("Open", f => RispondiFile(f, file)))
+            {
+                Host.Commands.Submit("cdcaprot\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.Equal(GraphType.Approach, vista);
+            Assert.Equal(2, categorie);
+            Assert.True(ingrandito);
+            Assert.StartsWith("Est\tNord", copia.TrimStart('\t'));
+            Assert.Equal(125, modificato);
+            Assert.Equal(30, ripristinato);
+            Assert.Equal(100, totale);
+        }
+
         /// <summary>The standalone start keeps its licence check: with no licence the tool does not open.</summary>
         [Fact]
         public void StandaloneStart_RefusesWithoutALicence()
