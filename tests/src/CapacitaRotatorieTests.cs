@@ -328,6 +328,9 @@ namespace Quatania.Tests
                 Assert.Equal(new[] { "eph", "Autovetture equivalenti all'ora" }, new[] { legenda["A2"], legenda["B2"] });
                 Assert.Equal(new[] { 3, 3, 4 }, new[] { 2, 4, 5 }.Select(n => ((WorksheetPart)wb.GetPartById(fogli[n].Id)).DrawingsPart.ImageParts.Count()));
             }
+            foreach (string f in file)
+                File.Delete(f);
+            Directory.Delete(dir, true);
         }
 
         /// <summary>
@@ -446,6 +449,7 @@ namespace Quatania.Tests
             Assert.Equal(frames, n);
             Assert.Equal("idx1", cc(at));
             Assert.Equal(frames * 16, u32(at + 4));
+            File.Delete(avi);
         }
 
         /// <summary>
