@@ -3,7 +3,6 @@
 using System;
 using System.Windows.Forms;
 using RepoUtils;
-using GraphLib;
 using SetraLib;
 
 #endregion
@@ -435,10 +434,9 @@ namespace CapacitaRotatorieLib
                                                  true);
                             else
                             {
-                                // In the service-level table, the last column is copied as text
-                                // and the columns before it are numeric. This is the opposite of
-                                // the capacity tables, where the text column comes first.
-                                if (col == cols)
+                                // In the service-level table, the first column (the approach
+                                // names) and the last are copied as text, the others are numeric.
+                                if (col == 1 || col == cols)
                                     rep.SetTableCell(col, row,
                                                      dataGridViewServiceLevelSetra[col - 1, row - 2].Value.ToString(),
                                                      false);
@@ -500,7 +498,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicWait.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         // The control is sized before PrepareSingleGraph and before
@@ -533,7 +531,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicLmm.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -553,7 +551,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicCap.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -703,9 +701,9 @@ namespace CapacitaRotatorieLib
                                                  true);
                             else
                             {
-                                // In the service-level table, the last column is text and the
-                                // columns before it are numeric, as in the Setra table.
-                                if (col == cols)
+                                // In the service-level table, the first and last columns are text
+                                // and the others numeric, as in the Setra table.
+                                if (col == 1 || col == cols)
                                     rep.SetTableCell(col, row,
                                                      dataGridViewServiceLevelKimber[col - 1, row - 2].Value.ToString(),
                                                      false);
@@ -766,7 +764,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicWait.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -786,7 +784,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicLmm.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -806,7 +804,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicCap.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -854,7 +852,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelFlowDiag.Text, true, 9, "");
 
-                        GraphLib.FlowDiagram flowDiagram = new GraphLib.FlowDiagram();
+                        FlowDiagram flowDiagram = new FlowDiagram();
 
                         flowDiagram.Height = 400;
                         // Width is copied from Height, so the diagram is always square at 400 by
@@ -879,7 +877,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicWait.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -899,7 +897,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicLmm.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
@@ -919,7 +917,7 @@ namespace CapacitaRotatorieLib
                     {
                         rep.WriteParagraph(labelGraphicCap.Text, true, 9, "");
 
-                        GraphLib.Graphic graphic = new GraphLib.Graphic();
+                        Graphic graphic = new Graphic();
 
                         graphic.BackColor = System.Drawing.Color.White;
                         graphic.Size = new System.Drawing.Size(400, 400);
