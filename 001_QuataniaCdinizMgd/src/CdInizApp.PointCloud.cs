@@ -25,5 +25,38 @@ namespace Quatania.CdInizMgd
             else
                 new CSetterForm().Show();
         }
+
+        /// <summary>Georeferenziazione di una scansione Z+F (o FARO) della nuvola scelta.</summary>
+        [CommandMethod("cd_zfgeo")]
+        public static void CdZfgeo()
+        {
+            using (CGeoref_zf form = new CGeoref_zf())
+                form.ShowDialog();
+        }
+
+        /// <summary>Disegno di punti e polilinee 3D cliccando sull'immagine di una scansione.</summary>
+        [CommandMethod("cd_zfpic")]
+        public static void CdZfpic()
+        {
+            new CPointCloud_PickForm().Show();
+        }
+
+        /// <summary>Registrazione (unione) di due scansioni da punti omologhi.</summary>
+        [CommandMethod("cd_zfpcj")]
+        public static void CdZfpcj()
+        {
+            using (PointCloud_JoinForm form = new PointCloud_JoinForm())
+                form.ShowDialog();
+        }
+
+        /// <summary>Clearance di una galleria lungo un tracciato (una sola finestra aperta).</summary>
+        [CommandMethod("cd_cle")]
+        public static void CdCle()
+        {
+            if (CRunningFormReference.cleaForm != null)
+                CRunningFormReference.cleaForm.Activate();
+            else
+                new PointCloud_zfcleaForm().Show();
+        }
     }
 }

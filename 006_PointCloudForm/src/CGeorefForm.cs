@@ -166,13 +166,13 @@ namespace PointCloudForm
                 angLenPix = Math.Abs(angLenPix / height);
             }
 
-            // Needs a backslash in the path and a three-character extension. Example:
+            // Needs a separator in the path and a three-character extension. Example:
             // "C:\scan\a.fls" gives _fileName "a" and _pathname "C:\scan\", with the trailing
-            // backslash kept. With no backslash, LastIndexOf returns -1 and Substring throws.
-            _fileName = _fullpathname.Substring(_fullpathname.LastIndexOf('\\'));
+            // separator kept.
+            _fileName = _fullpathname.Substring(_fullpathname.LastIndexOf(Path.DirectorySeparatorChar));
             _fileName = _fileName.Remove(0, 1);
             _fileName = _fileName.Substring(0, _fileName.Length - 4); //rimuovo l'estensione
-            _pathname = _fullpathname.Remove(_fullpathname.LastIndexOf('\\') + 1, _fileName.Length + 4);
+            _pathname = _fullpathname.Remove(_fullpathname.LastIndexOf(Path.DirectorySeparatorChar) + 1, _fileName.Length + 4);
             LoadParam();
 
             // Starts at the origin and is filled in by ApplyRotoTransla when a pixel is picked.
@@ -236,9 +236,10 @@ namespace PointCloudForm
                 height = numRows;
             }
 
-            PointCloud_ImgForm ptCloudImgForm = new PointCloud_ImgForm(resultObjID, width, width_polling,
+            using (PointCloud_ImgForm ptCloudImgForm = new PointCloud_ImgForm(resultObjID, width, width_polling,
                 height, _pathname, _fileName, xstart, ystart,
-                target1x, target1y, _format_type);
+                target1x, target1y, _format_type))
+            {
 
             ptCloudImgForm.Text += ": " + _fileName;
             if (ptCloudImgForm.ShowDialog() == DialogResult.OK)
@@ -286,6 +287,7 @@ namespace PointCloudForm
                     }
                 }
             }
+            }
 
             // Runs whether or not the image dialog returned OK. On cancel, local_target still
             // holds what the caller passed in.
@@ -303,8 +305,8 @@ namespace PointCloudForm
                 // 2 world.
                 AddPtData(ref regi, local_target, l1, vt1, l2, t2, t1);
 
-                PointCloud_SVDForm ptCloudFrm = new PointCloud_SVDForm(regi);
-                ptCloudFrm.ShowDialog();
+                using (PointCloud_SVDForm ptCloudFrm = new PointCloud_SVDForm(regi))
+                    ptCloudFrm.ShowDialog();
             }
         }
 
@@ -575,7 +577,7 @@ namespace PointCloudForm
             _entitySetter.Dispose();
 
             CRunningFormReference.listViewSubject.RemoveObserver(this);
-            CRunningFormReference.setterForm = null;
+            CRunningFormReference.georefForm = null;
         }
 
         private void buttonselfile_Click(object sender, EventArgs e)
@@ -589,9 +591,9 @@ namespace PointCloudForm
                 _lastOpenFilePath = OpenDialog.FileName;
                 // Leaves only the folder, without a trailing backslash. Example: "C:\data\pts.txt"
                 // becomes "C:\data".
-                string strfile = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                string strfile = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 strfile = strfile.Remove(0, 1);
-                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), strfile.Length + 1);
+                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), strfile.Length + 1);
 
                 textBoxptfile.Text = OpenDialog.FileName;
 

@@ -153,9 +153,9 @@ namespace PointCloudForm
                 _lastOpenFilePath = opendlg.FileName;
                 // Splits the chosen path. Example: C:\scans\a.zfs gives _fileName a.zfs and folder
                 // C:\scans, which is saved for the next dialog.
-                _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 _fileName = _fileName.Remove(0, 1);
-                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), _fileName.Length + 1);
+                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), _fileName.Length + 1);
                 Properties.Settings.Default.last_folder = _lastOpenFilePath;
                 Properties.Settings.Default.pc_filetype = opendlg.FilterIndex;
                 Properties.Settings.Default.Save();
@@ -163,7 +163,7 @@ namespace PointCloudForm
                 this.textBoxptfile.Text = opendlg.FileName;
                 this._fullpathname = opendlg.FileName;
                 this._pathname = _lastOpenFilePath;
-                this._pathname += "\\";
+                this._pathname += Path.DirectorySeparatorChar;
                 // Removes the dot and the three characters after it. Example: a.zfs becomes a,
                 // from which the image name a.bmp is built.
                 this._fileName = this._fileName.Remove(this._fileName.LastIndexOf('.'), 4);
@@ -212,9 +212,9 @@ namespace PointCloudForm
                 // Keeps only the folder, used as the starting directory of the next points-file
                 // dialog.
                 this._lastOpenFilePath = opendlg.FileName;
-                string fname = this._lastOpenFilePath.Substring(this._lastOpenFilePath.LastIndexOf('\\'));
+                string fname = this._lastOpenFilePath.Substring(this._lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 fname = fname.Remove(0, 1);
-                this._lastOpenFilePath = this._lastOpenFilePath.Remove(this._lastOpenFilePath.LastIndexOf('\\'), fname.Length + 1);
+                this._lastOpenFilePath = this._lastOpenFilePath.Remove(this._lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), fname.Length + 1);
 
                 this.textBoxgeofile.Text = opendlg.FileName;
 

@@ -8,6 +8,8 @@ namespace PointCloudForm
         public static CLoaderForm loaderForm;
         public static CLoaderThreadForm loaderThreadForm;
         public static CSetterForm setterForm;
+        public static CGeorefForm georefForm;
+        public static PointCloud_zfcleaForm cleaForm;
         public static ListViewSubject listViewSubject = new ListViewSubject();
     }
 

@@ -1146,9 +1146,9 @@ namespace PointCloudForm
 						System.Windows.Forms.MessageBox.Show("Error in reading file.");
 						return false;
 					}
-					// Drops the character just before the first delimiter. For example, "P1
-					// ;10;20;30" gives Name "P1", X "10", Y "20", Z "30".
-					pt.Name = s.Substring(0, n1 - 1);
+					// The name runs to the first delimiter: "P1;10;20;30" gives Name "P1", X "10",
+					// Y "20", Z "30".
+					pt.Name = s.Substring(0, n1);
 					pos = s.IndexOfAny(delimiterChars, pos + 1);
 					string str = s.Substring(n1 + 1, pos - (n1 + 1));
 					pt.X = str;

@@ -3,10 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using Quatania.CDTranslatorMix;
-using CADInterfaceMgd;
 using System.ComponentModel.Design;
-using Trasfinterface;
 using Quatania.CDTranslatorMgd;
 using Point = System.Drawing.Point;
 namespace PointCloudForm
@@ -139,6 +136,7 @@ namespace PointCloudForm
                 splitContainer1.Panel1Collapsed = true;
                 // From here on, the selection control's data object replaces the form's own.
                 this._cleadata = this._seldata_ucon.Clearancedata;
+                this._modelName = this._cleadata._modelName;
 
                 if (_seldata_ucon.Clearancedata.PointsColor == true)
                 {
@@ -332,9 +330,9 @@ namespace PointCloudForm
                 // Keeps only the folder of the chosen path, for the next dialog and the saved
                 // setting. Example: "C:\out\M1_12_500.jpg" gives buff "M1_12_500.jpg" after the
                 // next line. Removing that length plus the backslash then leaves "C:\out".
-                string buff = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                string buff = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 buff = buff.Remove(0, 1);
-                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), buff.Length + 1);
+                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), buff.Length + 1);
 
 
 

@@ -157,9 +157,9 @@ namespace PointCloudForm
                 // Splits the full path from the dialog at the last backslash. For example,
                 // C:\data\reg1.xml gives file reg1.xml and folder C:\data, which is saved as the
                 // next start folder.
-                _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\')); //nome file
+                _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar)); //nome file
                 _fileName = _fileName.Remove(0, 1);
-                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), _fileName.Length + 1);
+                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar), _fileName.Length + 1);
                 Settings.Default.last_folder = _lastOpenFilePath;
                 Settings.Default.Save();
 

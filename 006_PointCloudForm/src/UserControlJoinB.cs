@@ -206,10 +206,11 @@ namespace PointCloudForm
                 }
             }
 
-            // Splits at the last backslash: "C:\s\m1.ext" gives bmpPath "\m1.ext" and filepath
-            // "C:\s". The name must contain a backslash, or Substring(-1) throws.
-            string bmpPath = fullfilename.Substring(fullfilename.LastIndexOf('\\'));
-            string filepath = fullfilename.Remove(fullfilename.LastIndexOf('\\'), bmpPath.Length);
+            // Splits at the last separator ('\\' as the callers join, or the platform's): "C:\s\m1.ext"
+            // gives bmpPath "\m1.ext" and filepath "C:\s".
+            int sep = fullfilename.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
+            string bmpPath = fullfilename.Substring(sep);
+            string filepath = fullfilename.Remove(sep, bmpPath.Length);
 
             bmpfile_ext = ".bmp";
             // An existing .bmp is reused as it is and is never regenerated.
@@ -290,7 +291,7 @@ namespace PointCloudForm
             string fullAppName;
             
             fullAppName = Assembly.GetExecutingAssembly().Location;
-            int findpos = fullAppName.LastIndexOf("\\");
+            int findpos = fullAppName.LastIndexOf(Path.DirectorySeparatorChar);
             string sfile = fullAppName.Remove(findpos + 1) + appName;
             if (!System.IO.File.Exists(sfile))
             {

@@ -963,8 +963,8 @@ namespace PointCloudForm
 				MessageBox.Show(_diz.TrMsg("Matrice non calcolata."));
 				return;
 			}
-			MatrixForm frm = new MatrixForm(_diz.TrMsg("Matrice di rototraslazione"), _rotra_matrix);
-			frm.ShowDialog();
+			using (MatrixForm frm = new MatrixForm(_diz.TrMsg("Matrice di rototraslazione"), _rotra_matrix))
+				frm.ShowDialog();
 			return;
 		}
 

@@ -216,9 +216,8 @@ namespace PointCloudForm
             if (_exportsection3D)
             {
                 sec_fol = PointCloudForm.Properties.Settings.Default.last_folder;
-                // Indexes the last character, so the saved folder setting is expected to be
-                // non-empty.
-                if (sec_fol[sec_fol.Length - 1] != '\\')
+                // An empty folder setting leaves the sections' folder relative to the current one.
+                if (sec_fol.Length > 0 && sec_fol[sec_fol.Length - 1] != '\\')
                     sec_fol += "\\";
                 sec_fol += _section3d_folder;
                 if (!Directory.Exists(sec_fol))
@@ -327,7 +326,7 @@ namespace PointCloudForm
                             System.Collections.ArrayList planePtDraw = new System.Collections.ArrayList();
                             System.Collections.ArrayList ptList = new System.Collections.ArrayList();
 
-                            getDistancePtInPlane(projectedPtList, ref ptList, coef_b, modulo_vet, ref ptInSecDistList, ref planePtDraw);
+                            getDistancePtInPlane(projectedPtList, ref ptList, coef_a, coef_b, modulo_vet, ref ptInSecDistList, ref planePtDraw);
 
                             projectedPtList.Clear();
 
@@ -462,7 +461,7 @@ namespace PointCloudForm
             return successRes;
         }
 
-        private void getDistancePtInPlane(System.Collections.ArrayList projectedPtList, ref System.Collections.ArrayList ptList, double coef_b, double modulo_vet, ref System.Collections.ArrayList ptInDistList, ref System.Collections.ArrayList planePtDraw)
+        private void getDistancePtInPlane(System.Collections.ArrayList projectedPtList, ref System.Collections.ArrayList ptList, double coef_a, double coef_b, double modulo_vet, ref System.Collections.ArrayList ptInDistList, ref System.Collections.ArrayList planePtDraw)
         {
             //trasform
             double[] draw_pt = new double[projectedPtList.Count * 3];
@@ -472,9 +471,9 @@ namespace PointCloudForm
             {
                 PtData pdata = (PtData)projectedPtList[i];
 
-                // Projected points lie on the section line, so their offset along it comes from
-                // the x difference from the centre alone. modulo_vet is 1 here.
-                double dimpolypt = (pdata._pt[0] - _planeCenterPt.x) * modulo_vet / coef_b;
+                // Offset of the projected point along the section line, positive to the right of
+                // the alignment (also for an alignment along x, where coef_b is 0).
+                double dimpolypt = ((pdata._pt[0] - _planeCenterPt.x) * coef_b - (pdata._pt[1] - _planeCenterPt.y) * coef_a) / modulo_vet;
                 double zdizpos = pdata._pt[2] - _planeCenterPt.z;
 
                 draw_pt[i + pt_k] = dimpolypt;

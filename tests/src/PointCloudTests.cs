@@ -357,7 +357,7 @@ namespace Quatania.Tests
             Assert.Equal(new double[] { 501, 999, 0, 503, 999, 1, 505, 999, 2, 501, 997, 10, 503, 997, 11, 505, 997, 12 }, Points("rilievo"));
             Assert.False(File.Exists(F("rilievo.asc")));
             Assert.True(File.Exists(F("rilievo.bpc")));
-            // Z+F: line (column) by line; FARO and E57: row by row; the cell with no return left out
+            // Z+F (line by line), FARO and E57: row by row; the cell with no return left out
             Assert.Equal(new double[] { 1, 0, 0, 0, 1, 0, 2, 1, 1 }, Points("zf"));
             Assert.Equal(new double[] { 1, 0, 0, 0, 1, 0, 3, 1, 1 }, Points("fa"));
             Assert.Null(CModelStore.Find("two_s1"));

@@ -27,6 +27,7 @@ namespace PointCloudSetter
                 return "";
             model = m;
             entity = id;
+            LastModel = name;
             return name;
         }
 

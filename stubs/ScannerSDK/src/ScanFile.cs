@@ -5,9 +5,12 @@
 //   SCAN <name> <rows> <cols> <horFrom> <horTo> <vertFrom> <vertTo>      (angles in degrees)
 // followed by rows x cols lines "x y z [r g b]" in the scanner's local frame, row by row (row 0
 // first, columns left to right); a line "-" is a cell with no return. A .zfs or .fls file holds
-// one scan, an .e57 file one or more.
+// one scan, an .e57 file one or more. The vertical angles are zenith angles (row 0 at vertFrom);
+// the image of a scan has one pixel per cell, x = column, y = row.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 
@@ -121,6 +124,49 @@ namespace ScannerSDK
                     n++;
                 }
             return n;
+        }
+    
+        /// <summary>
+        /// The scan's image as a BMP: rows <paramref name="row0"/>..<paramref name="row1"/> - 1 and
+        /// columns <paramref name="col0"/>..<paramref name="col1"/> - 1 (clamped to the grid), one
+        /// pixel per cell; the cell's colour, else grey by range (near = light); black = no return.
+        /// </summary>
+        public static void WriteImage(Scan s, string bmp, int row0 = 0, int row1 = int.MaxValue, int col0 = 0, int col1 = int.MaxValue)
+        {
+            row0 = Math.Max(0, row0); col0 = Math.Max(0, col0);
+            row1 = Math.Min(s.Rows, row1); col1 = Math.Min(s.Cols, col1);
+            double rmin = double.MaxValue, rmax = 0;
+            double[] p = new double[3];
+            for (int r = row0; r < row1; r++)
+                for (int c = col0; c < col1; c++)
+                    if (s.Get(r, c, p))
+                    {
+                        double d = Math.Sqrt(p[0] * p[0] + p[1] * p[1] + p[2] * p[2]);
+                        rmin = Math.Min(rmin, d);
+                        rmax = Math.Max(rmax, d);
+                    }
+            using (Bitmap b = new Bitmap(Math.Max(1, col1 - col0), Math.Max(1, row1 - row0), PixelFormat.Format24bppRgb))
+            {
+                for (int r = row0; r < row1; r++)
+                    for (int c = col0; c < col1; c++)
+                    {
+                        Color col = Color.Black;
+                        if (s.Get(r, c, p))
+                        {
+                            int i = (r * s.Cols + c) * 3;
+                            if (s.Rgb != null)
+                                col = Color.FromArgb(s.Rgb[i], s.Rgb[i + 1], s.Rgb[i + 2]);
+                            else
+                            {
+                                double d = Math.Sqrt(p[0] * p[0] + p[1] * p[1] + p[2] * p[2]);
+                                int g = rmax > rmin ? (int)(235 - 175 * (d - rmin) / (rmax - rmin)) : 200;
+                                col = Color.FromArgb(g, g, g);
+                            }
+                        }
+                        b.SetPixel(c - col0, r - row0, col);
+                    }
+                b.Save(bmp, ImageFormat.Bmp);
+            }
         }
     }
 }
