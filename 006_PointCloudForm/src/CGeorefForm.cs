@@ -98,8 +98,10 @@ namespace PointCloudForm
         private void toolStripOk_Click(object sender, EventArgs e)
         {
             // With ShowDialog, a non-None DialogResult ends the modal loop once this handler
-            // returns. This also happens on the early returns below.
-            DialogResult = DialogResult.OK;
+            // returns, also on the early returns below. It is set last: Mono raises the close
+            // events (which dispose the setter) as soon as it is set.
+            try
+            {
             if (_modelName == null)
             {
                 MessageBox.Show(_diz.TrMsg("Nessuna nuvola punti selezionata!"));
@@ -180,8 +182,11 @@ namespace PointCloudForm
             ApplyRotoTransla(horFromAngle, vertAngRow, horPerPixel, angLenPix, width, height, local_contact);
 
             Cursor.Current = Cursors.Default;
-
-            Close(); //chiudo il tool
+            }
+            finally
+            {
+                DialogResult = DialogResult.OK; //chiudo il tool
+            }
         }
 
         /// <summary>

@@ -26,7 +26,8 @@ namespace PointCloudForm
         private string _fullpathname = "";
         private string _fileName = "";
         private Quatania.CDTranslatorMgd.IDizionarioMgd _diz;
-        private CmdType _entType;
+        // the point mode, checked by the designer before its CheckedChanged handler is wired
+        private CmdType _entType = CmdType.addpt;
         /// <summary>
         /// Output of ApplyRotoTransla, later passed as input to CreateRoTransMatrixMgd.
         /// </summary>

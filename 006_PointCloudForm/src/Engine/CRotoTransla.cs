@@ -116,10 +116,10 @@ namespace MemoryHog
         {
             try
             {
-                using (new System.Runtime.MemoryFailPoint(Math.Max(1, mb)))
-                    return true;
+                byte[] probe = new byte[Math.Max(1, mb) * 1024L * 1024L];
+                return probe.Length > 0;
             }
-            catch (InsufficientMemoryException)
+            catch (OutOfMemoryException)
             {
                 return false;
             }
