@@ -319,6 +319,67 @@ namespace Quatania.Tests
             Assert.Equal(dest[3][0], double.Parse(((PointData)sd.Pts[3]).X, CultureInfo.CurrentCulture), 9);
         }
 
+        static string PointsXml(double[][] pts, string prefix)
+        {
+            return "<Pts>" + string.Concat(pts.Select((p, i) => string.Format(Inv, "<PointData><Name>{0}{1}</Name><X>{2:R}</X><Y>{3:R}</Y><Z>{4:R}</Z><Weight>1</Weight><Useinrotra>{5}</Useinrotra></PointData>",
+                prefix, i, p[0], p[1], p[2], i < 3 ? "true" : "false"))) + "</Pts>";
+        }
+
+        /// <summary>
+        /// A registration whose scans already have their points goes straight to the pairs; the
+        /// pair left out of the calculation (its use flag off, its points wrong) neither spoils the
+        /// motion (2D, about z) nor gets residuals; without a drawn origin model nothing is moved.
+        /// </summary>
+        [Fact]
+        public void CdZfpcj_PairsLeftOutAndAMissingModel()
+        {
+            Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            double c = Math.Cos(Theta), s = Math.Sin(Theta);
+            double[][] orig = { new double[] { 1, 2, 3 }, new double[] { -4, 1, 0.5 }, new double[] { 2, -3, -1 }, new double[] { 9, 9, 9 } };
+            double[][] dest = orig.Take(3).Select(p => new[] { c * p[0] - s * p[1] + 10, s * p[0] + c * p[1] + 5, p[2] + 2 }).Concat(new[] { new double[] { 0, 0, 0 } }).ToArray();
+            string reg = Path.Combine(dir, "reg.xml");
+            File.WriteAllText(reg, "<Registration><Register_name>reg</Register_name><PcDatas>"
+                + "<JoinData><IsDest>0</IsDest><ModelName>org</ModelName><Modelpath>" + dir + "</Modelpath><NodeName>O</NodeName>" + PointsXml(orig, "o") + "</JoinData>"
+                + "<JoinData><IsDest>1</IsDest><ModelName>dst</ModelName><Modelpath>" + dir + "</Modelpath><NodeName>D</NodeName>" + PointsXml(dest, "d") + "</JoinData>"
+                + "</PcDatas></Registration>");
+            const string Title = "Unione di Nuvole Punti";
+            string[][] rows = null;
+            double[] matrix = null;
+            List<string> messages = new List<string>();
+            using (Dialogs d = new Dialogs()
+                .On(Title, f => ToolClick(f, "toolStripButton_open")).On("Open", File_(reg))
+                .On(Title, f => When(f, () => ToolText(f, "toolStripTextBox_reg") == "reg", () =>
+                {
+                    Dialogs.Click(f, "button_next");
+                    Dialogs.Click(f, "button_rotra2D");
+                    DataGridView g = Dialogs.Find<DataGridView>(f, "dataGridView2");
+                    rows = g.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells.Cast<DataGridViewCell>().Select(x => Convert.ToString(x.Value, Inv)).ToArray()).ToArray();
+                    Dialogs.Click(f, "button_viewmat");
+                }))
+                .On("Matrice di rototraslazione", f =>
+                {
+                    matrix = Dialogs.Find<DataGridView>(f, "dataGridView1").Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>())
+                        .Select(x => double.Parse((string)x.Value, Inv)).ToArray();
+                    Dialogs.Click(f, "button_ok");
+                })
+                .On(Title, f => Dialogs.Click(f, "button_applyrotra3D"))
+                .On("Attenzione", Answer("OK", messages))
+                .On(Title, f => ToolClick(f, "toolStripButton_cancel")))
+            {
+                Host.Commands.Submit("cd_zfpcj\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.Equal(new[] { "o0", "o1", "o2", "o3" }, rows.Select(r => r[3]));
+            for (int i = 0; i < 3; i++)
+                for (int k = 11; k <= 13; k++)
+                    Assert.True(Math.Abs(double.Parse(rows[i][k], CultureInfo.CurrentCulture)) < 1e-9, rows[i][k]);
+            Assert.Equal(new[] { "", "", "" }, rows[3].Skip(11).Take(3));
+            Assert.Equal(new[] { c, -s, 0, 10, s, c, 0, 5, 0, 0, 1, 2, 0, 0, 0, 1 }.Select(v => Math.Round(v, 6)), matrix);
+            Assert.Equal(new[] { "Applicazione della matrice non riuscito: eseguire l'importazione delle nuvole punti." }, messages);
+        }
+
         /// <summary>
         /// cd_cle: an alignment along x with a level profile at 50, a circular typical section of
         /// radius 5 (two arcs, its axis 5 m above the profile) and a cloud on a cylinder of radius
