@@ -151,6 +151,7 @@ namespace PointCloudForm
                     this.splitContainer1.Panel1.Controls.Add(this._view_ucon);
 
                     this._sectionview_ucon.SectionPolyList = _cleadata._secpolylist;
+                this._sectionview_ucon.SectionBulges = _cleadata._secpolyBulges;
 
 
                     this._sectionview_ucon.Dock = DockStyle.Fill;
@@ -201,6 +202,7 @@ namespace PointCloudForm
                 this.splitContainer1.Panel1.Controls.Add(this._view_ucon);
 
                 this._sectionview_ucon.SectionPolyList = _cleadata._secpolylist;
+                this._sectionview_ucon.SectionBulges = _cleadata._secpolyBulges;
 
                 this._sectionview_ucon.Dock = DockStyle.Fill;
 

@@ -7,7 +7,7 @@ namespace PointCloudForm
 {
     /// <summary>
     /// Sezione alla progressiva corrente: la sezione tipo (SectionPolyList, vertici per
-    /// scostamento dall'asse e altezza) e i punti della nuvola (PtDrawList, DrawPt nelle stesse
+    /// scostamento dall'asse e altezza, con i bulge SectionBulges) e i punti della nuvola (PtDrawList, DrawPt nelle stesse
     /// coordinate) colorati per distanza, con il nome del tracciato e il testo dell'immagine.
     /// </summary>
     public class UserControlSectionImg : UserControl
@@ -28,6 +28,9 @@ namespace PointCloudForm
             get { return _ptDrawList; }
             set { _ptDrawList = value ?? new ArrayList(); Invalidate(); }
         }
+
+        /// <summary>Bulge dei tratti della sezione tipo (null = tratti rettilinei).</summary>
+        public ArrayList SectionBulges { get; set; }
 
         public string Alignname { get; set; } = "";
         public string TxtOnImg { get; set; } = "";
@@ -58,10 +61,10 @@ namespace PointCloudForm
                 g.DrawString(Alignname + "  " + TxtOnImg, _font, Brushes.Black, 4, 4);
                 // estensione della sezione tipo e dei punti, scala uguale sui due assi
                 float minx = float.MaxValue, miny = float.MaxValue, maxx = float.MinValue, maxy = float.MinValue;
-                foreach (Point3DMgd p in _sectionPolyList)
+                foreach (double[] p in PointCloudClearance.CClearance.Spezzata(_sectionPolyList, SectionBulges))
                 {
-                    minx = System.Math.Min(minx, (float)p.x); maxx = System.Math.Max(maxx, (float)p.x);
-                    miny = System.Math.Min(miny, (float)p.y); maxy = System.Math.Max(maxy, (float)p.y);
+                    minx = System.Math.Min(minx, (float)p[0]); maxx = System.Math.Max(maxx, (float)p[0]);
+                    miny = System.Math.Min(miny, (float)p[1]); maxy = System.Math.Max(maxy, (float)p[1]);
                 }
                 foreach (DrawPt d in _ptDrawList)
                 {
@@ -76,11 +79,9 @@ namespace PointCloudForm
                 float ox = ClientSize.Width / 2f - scale * (minx + maxx) / 2, oy = ClientSize.Height / 2f + scale * (miny + maxy) / 2;
                 // asse
                 g.DrawLine(Pens.Gray, ox, 20, ox, ClientSize.Height);
-                for (int i = 0; i + 1 < _sectionPolyList.Count; i++)
-                {
-                    Point3DMgd a = (Point3DMgd)_sectionPolyList[i], b = (Point3DMgd)_sectionPolyList[i + 1];
-                    g.DrawLine(Pens.Black, ox + scale * (float)a.x, oy - scale * (float)a.y, ox + scale * (float)b.x, oy - scale * (float)b.y);
-                }
+                System.Collections.Generic.List<double[]> sez = PointCloudClearance.CClearance.Spezzata(_sectionPolyList, SectionBulges);
+                for (int i = 0; i + 1 < sez.Count; i++)
+                    g.DrawLine(Pens.Black, ox + scale * (float)sez[i][0], oy - scale * (float)sez[i][1], ox + scale * (float)sez[i + 1][0], oy - scale * (float)sez[i + 1][1]);
                 foreach (DrawPt d in _ptDrawList)
                     using (SolidBrush br = new SolidBrush(d.Col))
                         g.FillRectangle(br, ox + scale * d.Pt.X - 1, oy - scale * d.Pt.Y - 1, 3, 3);

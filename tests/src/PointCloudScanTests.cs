@@ -384,7 +384,7 @@ namespace Quatania.Tests
         /// cd_cle: an alignment along x with a level profile at 50, a circular typical section of
         /// radius 5 (two arcs, its axis 5 m above the profile) and a cloud on a cylinder of radius
         /// 5.1 around the same axis: every point of every section is 0.1 m outside the section
-        /// (the colour band 0.099-0.101), drawn on the section at radius 5.1; the two images are
+        /// (the colour band -0.101 to -0.099: outside is negative), drawn on the section at radius 5.1; the two images are
         /// saved side by side.
         /// </summary>
         [Fact]
@@ -427,7 +427,7 @@ namespace Quatania.Tests
                 Dialogs.Click(f, "button_next");
                 DataGridView colors = Dialogs.Find<DataGridView>(f, "dataGridView1");
                 colors.Rows.Clear();
-                int row = colors.Rows.Add((0.099).ToString(CultureInfo.CurrentCulture), (0.101).ToString(CultureInfo.CurrentCulture));
+                int row = colors.Rows.Add((-0.101).ToString(CultureInfo.CurrentCulture), (-0.099).ToString(CultureInfo.CurrentCulture));
                 colors.Rows[row].Cells[2].Style.BackColor = Color.Lime;
                 Dialogs.Click(f, "button_next");
                 Dialogs.Find<TextBox>(f, "textBox_inichain").Text = "2";

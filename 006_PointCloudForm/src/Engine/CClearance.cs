@@ -116,6 +116,19 @@ namespace PointCloudClearance
             return tt;
         }
 
+        /// <summary>La sezione tipo come spezzata (ogni arco in 32 tratti), per disegnarla.</summary>
+        public static List<double[]> Spezzata(ArrayList secPoly, ArrayList bulges)
+        {
+            List<double[]> pts = new List<double[]>();
+            foreach (Tratto t in Tratti(secPoly, bulges))
+                for (int k = 0, passi = t.arco ? 32 : 1; k <= passi; k++)
+                {
+                    t.Punto((double)k / passi, out double x, out double y);
+                    pts.Add(new[] { x, y });
+                }
+            return pts;
+        }
+
         /// <summary>
         /// out[0] = lunghezza sviluppata della sezione tipo, out[1] = lunghezza sviluppata dal suo
         /// primo vertice al primo incrocio con la verticale dell'asse (0 se non la incrocia).
@@ -167,8 +180,8 @@ namespace PointCloudClearance
 
         /// <summary>
         /// Per ogni punto (scostamento, altezza, distanza dal piano in drawPt) la distanza dalla
-        /// sezione tipo, positiva fuori dalla sezione (chiusa dal tratto tra l'ultimo e il primo
-        /// vertice): in ptInDist (distanza dal piano, ascissa sviluppata del punto piu' vicino,
+        /// sezione tipo, negativa fuori dalla sezione e positiva dentro (come chiede la scelta dei
+        /// colori; la sezione e' chiusa dal tratto tra l'ultimo e il primo vertice): in ptInDist (distanza dal piano, ascissa sviluppata del punto piu' vicino,
         /// distanza), in planePtDraw (scostamento, altezza, distanza); in ptList il punto proiettato.
         /// </summary>
         public void GetPointInDistanceFromPolyMgd(double[] drawPt, int n, ArrayList bulges, ArrayList poly, ArrayList ptInDist,
@@ -201,7 +214,7 @@ namespace PointCloudClearance
                     }
                     len += t.len;
                 }
-                if (Dentro(chiusa, x, y))
+                if (!Dentro(chiusa, x, y))
                     best = -best;
                 ptInDist.Add(dpl);
                 ptInDist.Add(sBest);
