@@ -827,9 +827,9 @@ namespace PointCloudForm
 			pt.X = out3D[0].ToString();
 			pt.Y = out3D[1].ToString();
 			pt.Z = out3D[2].ToString();
-			// The name index is the displayed point count minus one, so with 3 points on the image
-			// the name is dest_pt2.
-			int npoints = _dest.Pts.Count - 1;
+			// The click is raised before the image stores its point, so the name index is the count
+			// of points already on the image: the first is dest_pt0.
+			int npoints = _dest.Pts.Count;
 			pt.Name = "dest_pt" + npoints.ToString();
 
 			((_registration.PcDatas[_destIndex]) as JoinData).Pts.Add(pt);
@@ -888,7 +888,7 @@ namespace PointCloudForm
 			pt.X = out3D[0].ToString();
 			pt.Y = out3D[1].ToString();
 			pt.Z = out3D[2].ToString();
-			int npoints = _origin.Pts.Count - 1;
+			int npoints = _origin.Pts.Count;
 			pt.Name = "orig_pt" + npoints.ToString();
 
 			((_registration.PcDatas[_originIndex]) as JoinData).Pts.Add(pt);

@@ -315,7 +315,7 @@ namespace Quatania.Tests
             Assert.Equal(dest[0].Select(v => Math.Round(v, 9)), w.Select(v => Math.Round(v, 9)));
             Registration saved = ObjectXMLSerializer<Registration>.Load(reg);
             JoinData sd = saved.PcDatas.Cast<JoinData>().Single(j => j.IsDest == 1);
-            Assert.Equal(4, sd.Pts.Count);
+            Assert.Equal(new[] { "dest_pt0", "dest_pt1", "dest_pt2", "dest_pt3" }, sd.Pts.Cast<PointData>().Select(p => p.Name));
             Assert.Equal(dest[3][0], double.Parse(((PointData)sd.Pts[3]).X, CultureInfo.CurrentCulture), 9);
         }
 
