@@ -98,8 +98,10 @@ namespace PointCloudForm
         private void toolStripOk_Click(object sender, EventArgs e)
         {
             // With ShowDialog, a non-None DialogResult ends the modal loop once this handler
-            // returns. This also happens on the early returns below.
-            DialogResult = DialogResult.OK;
+            // returns, also on the early returns below. It is set last: Mono raises the close
+            // events (which dispose the setter) as soon as it is set.
+            try
+            {
             if (_modelName == null)
             {
                 MessageBox.Show(_diz.TrMsg("Nessuna nuvola punti selezionata!"));
@@ -166,13 +168,13 @@ namespace PointCloudForm
                 angLenPix = Math.Abs(angLenPix / height);
             }
 
-            // Needs a backslash in the path and a three-character extension. Example:
+            // Needs a separator in the path and a three-character extension. Example:
             // "C:\scan\a.fls" gives _fileName "a" and _pathname "C:\scan\", with the trailing
-            // backslash kept. With no backslash, LastIndexOf returns -1 and Substring throws.
-            _fileName = _fullpathname.Substring(_fullpathname.LastIndexOf('\\'));
+            // separator kept.
+            _fileName = _fullpathname.Substring(_fullpathname.LastIndexOf(Path.DirectorySeparatorChar));
             _fileName = _fileName.Remove(0, 1);
             _fileName = _fileName.Substring(0, _fileName.Length - 4); //rimuovo l'estensione
-            _pathname = _fullpathname.Remove(_fullpathname.LastIndexOf('\\') + 1, _fileName.Length + 4);
+            _pathname = _fullpathname.Remove(_fullpathname.LastIndexOf(Path.DirectorySeparatorChar) + 1, _fileName.Length + 4);
             LoadParam();
 
             // Starts at the origin and is filled in by ApplyRotoTransla when a pixel is picked.
@@ -180,8 +182,11 @@ namespace PointCloudForm
             ApplyRotoTransla(horFromAngle, vertAngRow, horPerPixel, angLenPix, width, height, local_contact);
 
             Cursor.Current = Cursors.Default;
-
-            Close(); //chiudo il tool
+            }
+            finally
+            {
+                DialogResult = DialogResult.OK; //chiudo il tool
+            }
         }
 
         /// <summary>
@@ -236,9 +241,10 @@ namespace PointCloudForm
                 height = numRows;
             }
 
-            PointCloud_ImgForm ptCloudImgForm = new PointCloud_ImgForm(resultObjID, width, width_polling,
+            using (PointCloud_ImgForm ptCloudImgForm = new PointCloud_ImgForm(resultObjID, width, width_polling,
                 height, _pathname, _fileName, xstart, ystart,
-                target1x, target1y, _format_type);
+                target1x, target1y, _format_type))
+            {
 
             ptCloudImgForm.Text += ": " + _fileName;
             if (ptCloudImgForm.ShowDialog() == DialogResult.OK)
@@ -286,6 +292,7 @@ namespace PointCloudForm
                     }
                 }
             }
+            }
 
             // Runs whether or not the image dialog returned OK. On cancel, local_target still
             // holds what the caller passed in.
@@ -303,8 +310,8 @@ namespace PointCloudForm
                 // 2 world.
                 AddPtData(ref regi, local_target, l1, vt1, l2, t2, t1);
 
-                PointCloud_SVDForm ptCloudFrm = new PointCloud_SVDForm(regi);
-                ptCloudFrm.ShowDialog();
+                using (PointCloud_SVDForm ptCloudFrm = new PointCloud_SVDForm(regi))
+                    ptCloudFrm.ShowDialog();
             }
         }
 
@@ -575,7 +582,7 @@ namespace PointCloudForm
             _entitySetter.Dispose();
 
             CRunningFormReference.listViewSubject.RemoveObserver(this);
-            CRunningFormReference.setterForm = null;
+            CRunningFormReference.georefForm = null;
         }
 
         private void buttonselfile_Click(object sender, EventArgs e)
@@ -589,9 +596,9 @@ namespace PointCloudForm
                 _lastOpenFilePath = OpenDialog.FileName;
                 // Leaves only the folder, without a trailing backslash. Example: "C:\data\pts.txt"
                 // becomes "C:\data".
-                string strfile = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                string strfile = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 strfile = strfile.Remove(0, 1);
-                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), strfile.Length + 1);
+                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), strfile.Length + 1);
 
                 textBoxptfile.Text = OpenDialog.FileName;
 
