@@ -25,5 +25,33 @@ namespace Quatania.CdInizMgd
             else
                 new CSetterForm().Show();
         }
+
+        /// <summary>Selezione di punti con tre box (una sola finestra aperta).</summary>
+        [CommandMethod("cd_pcls")]
+        public static void CdPcls()
+        {
+            if (CSelectorForm.GetIfCreated() == 1)
+                CRunningFormReference.selectorForm.Activate();
+            else
+                new CSelectorForm().Show();
+        }
+
+        /// <summary>Triangolazione delle selezioni e curve di livello (una sola finestra aperta).</summary>
+        [CommandMethod("cd_pclt")]
+        public static void CdPclt()
+        {
+            if (CTriangulatorForm.GetIfCreated() == 1)
+                CRunningFormReference.triangulatorForm.Activate();
+            else
+                new CTriangulatorForm().Show();
+        }
+
+        /// <summary>Conversioni tra DTM o punti del disegno e nuvole di punti.</summary>
+        [CommandMethod("cd_dtmpcl")]
+        public static void CdDtmpcl()
+        {
+            using (DTMPCL_ConvertionForm form = new DTMPCL_ConvertionForm())
+                form.ShowDialog();
+        }
     }
 }

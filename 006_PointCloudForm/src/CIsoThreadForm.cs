@@ -357,7 +357,7 @@ namespace PointCloudForm
                     // SetProgressBar step would wrap the value back to 0.
                     _progressThread.Interrupt();
 
-                    SetControlProperty(this.progressBar_curve, "text", _diz.TrMsg("Analisi altimetrica terminata!"));
+                    SetControlProperty(this.textBox_curves, "text", _diz.TrMsg("Analisi altimetrica terminata!"));
                     // Maximum is 1000, the highest value the bar accepts.
                     SetControlProperty(this.progressBar_curve, "value", this.progressBar_curve.Maximum);
                     
@@ -371,7 +371,7 @@ namespace PointCloudForm
                 case FormCloseType.NORESULT_CLOSE:
                     _progressThread.Interrupt();
 
-                    this.SetControlProperty(this.progressBar_curve, "text", _diz.TrMsg("Analisi altimetrica non eseguita!"));
+                    this.SetControlProperty(this.textBox_curves, "text", _diz.TrMsg("Analisi altimetrica non eseguita!"));
                     this.SetControlProperty(this.progressBar_curve, "value", this.progressBar_curve.Maximum);
 
                     string msg2 = _diz.TrMsg("Analisi altimetrica non eseguita!");
@@ -435,7 +435,7 @@ namespace PointCloudForm
             DialogResult dialogResult = 0;
             if (ret)
             {
-                SetControlProperty(this.progressBar_curve, "text", _diz.TrMsg("Analisi altimetrica terminata!"));
+                SetControlProperty(this.textBox_curves, "text", _diz.TrMsg("Analisi altimetrica terminata!"));
                 SetControlProperty(this.progressBar_curve, "value", this.progressBar_curve.Maximum);
 
                 string msg1 = _diz.TrMsg("Analisi altimetrica terminata!");
@@ -445,7 +445,7 @@ namespace PointCloudForm
             }
             else
             {
-                SetControlProperty(this.progressBar_curve, "text", _diz.TrMsg("Analisi altimetrica non eseguita!"));
+                SetControlProperty(this.textBox_curves, "text", _diz.TrMsg("Analisi altimetrica non eseguita!"));
                 SetControlProperty(this.progressBar_curve, "value", this.progressBar_curve.Maximum);
 
                 string msg2 = _diz.TrMsg("Analisi altimetrica non eseguita!");
@@ -558,6 +558,8 @@ namespace PointCloudForm
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Analisi altimetrica su Nuvole Punti";
             this.TopMost = true;
+            this.Load += new System.EventHandler(this.IsoCurvesDialogInterface_Load);
+            this.Closed += new System.EventHandler(this.CIsoThreadForm_Closed);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

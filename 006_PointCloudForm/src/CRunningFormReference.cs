@@ -8,6 +8,10 @@ namespace PointCloudForm
         public static CLoaderForm loaderForm;
         public static CLoaderThreadForm loaderThreadForm;
         public static CSetterForm setterForm;
+        public static CSelectorForm selectorForm;
+        public static CTriangulatorForm triangulatorForm;
+        public static CTriangulatorThreadForm triangulatorThreadForm;
+        public static CIsoThreadForm isocurveThreadForm;
         public static ListViewSubject listViewSubject = new ListViewSubject();
     }
 

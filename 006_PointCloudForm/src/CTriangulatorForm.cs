@@ -730,7 +730,7 @@ namespace PointCloudForm
                                 Double equidistance = PointCloudForm.Properties.Settings.Default.equidist;
 
                                 // The maximum elevation is passed before the minimum.
-                                PointCloud_IsoCurvesForm _form = new PointCloud_IsoCurvesForm(_modelName, name, rightElev[1], rightElev[0], equidistance);
+                                using PointCloud_IsoCurvesForm _form = new PointCloud_IsoCurvesForm(_modelName, name, rightElev[1], rightElev[0], equidistance);
                                 _form.Owner = ParentForm;
 
                                 if (_form.ShowDialog() == DialogResult.OK)

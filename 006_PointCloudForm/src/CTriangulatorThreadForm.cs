@@ -5,7 +5,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Reflection;
 
-using Quatania.GenericFormsDotNet;
 using PointCloudTriangulatorThread;
 
 using Quatania.CDTranslatorMgd;
@@ -364,7 +363,7 @@ namespace PointCloudForm
 			switch(closeType)
 			{
 				case FormCloseType.NORMAL_CLOSE:
-					SetControlProperty(progressBar_Tool, "text", diz.TrMsg("Triangolazione terminata!"));
+					SetControlProperty(textBox_Triangulation, "text", diz.TrMsg("Triangolazione terminata!"));
 					SetControlProperty(progressBar_Tool, "value", progressBar_Tool.Maximum);
 					strMsg					 = diz.TrMsg("Triangolazione terminata!");
 					strTitle				 = diz.TrMsg("Triangolazioni");

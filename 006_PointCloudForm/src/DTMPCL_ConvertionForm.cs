@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 //
 using Quatania.CDTranslatorMgd;
 using Quatania.GenericDatoMgd;
-using PointCloudManager;
 using PointCloudSelector;
 using Quatania.CADFactoryMgd;
 using Quatania.CADInterfaceMgd;
@@ -54,8 +53,6 @@ namespace PointCloudForm
       checkSaveRamDTMPCL = Settings.Default.checkSaveRamDTMPCL;
       textBoxPathImport.Text = lastPathIN;
       textBoxPathExport.Text = lastPathOUT;
-      //
-      PCL2POINT_Import.CheckedChanged += new EventHandler(this.PCL2POINT_Import_CheckedChanged);
       //
       TraduciStringhe();
       //
@@ -250,9 +247,9 @@ namespace PointCloudForm
         // ".bpc". The browse filter offers only that one. Example: "C:\data\rilievo.bpc" gives
         // "rilievo".
         pathIN_full = pathIN_full.Substring(0, pathIN_full.Length - 4); // remove ".bpc"
-        // The folder is cut at the last backslash, without a trailing one, so the example gives
+        // The folder is cut at the last separator, without a trailing one, so the example gives
         // "C:\data".
-        int idx_pathIN = textBoxPathImport.Text.LastIndexOf(@"\");
+        int idx_pathIN = textBoxPathImport.Text.LastIndexOf(Path.DirectorySeparatorChar);
         pathIN = textBoxPathImport.Text.Substring(0, idx_pathIN);
       }
 

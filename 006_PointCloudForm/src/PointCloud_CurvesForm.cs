@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Quatania.CDTranslatorMgd;
 
 namespace PointCloudForm;

@@ -205,6 +205,7 @@ namespace PointCloudForm
             if (_minelev > _maxelev)
             {
                 MessageBox.Show(_diz.TrMsg("Le quote inserite non sono corrette."));
+                return;
             }
 
             if (checkBox_curve.CheckState == CheckState.Checked)
@@ -283,6 +284,7 @@ namespace PointCloudForm
             if (_equidist <= 0)
             {
                 MessageBox.Show(_diz.TrMsg("La distanza tra isoipse deve essere > 0"));
+                return;
             }
             Settings.Default.equidist = double.Parse(textBox_equidist.Text);
             // The settings written above stay in memory until this Save; closing with Cancel
@@ -299,7 +301,7 @@ namespace PointCloudForm
         /// <param name="e"></param>
         private void button_layer_Click(object sender, EventArgs e)
         {
-            PointCloud_LayerForm LayerForm = new PointCloud_LayerForm();
+            using PointCloud_LayerForm LayerForm = new PointCloud_LayerForm();
             LayerForm.Owner = this.ParentForm;
             if (LayerForm.ShowDialog() == DialogResult.OK)
             {
@@ -337,7 +339,7 @@ namespace PointCloudForm
             double inf = double.Parse(textBox_minelev.Text);
             double passo = double.Parse(textBox_equidist.Text);
 
-            PointCloud_CurvesForm CurveForm = new PointCloud_CurvesForm(inf, passo);
+            using PointCloud_CurvesForm CurveForm = new PointCloud_CurvesForm(inf, passo);
             CurveForm.Owner = this.ParentForm;
             CurveForm.ShowDialog();
         }
@@ -382,7 +384,7 @@ namespace PointCloudForm
                 userData = false;
             }
 
-            PointCloud_ColorForm ColForm =
+            using PointCloud_ColorForm ColForm =
             new PointCloud_ColorForm(inf, sup, passo, _selectionName, userData);
             if (ColForm.ShowDialog() == DialogResult.OK)
             {

@@ -174,10 +174,8 @@ namespace PointCloudForm
 			//current file assembly directory
 			string slocalini = Assembly.GetExecutingAssembly().Location;
 			//the directory where this code is holded
-			_cdzfindex = slocalini.LastIndexOf("\\");
-			// Keeps the trailing backslash so the file name can be appended. With no backslash,
-			// LastIndexOf gives -1 and the result is empty, leaving a name relative to the working
-			// directory.
+			_cdzfindex = slocalini.LastIndexOf(Path.DirectorySeparatorChar);
+			// Keeps the trailing separator so the file name can be appended.
 			slocalini = slocalini.Remove(_cdzfindex + 1);
 
 			ObjectToSerialize obj = new ObjectToSerialize();
@@ -197,7 +195,7 @@ namespace PointCloudForm
 			//current file assembly directory
 			string slocalini = Assembly.GetExecutingAssembly().Location;
 			//the directory where this code is holded
-			_cdzfindex = slocalini.LastIndexOf("\\");
+			_cdzfindex = slocalini.LastIndexOf(Path.DirectorySeparatorChar);
 			slocalini = slocalini.Remove(_cdzfindex + 1);
 			//append file name
 			slocalini += this._cdzfcleini;
@@ -260,7 +258,7 @@ namespace PointCloudForm
 		/// </summary>
 		private void dataGridView1_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
 		{
-			if(!dataGridView1.Rows[e.RowIndex].IsNewRow && _colors.Count>0 && _colors.Count>=e.RowIndex)
+			if(!dataGridView1.Rows[e.RowIndex].IsNewRow && _colors.Count>0 && _colors.Count>e.RowIndex)
 			{
 				// Copies the stored colour by row index, so rows and _colors must share their
 				// order.

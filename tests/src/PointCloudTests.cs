@@ -40,7 +40,7 @@ namespace Quatania.Tests
         }
 
         /// <summary>Answers the file dialog: the file name, and the file type when given (1-based, as FilterIndex).</summary>
-        static Action<Form> File_(string file, int filterIndex = 0)
+        internal static Action<Form> File_(string file, int filterIndex = 0)
         {
             return f =>
             {
@@ -53,7 +53,7 @@ namespace Quatania.Tests
         }
 
         /// <summary>Answers a message box with the button of that text, keeping its message.</summary>
-        static Action<Form> Answer(string button, List<string> messages = null)
+        internal static Action<Form> Answer(string button, List<string> messages = null)
         {
             return f =>
             {
