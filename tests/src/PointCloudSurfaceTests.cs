@@ -158,6 +158,7 @@ namespace Quatania.Tests
                 d.On("Analisi altimetrica", iso =>
                 {
                     Dialogs.Find<TextBox>(iso, "textBox_equidist").Text = (0.5).ToString(CultureInfo.CurrentCulture);
+                    Dialogs.Find<CheckBox>(iso, "checkBox_prin_curv").Checked = true;
                     Dialogs.Click(iso, "button_ok");
                 }).On("Analisi altimetrica", PointCloudTests.Answer("OK"));
                 Dialogs.Click(f, "button_levelCurves");
@@ -178,6 +179,99 @@ namespace Quatania.Tests
                 }
             }
             Assert.Equal(new[] { 3, 2 }, new[] { "CURVE_LIVELLO", "CURVE_LIVELLOA" }.Select(n => dwg.GetLayer(n).Color));
+        }
+
+        /// <summary>
+        /// Colour bands: the colour form proposes 6 bands of 0.5 m from the minimum, a band added
+        /// in its grid is kept and saved beside the assembly; OK then colours the points by band
+        /// and draws the legend (a filled box and its range per band) at the typed point.
+        /// </summary>
+        [Fact]
+        public void CdPclt_ColourBands_AddedRowIsSaved_PointsColouredAndLegendDrawn()
+        {
+            Drawing dwg = Suite.Start();
+            DrawnGrid(dwg, Suite.NewCdPath());
+            string saved = Path.Combine(Path.GetDirectoryName(typeof(CSelectorForm).Assembly.Location), "grid_TUTTI_isocolor.txt");
+            File.Delete(saved);
+            Form f = Triangulator();
+            new PointCloudTriangulatorThread.CTriangulatorThread().TriangulateSelectionMgd("grid", new System.Collections.ArrayList { "grid_TUTTI" });
+            Answers("20,9");
+            Exception added = null;
+            try
+            {
+                using (Dialogs d = new Dialogs())
+                {
+                    d.On("Analisi altimetrica", iso =>
+                    {
+                        Dialogs.Find<TextBox>(iso, "textBox_equidist").Text = (0.5).ToString(CultureInfo.CurrentCulture);
+                        Dialogs.Find<CheckBox>(iso, "checkBox_curve").Checked = false;
+                        Dialogs.Find<CheckBox>(iso, "checkBox_rangecolor").Checked = true;
+                        Dialogs.Click(iso, "button_color");
+                        Dialogs.Click(iso, "button_ok");
+                    }).On("Imposta i colori", c =>
+                    {
+                        DataGridView grid = Dialogs.Find<DataGridView>(c, "dataGridView1");
+                        Assert.Equal(6 + 1, grid.Rows.Count);
+                        try
+                        {
+                            grid.Rows.Add(3.0, 3.5);
+                        }
+                        catch (ArgumentOutOfRangeException ex)
+                        {
+                            added = ex;
+                        }
+                        Dialogs.Click(c, "button_ok");
+                    }).On("Analisi altimetrica", PointCloudTests.Answer("OK"));
+                    Dialogs.Click(f, "button_levelCurves");
+                    WaitFor(() => d.Pending == 0);
+                }
+            }
+            finally
+            {
+                Host.Commands.WaitInput = null;
+                f.Close();
+            }
+            Assert.Null(added);
+            Assert.Equal(7, new Serializer().DeSerializeObject(saved).Colors.Count);
+            File.Delete(saved);
+            CCloudModel m = CModelStore.Find("grid");
+            System.Drawing.Color violet = System.Drawing.Color.Violet;
+            Assert.Equal(new[] { violet.R, violet.G, violet.B }, m.Rgb.Take(3));
+            Assert.Empty(dwg.Entities.Where(e => e.Type == "POLYLINE"));
+            List<Entity> boxes = dwg.Entities.Where(e => e.Type == "HATCH").ToList();
+            Assert.Equal(7, boxes.Count);
+            Assert.Equal(new Pnt(20, 9, 0), boxes[0].Points[0]);
+            Assert.Equal(violet.ToArgb() & 0xFFFFFF, boxes[0].Data[420]);
+            Assert.Equal("3 - 3.5", dwg.Entities.Last(e => e.Type == "TEXT").Data[1]);
+        }
+
+        /// <summary>The contour form refuses a minimum above the maximum and an equidistance of 0: it stays open and draws nothing.</summary>
+        [Fact]
+        public void CdPclt_ContourForm_RefusesWrongElevationsAndEquidistance()
+        {
+            Drawing dwg = Suite.Start();
+            DrawnGrid(dwg, Suite.NewCdPath());
+            Form f = Triangulator();
+            new PointCloudTriangulatorThread.CTriangulatorThread().TriangulateSelectionMgd("grid", new System.Collections.ArrayList { "grid_TUTTI" });
+            List<string> said = new List<string>();
+            using (Dialogs d = new Dialogs())
+            {
+                d.On("Analisi altimetrica", iso =>
+                {
+                    Dialogs.Find<TextBox>(iso, "textBox_minelev").Text = "3";
+                    Dialogs.Click(iso, "button_ok");
+                }).On("", PointCloudTests.Answer("OK", said)).On("Analisi altimetrica", iso =>
+                {
+                    Dialogs.Find<TextBox>(iso, "textBox_minelev").Text = "0";
+                    Dialogs.Find<TextBox>(iso, "textBox_equidist").Text = "0";
+                    Dialogs.Click(iso, "button_ok");
+                }).On("", PointCloudTests.Answer("OK", said)).On("Analisi altimetrica", iso => Dialogs.Click(iso, "button_cancel"));
+                Dialogs.Click(f, "button_levelCurves");
+                Assert.Equal(0, d.Pending);
+            }
+            f.Close();
+            Assert.Equal(new[] { "Le quote inserite non sono corrette.", "La distanza tra isoipse deve essere > 0" }, said);
+            Assert.Empty(dwg.Entities.Where(e => e.Type == "POLYLINE"));
         }
 
         const string Dtmpcl = "CAD <-> Nuvola Punti";
