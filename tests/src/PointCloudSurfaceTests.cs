@@ -17,12 +17,12 @@ namespace Quatania.Tests
     public class PointCloudSurfaceTests
     {
         /// <summary>The 10 x 10 grid of 1 m, z = 0.1 x + 0.2 y, imported and drawn, its entity picked first.</summary>
-        static Entity DrawnGrid(Drawing dwg, string dir)
+        static Entity DrawnGrid(Drawing dwg, string dir, int n = 10)
         {
             PointCloudLoader.CLoader loader = new PointCloudLoader.CLoader();
             foreach (CManagedModel m in loader.GetModelsInMemoryMgd() ?? new System.Collections.ArrayList())
                 loader.DestroyModelByNameMgd(m.Name);
-            File.WriteAllLines(Path.Combine(dir, "grid.xyz"), from y in Enumerable.Range(0, 10) from x in Enumerable.Range(0, 10)
+            File.WriteAllLines(Path.Combine(dir, "grid.xyz"), from y in Enumerable.Range(0, n) from x in Enumerable.Range(0, n)
                                                                select string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", x, y, 0.1 * x + 0.2 * y));
             new PointCloudLoaderThread.CLoaderThread().InsertModelFromASCIIMgd(dir, "grid.xyz", true);
             loader.CreateCustomEntityMgd("grid");
@@ -136,6 +136,22 @@ namespace Quatania.Tests
                 - (m.Xyz[3 * t[3 * k + 2]] - m.Xyz[3 * t[3 * k]]) * (m.Xyz[3 * t[3 * k + 1] + 1] - m.Xyz[3 * t[3 * k] + 1])).ToArray();
             Assert.All(area, a => Assert.Equal(1, a, 9));
             Assert.Null(CRunningFormReference.triangulatorForm);
+        }
+
+        /// <summary>Annulla during the background triangulation: the selection is left as it was, without triangles.</summary>
+        [Fact]
+        public void CdPclt_Annulla_DropsThePartialTriangulation()
+        {
+            Drawing dwg = Suite.Start();
+            DrawnGrid(dwg, Suite.NewCdPath(), 150);
+            Form f = Open("cd_pclt", "Superfici Nuvole Punti");
+            Dialogs.Find<ListView>(f, "listView_Selection").Items[0].Checked = true;
+            Dialogs.Click(f, "button_Triangulate");
+            Dialogs.Click(CRunningFormReference.triangulatorThreadForm, "button_StopThread");
+            WaitFor(() => CRunningFormReference.triangulatorThreadForm == null);
+            f.Close();
+            Assert.Null(CRunningFormReference.triangulatorThreadForm);
+            Assert.Null(CModelStore.Find("grid").FindSelection("grid_TUTTI").Triangles);
         }
 
         /// <summary>
