@@ -10,6 +10,10 @@ namespace PointCloudForm
         public static CSetterForm setterForm;
         public static CGeorefForm georefForm;
         public static PointCloud_zfcleaForm cleaForm;
+        public static CSelectorForm selectorForm;
+        public static CTriangulatorForm triangulatorForm;
+        public static CTriangulatorThreadForm triangulatorThreadForm;
+        public static CIsoThreadForm isocurveThreadForm;
         public static ListViewSubject listViewSubject = new ListViewSubject();
     }
 
