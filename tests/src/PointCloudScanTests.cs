@@ -14,6 +14,7 @@ using PointCloudForm;
 using PointCloudModel;
 using Quatania.Tests.Helpers;
 using Xunit;
+using static Quatania.Tests.PointCloudTests;
 
 namespace Quatania.Tests
 {
@@ -72,36 +73,6 @@ namespace Quatania.Tests
             dwg.PickFirst.Clear();
             dwg.PickFirst.Add(cloud);
             return cloud;
-        }
-
-        static List<Control> All(Control root)
-        {
-            List<Control> all = new List<Control>();
-            foreach (Control c in root.Controls)
-            {
-                all.Add(c);
-                all.AddRange(All(c));
-            }
-            return all;
-        }
-
-        static Action<Form> File_(string file)
-        {
-            return f =>
-            {
-                List<Control> all = All(f);
-                all.First(c => c.GetType() == typeof(ComboBox) && c.TabIndex == 1).Text = file;
-                all.OfType<Button>().First(b => b.TabIndex == 4).PerformClick();
-            };
-        }
-
-        static Action<Form> Answer(string button, List<string> messages = null)
-        {
-            return f =>
-            {
-                messages?.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
-                All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-            };
         }
 
         /// <summary>A left click on the image control at the image pixel (x, y) (zoom 1).</summary>

@@ -28,7 +28,7 @@ namespace Quatania.Tests
             return f;
         }
 
-        static List<Control> All(Control root)
+        internal static List<Control> All(Control root)
         {
             List<Control> all = new List<Control>();
             foreach (Control c in root.Controls)
