@@ -819,6 +819,7 @@ namespace PointCloudForm
 		{
 			this.Visible = false;
 			modelSelector.Set3PointPlaneMgd(this.tabControl_Selection.SelectedIndex);
+			modelSelector.RefreshMgd();
 			this.Visible = true;
 		}
 
@@ -876,6 +877,7 @@ namespace PointCloudForm
 		{
 			this.Visible = false;
 			modelSelector.Set2Point_zaxisPlaneMgd(this.tabControl_Selection.SelectedIndex);
+			modelSelector.RefreshMgd();
 			this.Visible = true;
 		}
 	}

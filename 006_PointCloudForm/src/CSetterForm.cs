@@ -665,12 +665,12 @@ namespace PointCloudForm
 			_shortwidth = Properties.Settings.Default.setter_shortwidth;
 			if (!_shortwidth)
 			{
-				this.Width = 260 + 255;
+				this.Width = listView_Selection.Left * (260 + 255) / 260;
 				button_wide.Text = "<<";
 			}
 			else
 			{
-				this.Width = 260;
+				this.Width = listView_Selection.Left;
 				button_wide.Text = ">>";
 			}
 
@@ -1288,17 +1288,18 @@ namespace PointCloudForm
 
 
             // At 260 only the left column of controls is visible. 260 + 255 = 515 also shows the
-            // list, which starts at x 260 and is 230 wide.
+            // list, which starts at x 260 and is 230 wide. Both are at the designer's scale, taken
+            // from where the list's left edge lies once the font has scaled the controls.
             if (_shortwidth)
             {
                 _shortwidth = false;
-                this.Width = 260 + 255;
+                this.Width = listView_Selection.Left * (260 + 255) / 260;
                 button_wide.Text = "<<";
             }
             else
             {
                 _shortwidth = true;
-                this.Width = 260;
+                this.Width = listView_Selection.Left;
                 button_wide.Text = ">>";
             }
         }

@@ -501,9 +501,9 @@ namespace PointCloudForm
 
     private void buttonOK_Click(object sender, System.EventArgs e)
     {
-      // buttonOK carries DialogResult.OK, so this close reaches DTMPCL_FormClosing as a confirmed
-      // run.
-      Close();
+      // buttonOK carries DialogResult.OK, which closes the dialog through DTMPCL_FormClosing as a
+      // confirmed run. A Close() here would still close it after a refusal: e.Cancel resets
+      // DialogResult to None, and the closing handler lets a close with None go.
     }
     
     private void ck_grid_CheckedChanged(object sender, EventArgs e)

@@ -56,9 +56,9 @@ namespace Quatania.Tests
 
         /// <summary>
         /// cd_pcls: box 1 on the plane z = 1 (3 points) moved up 1 m with the track bar and made
-        /// the new origin, box 2 a vertical plane y = 4.5 (2 points) 3 m thick: the saved
-        /// selection holds the points inside both, as a brute-force count finds them, and the
-        /// open cd_pcle form lists it.
+        /// the new origin, box 2 a vertical plane y = 4.5 (2 points) 3 m thick: the entity counts
+        /// the points inside as soon as each box is defined, the saved selection holds the points
+        /// inside both, as a brute-force count finds them, and the open cd_pcle form lists it.
         /// </summary>
         [Fact]
         public void CdPcls_SavesThePointsInsideTheBoxes_AndTheSetterListsThem()
@@ -74,6 +74,7 @@ namespace Quatania.Tests
                 Dialogs.Find<CheckBox>(f, "checkBox_OnOff").Checked = true;
                 Answers("0,0,1", "1,0,1", "0,1,1");
                 Dialogs.Click(f, "button_3Point");
+                Assert.Equal(Enumerable.Range(0, 100).Count(i => Math.Abs(m.Xyz[3 * i + 2] - 1) <= 0.5), cloud.Data[93]);
                 TrackBar bar = Dialogs.Find<TrackBar>(f, "trackBar_Box1");
                 bar.Value = 510;
                 typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { EventArgs.Empty });
@@ -94,6 +95,7 @@ namespace Quatania.Tests
             }
             int[] expected = Enumerable.Range(0, 100).Where(i => Math.Abs(m.Xyz[3 * i + 2] - 2) <= 0.5 && Math.Abs(m.Xyz[3 * i + 1] - 4.5) <= 1.5).ToArray();
             Assert.Equal(16, expected.Length);
+            Assert.Equal(16, cloud.Data[93]);
             Assert.Equal(expected, m.FindSelection("grid_SEL1").Indices);
             Assert.Contains("grid_SEL1", Dialogs.Find<ListView>(setter, "listView_Selection").Items.Cast<ListViewItem>().Select(i => i.Text));
             Dialogs.Click(f, "button_OK");
@@ -157,8 +159,9 @@ namespace Quatania.Tests
         /// <summary>
         /// Curve di livello at 0.5 m on the triangulated plane: one straight polyline per level
         /// 0.5 ... 2.5 (level 0 only touches a corner) at its elevation, along 0.1 x + 0.2 y =
-        /// level from edge to edge; every fifth level on the main-curve layer "A". The settings
-        /// saved before by cd_pcl keep their values (Mono wrote the untouched ones empty).
+        /// level from edge to edge; main curves B every 3 levels (1.5 m, as their form shows), else
+        /// A every 2 levels, on the layers "B" and "A". The settings saved before by cd_pcl keep
+        /// their values (Mono wrote the untouched ones empty).
         /// </summary>
         [Fact]
         public void CdPclt_ContoursAtHalfMetre_AreStraightLinesAtTheirLevels_OnTheirLayers()
@@ -175,7 +178,15 @@ namespace Quatania.Tests
                 {
                     Dialogs.Find<TextBox>(iso, "textBox_equidist").Text = (0.5).ToString(CultureInfo.CurrentCulture);
                     Dialogs.Find<CheckBox>(iso, "checkBox_prin_curv").Checked = true;
+                    Dialogs.Click(iso, "button_prin_curv");
                     Dialogs.Click(iso, "button_ok");
+                }).On("Impostazione curve principali", c =>
+                {
+                    Dialogs.Find<CheckBox>(c, "checkBox_curveA").Checked = true;
+                    Dialogs.Find<TextBox>(c, "textBox_passoA").Text = "2";
+                    Dialogs.Find<CheckBox>(c, "checkBox_curveB").Checked = true;
+                    Dialogs.Find<TextBox>(c, "textBox_passoB").Text = "3";
+                    Dialogs.Click(c, "button_ok");
                 }).On("Analisi altimetrica", PointCloudTests.Answer("OK"));
                 Dialogs.Click(f, "button_levelCurves");
                 WaitFor(() => d.Pending == 0);
@@ -183,7 +194,7 @@ namespace Quatania.Tests
             f.Close();
             List<Entity> lines = dwg.Entities.Where(e => e.Type == "POLYLINE").OrderBy(e => e.Points[0].Z).ToList();
             Assert.Equal(new[] { 0.5, 1, 1.5, 2, 2.5 }, lines.Select(e => e.Points[0].Z));
-            Assert.Equal(new[] { "CURVE_LIVELLO", "CURVE_LIVELLO", "CURVE_LIVELLO", "CURVE_LIVELLO", "CURVE_LIVELLOA" }, lines.Select(e => e.Layer));
+            Assert.Equal(new[] { "CURVE_LIVELLO", "CURVE_LIVELLOA", "CURVE_LIVELLOB", "CURVE_LIVELLOA", "CURVE_LIVELLO" }, lines.Select(e => e.Layer));
             foreach (Entity e in lines)
             {
                 Assert.Equal(2, e.Points.Count);
@@ -194,7 +205,7 @@ namespace Quatania.Tests
                     Assert.True(new[] { p.X, 9 - p.X, p.Y, 9 - p.Y }.Min() < 1e-9, "end on the grid's edge");
                 }
             }
-            Assert.Equal(new[] { 3, 2 }, new[] { "CURVE_LIVELLO", "CURVE_LIVELLOA" }.Select(n => dwg.GetLayer(n).Color));
+            Assert.Equal(new[] { 3, 2, 1 }, new[] { "CURVE_LIVELLO", "CURVE_LIVELLOA", "CURVE_LIVELLOB" }.Select(n => dwg.GetLayer(n).Color));
         }
 
         /// <summary>
@@ -299,8 +310,9 @@ namespace Quatania.Tests
         }
 
         /// <summary>
-        /// cd_dtmpcl, Nuvola Punti -> Nuvola Punti: the grid's BPC clipped by a square polyline
-        /// (picked on the command line) keeps only the 16 points inside; the new model is loaded.
+        /// cd_dtmpcl, Nuvola Punti -> Nuvola Punti: OK with no input file is refused and the dialog
+        /// stays open; the grid's BPC clipped by a square polyline (picked on the command line)
+        /// keeps only the 16 points inside; the new model is loaded.
         /// </summary>
         [Fact]
         public void CdDtmpcl_ClipsTheBpcByAPolyline_AndLoadsIt()
@@ -315,7 +327,13 @@ namespace Quatania.Tests
             {
                 using (Dialogs d = new Dialogs())
                 {
-                    d.On(Dtmpcl, f => { Dialogs.Find<RadioButton>(f, "PCL2PCL").Checked = true; Dialogs.Click(f, "buttonSfogliaFileIN"); })
+                    d.On(Dtmpcl, f =>
+                        {
+                            Dialogs.Find<RadioButton>(f, "PCL2PCL").Checked = true;
+                            Dialogs.Find<TextBox>(f, "textBoxPathImport").Text = ""; // as before any file is chosen
+                            Dialogs.Click(f, "buttonOK");
+                        }).On("CIVIL Design", PointCloudTests.Answer("OK", said))
+                        .On(Dtmpcl, f => Dialogs.Click(f, "buttonSfogliaFileIN"))
                         .On("Apri file bpc", PointCloudTests.File_(Path.Combine(dir, "grid.bpc")))
                         .On(Dtmpcl, f => Dialogs.Click(f, "buttonSfogliaFileOUT")).On("Salva DTM su file", PointCloudTests.File_(clip))
                         .On(Dtmpcl, f => Dialogs.Click(f, "buttonOK"))
@@ -327,7 +345,8 @@ namespace Quatania.Tests
             {
                 Host.Commands.WaitInput = null;
             }
-            Assert.Contains("caricato", said[1]);
+            Assert.Equal("Selezionare un file!", said[0]);
+            Assert.Contains("caricato", said[2]);
             double[] xyz = CModelStore.Find("clip").Xyz;
             Assert.Equal(16, xyz.Length / 3);
             Assert.All(Enumerable.Range(0, 16), i => Assert.True(xyz[3 * i] >= 3 && xyz[3 * i] <= 6 && xyz[3 * i + 1] >= 3 && xyz[3 * i + 1] <= 6));

@@ -439,9 +439,11 @@ namespace Quatania.Tests
         }
 
         /// <summary>
-        /// The selections of the model: checking one activates it (the entity shows the active
-        /// ones), a rename to a name in use is refused, a rename and a delete change the model;
-        /// "Esporta ASCII Selezioni" writes the points of the active selections, once each.
+        /// The selections of the model: ">>" / "<<" stay inside the form, whose wide width shows the
+        /// list and the matrix buttons (Mono's font scales the controls up); checking one activates
+        /// it (the entity shows the active ones), a rename to a name in use is refused, a rename
+        /// and a delete change the model; "Esporta ASCII Selezioni" writes the points of the active
+        /// selections, once each.
         /// </summary>
         [Fact]
         public void CdPcle_Selections_ActivateRenameDeleteAndExport()
@@ -459,6 +461,13 @@ namespace Quatania.Tests
             using (Form f = CdPcle())
             {
                 ListView list = Dialogs.Find<ListView>(f, "listView_Selection");
+                Button wide = Dialogs.Find<Button>(f, "button_wide");
+                for (int k = 0; k < 2; k++)
+                {
+                    Dialogs.Click(f, "button_wide");
+                    Assert.True(wide.Right <= f.ClientSize.Width, wide.Text + " inside the form");
+                    Assert.Equal(wide.Text == "<<", list.Right <= f.ClientSize.Width && Dialogs.Find<GroupBox>(f, "groupBox4").Right <= f.ClientSize.Width);
+                }
                 Assert.Equal(new[] { "A True", "B False", "C False" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.Checked));
                 list.Items[1].Checked = true;
                 Assert.Equal("A;B", cloud.Data[300]);

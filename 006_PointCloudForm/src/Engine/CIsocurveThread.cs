@@ -18,10 +18,11 @@ namespace PointCloudIsocurveThread
     {
         /// <summary>
         /// Curve alle quote zMin + i * equidist (fino a zMax): intersezione dei triangoli con il
-        /// piano della quota, segmenti uniti in polilinee (alla quota) sul layer, o su layer + "A"
-        /// ogni stepA curve e layer + "B" ogni stepB curve A (princ 1; 0 = nessuna curva, 2 =
-        /// tutte sul layer). colorPts 1: i punti della selezione prendono il colore della loro
-        /// fascia e, se legendPt c'e', la legenda vi e' disegnata. False se non si e' fatto niente.
+        /// piano della quota, segmenti uniti in polilinee (alla quota) sul layer, o su layer + "B"
+        /// ogni stepB curve (con drawB), altrimenti layer + "A" ogni stepA curve (con drawA) (princ
+        /// 1; 0 = nessuna curva, 2 = tutte sul layer). colorPts 1: i punti della selezione prendono
+        /// il colore della loro fascia e, se legendPt c'e', la legenda vi e' disegnata. False se
+        /// non si e' fatto niente.
         /// </summary>
         public bool CreateIsoCurves(string model, string sel, string layer, double zMin, double zMax, double equidist, int princ,
             int drawA, int stepA, int drawB, int stepB, int colorPts, List<CDColorRangeMgd> bands, Point3DMgd legendPt)
@@ -46,8 +47,8 @@ namespace PointCloudIsocurveThread
             {
                 double level = zMin + k * equidist;
                 string lay = layer;
-                if (princ == 1 && drawA == 1 && stepA > 0 && k % stepA == 0)
-                    lay = layer + (drawB == 1 && stepB > 0 && k % (stepA * stepB) == 0 ? "B" : "A");
+                if (princ == 1)
+                    lay = layer + (drawB == 1 && stepB > 0 && k % stepB == 0 ? "B" : drawA == 1 && stepA > 0 && k % stepA == 0 ? "A" : "");
                 foreach (List<double[]> line in Contour(s.Triangles, xy, z, level))
                 {
                     CADDatoArrayMgd vertices = new CADDatoArrayMgd();
