@@ -117,7 +117,8 @@ namespace Quatania.Tests
         /// cdcaprot opens the tool the CAD way; File → Apri loads a symmetric 4-arm project: equal
         /// circulating flows, and in each method the capacities worked out by hand (SETRA: Qd = 800,
         /// C = 770, simple = total capacity 687.9 an entry; Kimber: C = 781.5, 726.0 an entry). A new
-        /// entry flow typed in recomputes the flows along the circulation (E → N → W → S).
+        /// entry flow typed in recomputes the flows along the circulation (E → N → W → S); a fifth
+        /// arm starts with no flow and the totals are recomputed.
         /// </summary>
         [Fact]
         public void Cdcaprot_OpensAProjectAndComputesTheRoundabout()
@@ -125,6 +126,7 @@ namespace Quatania.Tests
             Suite.Start();
             string file = Scrivi(Progetto());
             double[] qc = null, qd = null, kSetra = null, qekSetra = null, qAstSetra = null, kKimber = null, qekKimber = null, qcDopo = null;
+            double[] quintoBraccio = null, totaliCinque = null, qeCinque = null;
             double ctotSetra = 0, qekTotKimber = 0, deltaMin = 0, qeTot = 0;
             string[] los = null, colonne = null;
             using (Dialogs d = new Dialogs()
@@ -148,6 +150,14 @@ namespace Quatania.Tests
                     Modifica(Grid(f, "dataGridViewInFlow"), 0, 0, "900");
                     qcDopo = Colonna(Grid(f, "dataGridViewRingFlow"), "Column3");
                     qeTot = Convert.ToDouble(Grid(f, "dataGridViewInFlow")[0, 4].Value);
+
+                    // a fifth arm starts with nothing: its exit row and its entry column 0, its flow 0
+                    Ctl<NumericUpDown>(f, "numericUpDownApproachNum").Value = 5;
+                    DataGridView m = Grid(f, "dataGridViewFlowMatrix");
+                    quintoBraccio = Enumerable.Range(1, 5).Select(c => Convert.ToDouble(m[c, 4].Value))
+                        .Concat(Colonna(m, "In5")).ToArray();
+                    totaliCinque = Enumerable.Range(1, 5).Select(c => Convert.ToDouble(m[c, 5].Value)).ToArray();
+                    qeCinque = Colonna(Grid(f, "dataGridViewInFlow"), "Column1", 6);
                     f.Close();
                 })
                 .On("Open", f => RispondiFile(f, file)))
@@ -169,6 +179,9 @@ namespace Quatania.Tests
             Assert.All(los, l => Assert.Equal("C", l));
             Assert.Equal(new double[] { 600, 810, 690, 600 }, qcDopo.Select(v => Math.Round(v, 1)));
             Assert.Equal(2700, qeTot);
+            Assert.All(quintoBraccio, v => Assert.Equal(0, v));
+            Assert.Equal(new double[] { 100, 100, 100, 100, 0 }, totaliCinque);
+            Assert.Equal(new double[] { 900, 600, 600, 600, 0, 2700 }, qeCinque);
         }
 
         /// <summary>
