@@ -269,8 +269,10 @@ namespace CapacitaRotatorieLib
                         label = _approaches[i];
                     e.Graphics.DrawString(label, _labelFont,
                     new SolidBrush(_labelColor), new PointF(pos + boxWidth, textSize.Height * 1.5f));
-                    e.Graphics.ScaleTransform(xFact, -yFact);
+                    // Measured before the chart's scale returns: measured under it, the font is sized
+                    // by that scale too and, for a tall one (66 px a unit), breaks the next text drawn.
                     widthLegend = e.Graphics.MeasureString(label, _labelFont);
+                    e.Graphics.ScaleTransform(xFact, -yFact);
                 }
                 // Draw Bar
                 int yCounter = 0;

@@ -59,6 +59,23 @@ namespace Quatania.Tests
             return f;
         }
 
+        /// <summary>A project of three arms (0°, 100°, 230°) whose SETRA waiting-time chart runs to 10 s.</summary>
+        const string TreBracci = "<NewDataSet><Nome><NomeRot>Rotatoria</NomeRot></Nome><NumeroRami><Numero>3</Numero></NumeroRami>"
+            + "<Raggio><ValoreRaggio>25</ValoreRaggio></Raggio><LarghezzaAnello><ANN>9</ANN></LarghezzaAnello>"
+            + "<Rami><NomeRami>Braccio 1</NomeRami><Angoli>0</Angoli></Rami><Rami><NomeRami>Braccio 2</NomeRami><Angoli>100</Angoli></Rami>"
+            + "<Rami><NomeRami>Braccio 3</NomeRami><Angoli>230</Angoli></Rami>"
+            + "<GeometriaSetra><SEP>6</SEP><ENT>4</ENT></GeometriaSetra><GeometriaSetra><SEP>10</SEP><ENT>5</ENT></GeometriaSetra>"
+            + "<GeometriaSetra><SEP>6</SEP><ENT>4</ENT></GeometriaSetra>"
+            + "<GeometriaKimber><V>3.5</V><E>4</E><Lsv>12</Lsv><RadIng>15</RadIng><AngIng>25</AngIng></GeometriaKimber>"
+            + "<GeometriaKimber><V>3.5</V><E>5</E><Lsv>12</Lsv><RadIng>15</RadIng><AngIng>25</AngIng></GeometriaKimber>"
+            + "<GeometriaKimber><V>3.5</V><E>4</E><Lsv>12</Lsv><RadIng>20</RadIng><AngIng>40</AngIng></GeometriaKimber>"
+            + "<DistribuzioneFlussi><B1>0</B1><B2>30</B2><B3>55</B3></DistribuzioneFlussi>"
+            + "<DistribuzioneFlussi><B1>60</B1><B2>0</B2><B3>35</B3></DistribuzioneFlussi>"
+            + "<DistribuzioneFlussi><B1>40</B1><B2>70</B2><B3>10</B3></DistribuzioneFlussi>"
+            + "<FlussiEntrata><FlussoEntrata>500</FlussoEntrata></FlussiEntrata><FlussiEntrata><FlussoEntrata>300</FlussoEntrata></FlussiEntrata>"
+            + "<FlussiEntrata><FlussoEntrata>700</FlussoEntrata></FlussiEntrata><PeriodoAnalisi><Periodo>0.25</Periodo></PeriodoAnalisi>"
+            + "<HeaderFooter><Header /><Footer /></HeaderFooter></NewDataSet>";
+
         static T Ctl<T>(Form f, string name) where T : Control
         {
             return Dialogs.Find<T>(f, name);
@@ -250,15 +267,16 @@ namespace Quatania.Tests
         /// File → Esporta, HTML, Word and Excel, of the symmetric project: each writes a file whose
         /// tables hold the grids' values (the approach names included) and the charts as images:
         /// JPEG files beside the page, pictures in the document and in the workbook, one sheet per
-        /// section with the legend on a sheet of its own.
+        /// section with the legend on a sheet of its own. Then the HTML of a 3-arm project: its grids
+        /// and all ten charts.
         /// </summary>
         [Fact]
         public void Exports_WriteTheGridsAndTheCharts()
         {
             Suite.Start();
-            string progetto = Scrivi(Progetto());
+            string progetto = Scrivi(Progetto()), treBracci = Scrivi(TreBracci);
             string dir = Path.Combine(Path.GetTempPath(), "rot-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            Directory.CreateDirectory(Path.Combine(dir, "tre"));
             List<string> messaggi = new List<string>();
             using (Dialogs d = new Dialogs()
                 .On(Titolo, f =>
@@ -270,6 +288,8 @@ namespace Quatania.Tests
                     Application.DoEvents();
                     Menu(f, "excelToolStripMenuItem").PerformClick();
                     Application.DoEvents();
+                    Menu(f, "apriToolStripMenuItem").PerformClick();
+                    Menu(f, "hTMLToolStripMenuItem").PerformClick();
                     f.Close();
                 })
                 .On("Open", f => RispondiFile(f, progetto))
@@ -287,7 +307,10 @@ namespace Quatania.Tests
                 .On("Esporta in HTML", f => RispondiFile(f, Path.Combine(dir, "rapporto.html")))
                 .On("", f => { messaggi.Add(Messaggio(f)); f.Close(); })
                 .On("Esportazione", f => { messaggi.Add(Messaggio(f)); f.Close(); })
-                .On("Esportazione", f => { messaggi.Add(Messaggio(f)); f.Close(); }))
+                .On("Esportazione", f => { messaggi.Add(Messaggio(f)); f.Close(); })
+                .On("Open", f => RispondiFile(f, treBracci))
+                .On("Esporta in HTML", f => RispondiFile(f, Path.Combine(dir, "tre", "rapporto.html")))
+                .On("", f => { messaggi.Add(Messaggio(f)); f.Close(); }))
             {
                 Host.Commands.Submit("cdcaprot\n");
                 Assert.Equal(0, d.Pending);
@@ -297,16 +320,22 @@ namespace Quatania.Tests
             Assert.Contains("<td>Est</td>\n<td>600.00</td>\n<td>600.00</td>\n<td>800.00</td>\n<td>770.00</td>", html);
             Assert.Contains("<td>Est</td>\n<td>0.78</td>", html);
             Assert.Equal(html.Split(new[] { "<div>" }, StringSplitOptions.None).Length, html.Split(new[] { "</div>" }, StringSplitOptions.None).Length);
+            // the 3-arm project too: after the SETRA waiting-time chart (66 px a second) the next
+            // charts draw their labels (the Kimber queue length ended the host)
+            string tre = File.ReadAllText(Path.Combine(dir, "tre", "rapporto.html"));
+            Assert.Contains("<td>" + 1033.73.ToString("N2") + "</td>", tre);
             foreach (string img in new[] { "SetraTm", "SetraLmm", "SetraCap", "KimberTm", "KimberLmm", "KimberCap", "Flows", "Tm", "Lmm", "Cap" })
-            {
-                Assert.Contains("<img src=\"" + img + ".jpg\"", html);
-                using (Image i = Image.FromFile(Path.Combine(dir, img + ".jpg")))
-                    Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg.Guid, i.RawFormat.Guid);
-            }
+                foreach (string d in new[] { dir, Path.Combine(dir, "tre") })
+                {
+                    Assert.Contains("<img src=\"" + img + ".jpg\"", File.ReadAllText(Path.Combine(d, "rapporto.html")));
+                    using (Image i = Image.FromFile(Path.Combine(d, img + ".jpg")))
+                        Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg.Guid, i.RawFormat.Guid);
+                }
 
             // Mono opens no document through the shell: the message says where each one is
             Assert.Equal("Esportazione terminata", messaggi[0]);
-            string[] file = messaggi.Skip(1).Select(m => m.Substring(m.IndexOf("File salvato in ") + 16)).ToArray();
+            Assert.Equal("Esportazione terminata", messaggi[3]);
+            string[] file = messaggi.Skip(1).Take(2).Select(m => m.Substring(m.IndexOf("File salvato in ") + 16)).ToArray();
             Assert.Equal(new[] { ".docx", ".xlsx" }, file.Select(Path.GetExtension));
 
             using (WordprocessingDocument doc = WordprocessingDocument.Open(file[0], false))
