@@ -418,17 +418,19 @@ namespace Quatania.Tests
 
         /// <summary>
         /// Simulazione → Riproduci, with "AVI" and a file: the window plays the project's roundabout
-        /// (vehicles on the arms, in the ring, leaving) and records it; over an hour the exits of
-        /// each entry follow the distribution (all of Est to Ovest, 30/40/30 from the others); the
-        /// file is a RIFF AVI whose header and index count every recorded JPEG frame.
+        /// (vehicles on the arms, in the ring, leaving) and records it until the analysis period, an
+        /// hour, ends at 3600 s; over the hour the exits of each entry follow the distribution (all
+        /// of Est to Ovest, 30/40/30 from the others); the file is a RIFF AVI whose header and index
+        /// count every recorded JPEG frame, one a second played.
         /// </summary>
         [Fact]
         public void Simulation_PlaysTheRoundaboutAndRecordsAnAvi()
         {
             Suite.Start();
-            string file = Scrivi(Progetto(estVersoOvest: true));
+            string file = Scrivi(Progetto(estVersoOvest: true).Replace("<Periodo>0.25</Periodo>", "<Periodo>1</Periodo>"));
             string avi = Path.Combine(Path.GetTempPath(), "rot-" + Guid.NewGuid().ToString("N") + ".avi");
             int frames = 0;
+            double tempo = 0;
             int[] stadi = null, entrati = null;
             int[,] usciti = null;
             using (Dialogs d = new Dialogs()
@@ -445,8 +447,15 @@ namespace Quatania.Tests
                     while ((sim.Frames < 40 || sim.OnStage[1] == 0) && DateTime.Now < fine)
                         Application.DoEvents();
                     stadi = sim.OnStage;
-                    sim.Advance(3600);
-                    frames = sim.Frames;
+                    // the hour but its last 3 s at once, then the window plays them (a frame a second)
+                    // and stops at the end of the period
+                    frames = sim.Frames + 3;
+                    for (int t = sim.Frames; t < 3597; t++)
+                        sim.Advance(1);
+                    fine = DateTime.Now.AddSeconds(20);
+                    while (sim.Frames > 0 && DateTime.Now < fine)
+                        Application.DoEvents();
+                    tempo = sim.Time;
                     sim.Close();
                     entrati = sim.Entered;
                     usciti = sim.Left;
@@ -459,6 +468,7 @@ namespace Quatania.Tests
                 Assert.Equal(0, d.Pending);
             }
             Assert.True(stadi[0] + stadi[2] > 0 && stadi[1] > 0, string.Join(",", stadi));
+            Assert.Equal(3600, tempo, 6);
             Assert.All(entrati, n => Assert.InRange(n, 480, 720));
             int[] daEst = Enumerable.Range(0, 4).Select(j => usciti[0, j]).ToArray();
             Assert.Equal(daEst.Sum(), daEst[2]);
