@@ -59,6 +59,23 @@ namespace Quatania.Tests
             return f;
         }
 
+        /// <summary>A project of three arms (0°, 100°, 230°) whose SETRA waiting-time chart runs to 10 s.</summary>
+        const string TreBracci = "<NewDataSet><Nome><NomeRot>Rotatoria</NomeRot></Nome><NumeroRami><Numero>3</Numero></NumeroRami>"
+            + "<Raggio><ValoreRaggio>25</ValoreRaggio></Raggio><LarghezzaAnello><ANN>9</ANN></LarghezzaAnello>"
+            + "<Rami><NomeRami>Braccio 1</NomeRami><Angoli>0</Angoli></Rami><Rami><NomeRami>Braccio 2</NomeRami><Angoli>100</Angoli></Rami>"
+            + "<Rami><NomeRami>Braccio 3</NomeRami><Angoli>230</Angoli></Rami>"
+            + "<GeometriaSetra><SEP>6</SEP><ENT>4</ENT></GeometriaSetra><GeometriaSetra><SEP>10</SEP><ENT>5</ENT></GeometriaSetra>"
+            + "<GeometriaSetra><SEP>6</SEP><ENT>4</ENT></GeometriaSetra>"
+            + "<GeometriaKimber><V>3.5</V><E>4</E><Lsv>12</Lsv><RadIng>15</RadIng><AngIng>25</AngIng></GeometriaKimber>"
+            + "<GeometriaKimber><V>3.5</V><E>5</E><Lsv>12</Lsv><RadIng>15</RadIng><AngIng>25</AngIng></GeometriaKimber>"
+            + "<GeometriaKimber><V>3.5</V><E>4</E><Lsv>12</Lsv><RadIng>20</RadIng><AngIng>40</AngIng></GeometriaKimber>"
+            + "<DistribuzioneFlussi><B1>0</B1><B2>30</B2><B3>55</B3></DistribuzioneFlussi>"
+            + "<DistribuzioneFlussi><B1>60</B1><B2>0</B2><B3>35</B3></DistribuzioneFlussi>"
+            + "<DistribuzioneFlussi><B1>40</B1><B2>70</B2><B3>10</B3></DistribuzioneFlussi>"
+            + "<FlussiEntrata><FlussoEntrata>500</FlussoEntrata></FlussiEntrata><FlussiEntrata><FlussoEntrata>300</FlussoEntrata></FlussiEntrata>"
+            + "<FlussiEntrata><FlussoEntrata>700</FlussoEntrata></FlussiEntrata><PeriodoAnalisi><Periodo>0.25</Periodo></PeriodoAnalisi>"
+            + "<HeaderFooter><Header /><Footer /></HeaderFooter></NewDataSet>";
+
         static T Ctl<T>(Form f, string name) where T : Control
         {
             return Dialogs.Find<T>(f, name);
@@ -117,7 +134,8 @@ namespace Quatania.Tests
         /// cdcaprot opens the tool the CAD way; File → Apri loads a symmetric 4-arm project: equal
         /// circulating flows, and in each method the capacities worked out by hand (SETRA: Qd = 800,
         /// C = 770, simple = total capacity 687.9 an entry; Kimber: C = 781.5, 726.0 an entry). A new
-        /// entry flow typed in recomputes the flows along the circulation (E → N → W → S).
+        /// entry flow typed in recomputes the flows along the circulation (E → N → W → S); a fifth
+        /// arm starts with no flow and the totals are recomputed.
         /// </summary>
         [Fact]
         public void Cdcaprot_OpensAProjectAndComputesTheRoundabout()
@@ -125,6 +143,7 @@ namespace Quatania.Tests
             Suite.Start();
             string file = Scrivi(Progetto());
             double[] qc = null, qd = null, kSetra = null, qekSetra = null, qAstSetra = null, kKimber = null, qekKimber = null, qcDopo = null;
+            double[] quintoBraccio = null, totaliCinque = null, qeCinque = null;
             double ctotSetra = 0, qekTotKimber = 0, deltaMin = 0, qeTot = 0;
             string[] los = null, colonne = null;
             using (Dialogs d = new Dialogs()
@@ -148,6 +167,14 @@ namespace Quatania.Tests
                     Modifica(Grid(f, "dataGridViewInFlow"), 0, 0, "900");
                     qcDopo = Colonna(Grid(f, "dataGridViewRingFlow"), "Column3");
                     qeTot = Convert.ToDouble(Grid(f, "dataGridViewInFlow")[0, 4].Value);
+
+                    // a fifth arm starts with nothing: its exit row and its entry column 0, its flow 0
+                    Ctl<NumericUpDown>(f, "numericUpDownApproachNum").Value = 5;
+                    DataGridView m = Grid(f, "dataGridViewFlowMatrix");
+                    quintoBraccio = Enumerable.Range(1, 5).Select(c => Convert.ToDouble(m[c, 4].Value))
+                        .Concat(Colonna(m, "In5")).ToArray();
+                    totaliCinque = Enumerable.Range(1, 5).Select(c => Convert.ToDouble(m[c, 5].Value)).ToArray();
+                    qeCinque = Colonna(Grid(f, "dataGridViewInFlow"), "Column1", 6);
                     f.Close();
                 })
                 .On("Open", f => RispondiFile(f, file)))
@@ -169,6 +196,9 @@ namespace Quatania.Tests
             Assert.All(los, l => Assert.Equal("C", l));
             Assert.Equal(new double[] { 600, 810, 690, 600 }, qcDopo.Select(v => Math.Round(v, 1)));
             Assert.Equal(2700, qeTot);
+            Assert.All(quintoBraccio, v => Assert.Equal(0, v));
+            Assert.Equal(new double[] { 100, 100, 100, 100, 0 }, totaliCinque);
+            Assert.Equal(new double[] { 900, 600, 600, 600, 0, 2700 }, qeCinque);
         }
 
         /// <summary>
@@ -237,15 +267,16 @@ namespace Quatania.Tests
         /// File → Esporta, HTML, Word and Excel, of the symmetric project: each writes a file whose
         /// tables hold the grids' values (the approach names included) and the charts as images:
         /// JPEG files beside the page, pictures in the document and in the workbook, one sheet per
-        /// section with the legend on a sheet of its own.
+        /// section with the legend on a sheet of its own. Then the HTML of a 3-arm project: its grids
+        /// and all ten charts.
         /// </summary>
         [Fact]
         public void Exports_WriteTheGridsAndTheCharts()
         {
             Suite.Start();
-            string progetto = Scrivi(Progetto());
+            string progetto = Scrivi(Progetto()), treBracci = Scrivi(TreBracci);
             string dir = Path.Combine(Path.GetTempPath(), "rot-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            Directory.CreateDirectory(Path.Combine(dir, "tre"));
             List<string> messaggi = new List<string>();
             using (Dialogs d = new Dialogs()
                 .On(Titolo, f =>
@@ -257,6 +288,8 @@ namespace Quatania.Tests
                     Application.DoEvents();
                     Menu(f, "excelToolStripMenuItem").PerformClick();
                     Application.DoEvents();
+                    Menu(f, "apriToolStripMenuItem").PerformClick();
+                    Menu(f, "hTMLToolStripMenuItem").PerformClick();
                     f.Close();
                 })
                 .On("Open", f => RispondiFile(f, progetto))
@@ -274,7 +307,10 @@ namespace Quatania.Tests
                 .On("Esporta in HTML", f => RispondiFile(f, Path.Combine(dir, "rapporto.html")))
                 .On("", f => { messaggi.Add(Messaggio(f)); f.Close(); })
                 .On("Esportazione", f => { messaggi.Add(Messaggio(f)); f.Close(); })
-                .On("Esportazione", f => { messaggi.Add(Messaggio(f)); f.Close(); }))
+                .On("Esportazione", f => { messaggi.Add(Messaggio(f)); f.Close(); })
+                .On("Open", f => RispondiFile(f, treBracci))
+                .On("Esporta in HTML", f => RispondiFile(f, Path.Combine(dir, "tre", "rapporto.html")))
+                .On("", f => { messaggi.Add(Messaggio(f)); f.Close(); }))
             {
                 Host.Commands.Submit("cdcaprot\n");
                 Assert.Equal(0, d.Pending);
@@ -284,16 +320,22 @@ namespace Quatania.Tests
             Assert.Contains("<td>Est</td>\n<td>600.00</td>\n<td>600.00</td>\n<td>800.00</td>\n<td>770.00</td>", html);
             Assert.Contains("<td>Est</td>\n<td>0.78</td>", html);
             Assert.Equal(html.Split(new[] { "<div>" }, StringSplitOptions.None).Length, html.Split(new[] { "</div>" }, StringSplitOptions.None).Length);
+            // the 3-arm project too: after the SETRA waiting-time chart (66 px a second) the next
+            // charts draw their labels (the Kimber queue length ended the host)
+            string tre = File.ReadAllText(Path.Combine(dir, "tre", "rapporto.html"));
+            Assert.Contains("<td>" + 1033.73.ToString("N2") + "</td>", tre);
             foreach (string img in new[] { "SetraTm", "SetraLmm", "SetraCap", "KimberTm", "KimberLmm", "KimberCap", "Flows", "Tm", "Lmm", "Cap" })
-            {
-                Assert.Contains("<img src=\"" + img + ".jpg\"", html);
-                using (Image i = Image.FromFile(Path.Combine(dir, img + ".jpg")))
-                    Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg.Guid, i.RawFormat.Guid);
-            }
+                foreach (string d in new[] { dir, Path.Combine(dir, "tre") })
+                {
+                    Assert.Contains("<img src=\"" + img + ".jpg\"", File.ReadAllText(Path.Combine(d, "rapporto.html")));
+                    using (Image i = Image.FromFile(Path.Combine(d, img + ".jpg")))
+                        Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg.Guid, i.RawFormat.Guid);
+                }
 
             // Mono opens no document through the shell: the message says where each one is
             Assert.Equal("Esportazione terminata", messaggi[0]);
-            string[] file = messaggi.Skip(1).Select(m => m.Substring(m.IndexOf("File salvato in ") + 16)).ToArray();
+            Assert.Equal("Esportazione terminata", messaggi[3]);
+            string[] file = messaggi.Skip(1).Take(2).Select(m => m.Substring(m.IndexOf("File salvato in ") + 16)).ToArray();
             Assert.Equal(new[] { ".docx", ".xlsx" }, file.Select(Path.GetExtension));
 
             using (WordprocessingDocument doc = WordprocessingDocument.Open(file[0], false))
@@ -376,17 +418,19 @@ namespace Quatania.Tests
 
         /// <summary>
         /// Simulazione → Riproduci, with "AVI" and a file: the window plays the project's roundabout
-        /// (vehicles on the arms, in the ring, leaving) and records it; over an hour the exits of
-        /// each entry follow the distribution (all of Est to Ovest, 30/40/30 from the others); the
-        /// file is a RIFF AVI whose header and index count every recorded JPEG frame.
+        /// (vehicles on the arms, in the ring, leaving) and records it until the analysis period, an
+        /// hour, ends at 3600 s; over the hour the exits of each entry follow the distribution (all
+        /// of Est to Ovest, 30/40/30 from the others); the file is a RIFF AVI whose header and index
+        /// count every recorded JPEG frame, one a second played.
         /// </summary>
         [Fact]
         public void Simulation_PlaysTheRoundaboutAndRecordsAnAvi()
         {
             Suite.Start();
-            string file = Scrivi(Progetto(estVersoOvest: true));
+            string file = Scrivi(Progetto(estVersoOvest: true).Replace("<Periodo>0.25</Periodo>", "<Periodo>1</Periodo>"));
             string avi = Path.Combine(Path.GetTempPath(), "rot-" + Guid.NewGuid().ToString("N") + ".avi");
             int frames = 0;
+            double tempo = 0;
             int[] stadi = null, entrati = null;
             int[,] usciti = null;
             using (Dialogs d = new Dialogs()
@@ -403,8 +447,15 @@ namespace Quatania.Tests
                     while ((sim.Frames < 40 || sim.OnStage[1] == 0) && DateTime.Now < fine)
                         Application.DoEvents();
                     stadi = sim.OnStage;
-                    sim.Advance(3600);
-                    frames = sim.Frames;
+                    // the hour but its last 3 s at once, then the window plays them (a frame a second)
+                    // and stops at the end of the period
+                    frames = sim.Frames + 3;
+                    for (int t = sim.Frames; t < 3597; t++)
+                        sim.Advance(1);
+                    fine = DateTime.Now.AddSeconds(20);
+                    while (sim.Frames > 0 && DateTime.Now < fine)
+                        Application.DoEvents();
+                    tempo = sim.Time;
                     sim.Close();
                     entrati = sim.Entered;
                     usciti = sim.Left;
@@ -417,6 +468,7 @@ namespace Quatania.Tests
                 Assert.Equal(0, d.Pending);
             }
             Assert.True(stadi[0] + stadi[2] > 0 && stadi[1] > 0, string.Join(",", stadi));
+            Assert.Equal(3600, tempo, 6);
             Assert.All(entrati, n => Assert.InRange(n, 480, 720));
             int[] daEst = Enumerable.Range(0, 4).Select(j => usciti[0, j]).ToArray();
             Assert.Equal(daEst.Sum(), daEst[2]);
