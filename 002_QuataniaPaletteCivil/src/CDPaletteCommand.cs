@@ -23,6 +23,7 @@ namespace Quatania.PaletteCivil
         public static System.Drawing.Color FgColor = System.Drawing.Color.White;// FFFFFF
         // Variables for storing palette information
         static CDPaletteSet _pltSet = null;
+        static CDPaletteSet _pltSetRail = null;
         static CDPaletteRoad _plt_Road = null;
         static CDPaletteRoad _plt_Rail = null;
 
@@ -39,8 +40,8 @@ namespace Quatania.PaletteCivil
 
         public static void StartRoad(int activationType)
         {
-            // Returns only when the road palette exists and the shared set is shown; a hidden set
-            // lets a new palette set be created.
+            // Returns only when the road palette exists and its set is shown; a hidden set lets a
+            // new palette set be created.
             if (_plt_Road != null && _pltSet.Visible) return;
 
             TranslationManager tm;
@@ -81,9 +82,9 @@ namespace Quatania.PaletteCivil
 
         public static void StartRail(int activationType)
         {
-            // Both palettes share _pltSet, so this check reads the visibility of whichever set was
-            // created last.
-            if (_plt_Rail != null && _pltSet.Visible) return;
+            // The rail palette keeps its own set, so this check reads the visibility of the rail
+            // set only.
+            if (_plt_Rail != null && _pltSetRail.Visible) return;
 
             TranslationManager tm;
             Document doc;
@@ -101,10 +102,10 @@ namespace Quatania.PaletteCivil
                 pltRoad = new CDPaletteRoad(tm, doc, isDocked, true);
                 pltRoad.AutoScroll = true;
 
-                _pltSet = CDPaletteSetInitializer.CreateCDPaletteSet(pltRoad);
+                _pltSetRail = CDPaletteSetInitializer.CreateCDPaletteSet(pltRoad);
 
-                _pltSet.Visible = true;
-                _pltSet.ActivatePalette(pltRoad.PaletteName);
+                _pltSetRail.Visible = true;
+                _pltSetRail.ActivatePalette(pltRoad.PaletteName);
 
                 _plt_Rail = pltRoad;
             }

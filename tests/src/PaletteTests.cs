@@ -119,6 +119,8 @@ namespace Quatania.Tests
         {
             Suite.Start(Drawing);
             CDPaletteRoad road = Open("cdpalroad");
+            // the rail toolbox, opened and closed beside it, leaves the road toolbox refreshing
+            Close(Open("cdpalrail"));
             // commands of other modules of the suite, as they change the drawing
             Host.Commands.Register("cdtestasse", () => Host.Drawing.Add(new Entity
             {
