@@ -234,7 +234,6 @@ namespace CDPuntiMGD
                 cbb_descrizione.Items.Clear();
                 cbb_quota.Items.Clear();
 
-                if(drawUtils.PNTsost.AttTag!=null)
                 {
                     
                     // Index 0 of every mapping list is the "no match" entry. The closing checks
@@ -243,6 +242,7 @@ namespace CDPuntiMGD
                     cbb_codice.Items.Add(_diz.TrMsg("Nessuna Corrispondenza"));
                     cbb_descrizione.Items.Add(_diz.TrMsg("Nessuna Corrispondenza"));
                     cbb_quota.Items.Add(_diz.TrMsg("Nessuna Corrispondenza"));
+                    if (drawUtils.PNTsost.AttTag != null)
                     for (int i = 0; i < drawUtils.PNTsost.AttTag.GetCount(); i++)
                     {
                         cbb_nome.Items.Add(drawUtils.PNTsost.AttTag[i].GetStringa() );
