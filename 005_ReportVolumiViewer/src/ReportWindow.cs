@@ -505,7 +505,7 @@ namespace ReportVolumiViewer
 						// TryParse uses the current culture, so "1,5" is written as a number under
 						// an Italian locale but as text under an English one.
 						if (double.TryParse(lvls, out lvlValue)) {
-							doc.SetCellValueNumeric(j+1, k+1, lvls);
+							doc.SetCellValueNumeric(j+1, k+1, lvlValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
 						} else {
 							doc.SetCellValue(j + 1, k + 1, lvls);
 						}

@@ -97,11 +97,11 @@ namespace SpreadsheetLight
             return c;
         }
 
-        /// <summary>The text is read as a number of the current culture and kept as an invariant double.</summary>
+        /// <summary>The text is a number in the invariant culture, the form the workbook stores.</summary>
         public bool SetCellValueNumeric(int RowIndex, int ColumnIndex, string Data)
         {
             double v;
-            if (!double.TryParse(Data, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out v))
+            if (!double.TryParse(Data, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out v))
                 return false;
             SLCell c = Cell(RowIndex, ColumnIndex);
             if (c == null)
