@@ -458,11 +458,12 @@ namespace PointCloudForm
                 {
                     try
                     {
+                        bool reload = false;
                         foreach (CManagedModel loadedModel in list)
                         {
                             // AutomaticSavedBPC is read before WriteBinaryMgd runs. The list is
-                            // rebuilt only for models that had no BPC file before, so their "File
-                            // BPC" column changes after the first save.
+                            // rebuilt once after the loop if a saved model had no BPC file before,
+                            // so its "File BPC" column changes after the first save.
                             int kk = loadedModel.AutomaticSavedBPC;
                             if (selectedModel.Contains(loadedModel.Name))
                             {
@@ -470,9 +471,11 @@ namespace PointCloudForm
                                 //Salvataggio del modello binario
                                 modelLoader.WriteBinaryMgd(loadedModel.Name);
                                 if (kk == 0)
-                                    ReloadList();
+                                    reload = true;
                             }
                         }
+                        if (reload)
+                            ReloadList();
                     }
                     finally
                     {

@@ -132,6 +132,27 @@ namespace Quatania.Tests
             Assert.Equal(imported, replaced);
         }
 
+        /// <summary>"Salva Modello" with two models selected, neither with its BPC yet: both BPCs are written and listed.</summary>
+        [Fact]
+        public void CdPcl_SavesTheBpcOfEverySelectedModel()
+        {
+            Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            foreach (string n in new[] { "a", "b" })
+                new PointCloudLoaderThread.CLoaderThread().InsertModelFromASCIIMgd(dir, Path.GetFileName(Grid(dir, n + ".xyz")), false);
+            string[][] saved = null;
+            using (Dialogs d = new Dialogs())
+            {
+                d.On(Loader, f => { Select(f, "a", "b"); Dialogs.Click(f, "button_WriteBinaryFile"); }).On(Manager, Answer("OK"))
+                    .On(Loader, f => saved = Rows(f));
+                CdPcl(d);
+            }
+            Assert.True(File.Exists(Path.Combine(dir, "a.bpc")));
+            Assert.True(File.Exists(Path.Combine(dir, "b.bpc")));
+            Assert.Equal(new[] { "Si", "Si" }, saved.Select(r => r[3]));
+        }
+
         static double[] Points(string model)
         {
             return CModelStore.Find(model).Xyz;
