@@ -644,7 +644,7 @@ namespace PointCloudForm
 			// entitySetter has to be created before these lines.
 			textBox_NPV2D.Text = "200000";
 			textBox_NPV3D.Text = "100000";
-			textBox_DIMPN.Text = "0.002";
+			textBox_DIMPN.Text = (0.002).ToString();
 			textBox_EntityName.Text = diz.TrMsg("Nessuna Entita' Selezionata");
 
 			ToolTip toolTipelement = new System.Windows.Forms.ToolTip();
