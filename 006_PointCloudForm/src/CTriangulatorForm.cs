@@ -739,6 +739,8 @@ namespace PointCloudForm
 
                                     // locco documento in corso
                                     gen.LockCurDoc(true);
+                                    try
+                                    {
 
                                     Quatania.GenericDatoMgd.Point3DMgd pp = new Quatania.GenericDatoMgd.Point3DMgd();
 
@@ -825,12 +827,16 @@ namespace PointCloudForm
 
                                         }
 
-                                        // sblocco documento
-                                        gen.LockCurDoc(false);
                                     }
                                     else
                                     {
                                         MessageBox.Show(_diz.TrMsg("Se vuoi disegnare, seleziona le opzioni."), "Civil Design");
+                                    }
+                                    }
+                                    finally
+                                    {
+                                        // sblocco documento
+                                        gen.LockCurDoc(false);
                                     }
 
                                     // The zoom and redisplay run after every OK from the contour
