@@ -332,8 +332,8 @@ namespace PointCloudForm
         
 		private void HeavyWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			// Holds true when the worker was cancelled, which selects the abort path below.
-			bool completed = e.Cancelled;
+			// Holds true when the worker was cancelled or failed, which selects the abort path below.
+			bool completed = e.Cancelled || e.Error != null;
 			// Ripristino dello stato iniziale su Tool Dialog
 			progressBar_Timer.Stop();
 			button_StopThread.Visible = false;
