@@ -92,15 +92,15 @@ public partial class PointCloud_CurvesForm : System.Windows.Forms.Form {
     }
 
     private void button_ok_Click ( object sender, EventArgs e ) {
-        // On a modal dialog this closes the form once the handler returns, including when a parse
-        // below throws.
-        this.DialogResult = DialogResult.OK;
-
-        // Curve B is stored as drawn only when curve A is also checked. int.Parse throws on empty
-        // or non-integer text.
+        // Curve B is stored as drawn only when curve A is also checked. int.Parse (the step of
+        // curve B) throws on empty or non-integer text.
         if (checkBox_curveA.CheckState == System.Windows.Forms.CheckState.Checked) { //curve A
+            int passoA;
+            if (!int.TryParse(textBox_passoA.Text, out passoA)) {
+                return;
+            }
             PointCloudForm.Properties.Settings.Default.draw_curveA = 1;
-            PointCloudForm.Properties.Settings.Default.passo_curveA = int.Parse(textBox_passoA.Text);
+            PointCloudForm.Properties.Settings.Default.passo_curveA = passoA;
 
             //passo curveB
             if (checkBox_curveB.CheckState == System.Windows.Forms.CheckState.Checked) { //curveB
@@ -113,9 +113,16 @@ public partial class PointCloud_CurvesForm : System.Windows.Forms.Form {
             // With curve A off, both flags are cleared and the step for A is left as it was.
             PointCloudForm.Properties.Settings.Default.draw_curveA = 0;
             PointCloudForm.Properties.Settings.Default.draw_curveB = 0;
-            PointCloudForm.Properties.Settings.Default.passo_curveB = int.Parse(textBox_passoB.Text);
+            int passoB;
+            if (int.TryParse(textBox_passoB.Text, out passoB)) {
+                PointCloudForm.Properties.Settings.Default.passo_curveB = passoB;
+            }
         }
 
+        // On a modal dialog this closes the form once the handler returns. It is set last: Mono
+        // closes the form as soon as it is set, so a step of curve A that is not an integer keeps
+        // it open.
+        this.DialogResult = DialogResult.OK;
     }
 
     //------- Traduzione  -------//

@@ -209,6 +209,62 @@ namespace Quatania.Tests
         }
 
         /// <summary>
+        /// The main curves form with curve A on and its step left empty: OK stores nothing and
+        /// leaves the form open, so the step can be typed; the other step box left empty with
+        /// curve A off is not read.
+        /// </summary>
+        [Fact]
+        public void CdPclt_MainCurvesForm_EmptyStep_StaysOpenAndStoresNothing()
+        {
+            Drawing dwg = Suite.Start();
+            DrawnGrid(dwg, Suite.NewCdPath());
+            Form f = Triangulator();
+            new PointCloudTriangulatorThread.CTriangulatorThread().TriangulateSelectionMgd("grid", new System.Collections.ArrayList { "grid_TUTTI" });
+            Form first = null;
+            bool open = false;
+            string passoB = null;
+            List<string> shown = new List<string>();
+            using (Dialogs d = new Dialogs())
+            {
+                d.On("Analisi altimetrica", iso =>
+                {
+                    Dialogs.Find<CheckBox>(iso, "checkBox_prin_curv").Checked = true;
+                    for (int k = 0; k < 3; k++)
+                        Dialogs.Click(iso, "button_prin_curv");
+                    Dialogs.Click(iso, "button_cancel");
+                }).On("Impostazione curve principali", c =>
+                {
+                    Dialogs.Find<CheckBox>(c, "checkBox_curveA").Checked = true;
+                    Dialogs.Find<CheckBox>(c, "checkBox_curveB").Checked = false;
+                    Dialogs.Find<TextBox>(c, "textBox_passoA").Text = "";
+                    Dialogs.Click(c, "button_ok");
+                    first = c;
+                }).On("Impostazione curve principali", c =>
+                {
+                    open = c == first;
+                    Dialogs.Find<TextBox>(c, "textBox_passoA").Text = "4";
+                    Dialogs.Click(c, "button_ok");
+                }).On("Impostazione curve principali", c =>
+                {
+                    shown.Add(Dialogs.Find<CheckBox>(c, "checkBox_curveA").Checked + " " + Dialogs.Find<TextBox>(c, "textBox_passoA").Text);
+                    passoB = Dialogs.Find<TextBox>(c, "textBox_passoB").Text;
+                    Dialogs.Find<CheckBox>(c, "checkBox_curveA").Checked = false;
+                    Dialogs.Find<TextBox>(c, "textBox_passoB").Text = "";
+                    Dialogs.Click(c, "button_ok");
+                }).On("Impostazione curve principali", c =>
+                {
+                    shown.Add(Dialogs.Find<CheckBox>(c, "checkBox_curveA").Checked + " " + Dialogs.Find<TextBox>(c, "textBox_passoB").Text);
+                    Dialogs.Click(c, "button_cancel");
+                });
+                Dialogs.Click(f, "button_levelCurves");
+                Assert.Equal(0, d.Pending);
+            }
+            f.Close();
+            Assert.True(open);
+            Assert.Equal(new[] { "True 4", "False " + passoB }, shown);
+        }
+
+        /// <summary>
         /// Colour bands: the colour form proposes 6 bands of 0.5 m from the minimum, a band added
         /// in its grid is kept and saved beside the assembly; OK then colours the points by band
         /// and draws the legend (a filled box and its range per band) at the typed point.
