@@ -121,6 +121,9 @@ namespace PointCloudForm
 
         private void button_ok_Click(object sender, System.EventArgs e)
         {
+            if (dataGridView_layer.CurrentRow == null || dataGridView_layer.CurrentRow.Cells[0].Value == null)
+                return;
+
             this.DialogResult = DialogResult.OK;
 
             // The selected layer is the first-column text of the current row, which can differ
