@@ -56,13 +56,10 @@ namespace PointCloudForm
                 Dock = DockStyle.Fill
             };
 
-            // Attach the SelectedIndexChanged event handler
-            _control.SelectedIndexChanged += new EventHandler(ListItemSelected);
-
             // Parse value and add items to listbox
             _list = (ArrayList)value;
             // In single-selection mode each SetSelected call replaces the previous selection, so
-            // after the loop the last item is the selected one.
+            // the selection is cleared after the loop, before the handler is attached.
             _control.SelectionMode = SelectionMode.One;
             // The selection handler indexes into _list, so _list must be assigned before items are
             // added and selected.
@@ -71,6 +68,10 @@ namespace PointCloudForm
                 _control.Items.Add(_list[i]);
                 _control.SetSelected(i, true);
             }
+            _control.ClearSelected();
+
+            // Attach the SelectedIndexChanged event handler
+            _control.SelectedIndexChanged += new EventHandler(ListItemSelected);
 
             // Show the dropdown control (ListBox) for this object
             _wfes.DropDownControl(_control);
@@ -175,8 +176,6 @@ namespace PointCloudForm
             _control.Height = 325;
             _control.Width = 300;
             _control.Dock = DockStyle.Fill;
-            _control.SelectedIndexChanged +=
-              new EventHandler(ListItemSelected);
 
             //   Parse value and add to listbox
             _list = (ArrayList)value;
@@ -187,6 +186,9 @@ namespace PointCloudForm
                 _control.Items.Add(_list[i]);
                 _control.SetSelected(i, true);
             }
+            _control.ClearSelected();
+            _control.SelectedIndexChanged +=
+              new EventHandler(ListItemSelected);
 
             // Shows the dropdown control (ListBox) for this object.
             _wfes.DropDownControl(_control);
