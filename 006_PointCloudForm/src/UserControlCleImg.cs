@@ -380,10 +380,10 @@ namespace PointCloudForm
 			int cycle_num = (int)(this.ClientRectangle.Width/cycle_space); //num of cycles from left to right 
 			int item = 0;                                    //count of cycle
 			double pos_x = -(cycle_num/2) * cycle_space;         //from length/2 to - length/2 the correct space width
-			// Labels start at -2*_gridsize wherever the first line falls, so they count lines
-			// rather than measure x. Example: width 400, _gridsize 2, scale_x 20 give spacing 40
-			// and 10 lines from -200, labelled -4 to 14, with "0 [m]" on the line at -120.
-			int meascurx =  -2*_gridsize;                    //measure of x from -2 with increasing of grid size
+			// Labels start at the x measure of the first line, so each label matches its line.
+			// Example: width 400, _gridsize 2, scale_x 20 give spacing 40 and 10 lines from
+			// -200, labelled -10 to 8, with "0 [m]" on the line at 0.
+			int meascurx =  -(cycle_num/2)*_gridsize;        //measure of x of the first line with increasing of grid size
 			for(item=0; item < cycle_num; item++)
 			{
 				// Only the zero label carries the unit.
