@@ -60,6 +60,7 @@ namespace PointCloudForm
                 {
                     _pts.Clear();
                     _lines.Clear();
+                    newline = true;
                     Invalidate();
                 }
             }
