@@ -566,6 +566,14 @@ namespace PointCloudForm
 			this.label_stddevz.Text = _diz.TrMsg(this.label_stddevz.Text);
 			this.label_dualpoints.Text = _diz.TrMsg(this.label_dualpoints.Text);
 		}
+
+		private static bool IsUseFlagSet(object value)
+		{
+			if (value is bool)
+				return (bool)value;
+			bool parsed;
+			return value != null && bool.TryParse(value.ToString(), out parsed) && parsed;
+		}
       
 		/// <summary>
 		/// Collects one weighted pair for each row whose use flag is set. Returns false on
@@ -593,7 +601,7 @@ namespace PointCloudForm
                     }
 
                     // Prepare rotation array
-                    if (dataGridView2.Rows[i].Cells[1].Value.Equals(true))
+                    if (IsUseFlagSet(dataGridView2.Rows[i].Cells[1].Value))
                     {
                         PointCloudRotoTransla.JoinPtData pt_data = new PointCloudRotoTransla.JoinPtData();
 
@@ -664,7 +672,7 @@ namespace PointCloudForm
 					int idToLookUp = -1;
 					int.TryParse(dataGridView2.Rows[i].Cells[14].Value.ToString(), out idToLookUp);
 					
-					if (dataGridView2.Rows[i].Cells[1].Value.Equals(true))
+					if (IsUseFlagSet(dataGridView2.Rows[i].Cells[1].Value))
 					{
 						PointCloudRotoTransla.JoinPtData foundObj = null;
 						foreach(PointCloudRotoTransla.JoinPtData itr in pt_list)
@@ -747,9 +755,8 @@ namespace PointCloudForm
                     {
                         PointData ptdata = new PointData();
                         PointData PtData = new PointData();
-                        // The direct casts need cell 1 to hold a bool and the name and coordinate
-                        // cells to hold strings.
-                        PtData.Useinrotra = (bool)dataGridView2.Rows[i].Cells[1].Value;
+                        // The direct casts need the name and coordinate cells to hold strings.
+                        PtData.Useinrotra = IsUseFlagSet(dataGridView2.Rows[i].Cells[1].Value);
                         double  val;
                         double.TryParse(dataGridView2.Rows[i].Cells[2].Value.ToString(), out val);
                         PtData.Weight = val;
@@ -759,7 +766,7 @@ namespace PointCloudForm
                         PtData.Z = (string)dataGridView2.Rows[i].Cells[6].Value;
                         ((JoinData)_reg.PcDatas[_index_fromOrig]).Pts.Add(PtData);
 
-                        ptdata.Useinrotra = (bool)dataGridView2.Rows[i].Cells[1].Value;
+                        ptdata.Useinrotra = IsUseFlagSet(dataGridView2.Rows[i].Cells[1].Value);
                         ptdata.Weight = val;
                         ptdata.Name = (string)dataGridView2.Rows[i].Cells[7].Value;
                         ptdata.X = (string)dataGridView2.Rows[i].Cells[8].Value;
@@ -815,7 +822,7 @@ namespace PointCloudForm
                     {
                         PointData ptdata = new PointData();
                         PointData PtData = new PointData();
-						PtData.Useinrotra = (bool)dataGridView2.Rows[i].Cells[1].Value;
+						PtData.Useinrotra = IsUseFlagSet(dataGridView2.Rows[i].Cells[1].Value);
 						double val;
 						double.TryParse(dataGridView2.Rows[i].Cells[2].Value.ToString(), out val);
                         PtData.Weight = val;
@@ -825,7 +832,7 @@ namespace PointCloudForm
 						PtData.Z = (string)dataGridView2.Rows[i].Cells[6].Value;
 						((JoinData)_reg.PcDatas[_index_fromOrig]).Pts.Add(PtData);
 
-						ptdata.Useinrotra = (bool)dataGridView2.Rows[i].Cells[1].Value;
+						ptdata.Useinrotra = IsUseFlagSet(dataGridView2.Rows[i].Cells[1].Value);
 						ptdata.Weight = val;
 						ptdata.Name = (string)dataGridView2.Rows[i].Cells[7].Value;
 						ptdata.X = (string)dataGridView2.Rows[i].Cells[8].Value;
@@ -1046,7 +1053,11 @@ namespace PointCloudForm
             {
                 int amountOfRowsToAdd = clipBoardValues.Count - iRowsNeeded;
                 for (int i = 0; i < amountOfRowsToAdd; i++)
-                    dataGridView2.Rows.Add();
+                {
+                    int addedIndex = dataGridView2.Rows.Add();
+                    dataGridView2.Rows[addedIndex].Cells[14].Value = _internalRowCounter.ToString();
+                    _internalRowCounter++;
+                }
             }
 
             foreach (int iRow in clipBoardValues.Keys)

@@ -83,6 +83,22 @@ namespace Quatania.Tests
                 .Invoke(img, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cx, cy, 0) });
         }
 
+        /// <summary>A key pressed on the control (Ctrl+C, Ctrl+V on a grid).</summary>
+        static void Key(Control c, Keys keys)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(c, new object[] { new KeyEventArgs(keys) });
+        }
+
+        /// <summary>The text typed into the grid's cell, as the user edits it.</summary>
+        static void Type(DataGridView g, int col, int row, string text)
+        {
+            g.CurrentCell = g[col, row];
+            g.BeginEdit(false);
+            g.EditingControl.Text = text;
+            g.EndEdit();
+        }
+
         static void ToolClick(Form f, string name)
         {
             All(f).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name).PerformClick();
@@ -349,6 +365,100 @@ namespace Quatania.Tests
             Assert.Equal(new[] { "", "", "" }, rows[3].Skip(11).Take(3));
             Assert.Equal(new[] { c, -s, 0, 10, s, c, 0, 5, 0, 0, 1, 2, 0, 0, 0, 1 }.Select(v => Math.Round(v, 6)), matrix);
             Assert.Equal(new[] { "Applicazione della matrice non riuscito: eseguire l'importazione delle nuvole punti." }, messages);
+        }
+
+        /// <summary>The registration of CdZfpcj_PairsLeftOutAndAMissingModel: three pairs used, the fourth left out.</summary>
+        static string PairsRegistration(string dir)
+        {
+            double c = Math.Cos(Theta), s = Math.Sin(Theta);
+            double[][] orig = { new double[] { 1, 2, 3 }, new double[] { -4, 1, 0.5 }, new double[] { 2, -3, -1 }, new double[] { 9, 9, 9 } };
+            double[][] dest = orig.Take(3).Select(p => new[] { c * p[0] - s * p[1] + 10, s * p[0] + c * p[1] + 5, p[2] + 2 }).Concat(new[] { new double[] { 0, 0, 0 } }).ToArray();
+            string reg = Path.Combine(dir, "reg.xml");
+            File.WriteAllText(reg, "<Registration><Register_name>reg</Register_name><PcDatas>"
+                + "<JoinData><IsDest>0</IsDest><ModelName>org</ModelName><Modelpath>" + dir + "</Modelpath><NodeName>O</NodeName>" + PointsXml(orig, "o") + "</JoinData>"
+                + "<JoinData><IsDest>1</IsDest><ModelName>dst</ModelName><Modelpath>" + dir + "</Modelpath><NodeName>D</NodeName>" + PointsXml(dest, "d") + "</JoinData>"
+                + "</PcDatas></Registration>");
+            return reg;
+        }
+
+        /// <summary>
+        /// cd_zfpcj: the first three pairs copied (weight to destination Z) and pasted from the
+        /// fourth row on run past the last row; the row added for them, ticked, takes part in the
+        /// motion like the others, with residuals 0.
+        /// </summary>
+        [Fact]
+        public void CdZfpcj_PairsPastedPastTheLastRow_AreComputed()
+        {
+            Suite.Start();
+            Clear();
+            string reg = PairsRegistration(Suite.NewCdPath());
+            const string Title = "Unione di Nuvole Punti";
+            string[][] rows = null;
+            string rms = null;
+            using (Dialogs d = new Dialogs()
+                .On(Title, f => ToolClick(f, "toolStripButton_open")).On("Open", File_(reg))
+                .On(Title, f => When(f, () => ToolText(f, "toolStripTextBox_reg") == "reg", () =>
+                {
+                    Dialogs.Click(f, "button_next");
+                    DataGridView g = Dialogs.Find<DataGridView>(f, "dataGridView2");
+                    g.ClearSelection();
+                    for (int r = 0; r < 3; r++)
+                        for (int k = 2; k <= 10; k++)
+                            g[k, r].Selected = true;
+                    Key(g, Keys.Control | Keys.C);
+                    g.CurrentCell = g[2, 3];
+                    Key(g, Keys.Control | Keys.V);
+                    g[1, 4].Value = true;
+                    Dialogs.Click(f, "button_rotra3D");
+                    rows = g.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells.Cast<DataGridViewCell>().Select(x => Convert.ToString(x.Value, Inv)).ToArray()).ToArray();
+                    rms = Dialogs.Find<TextBox>(f, "textBox_stddev").Text;
+                    ToolClick(f, "toolStripButton_cancel");
+                })))
+            {
+                Host.Commands.Submit("cd_zfpcj\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.Equal(new[] { "o0", "o1", "o2", "o0", "o1" }, rows.Select(r => r[3]));
+            foreach (int i in new[] { 0, 1, 2, 4 })
+                for (int k = 11; k <= 13; k++)
+                    Assert.True(Math.Abs(double.Parse(rows[i][k], CultureInfo.CurrentCulture)) < 1e-9, rows[i][k]);
+            Assert.Equal(new[] { "", "", "" }, rows[3].Skip(11).Take(3));
+            Assert.Equal((0.0).ToString("N7"), rms);
+        }
+
+        /// <summary>
+        /// cd_zfpcj: a pair typed by hand into the new row, its use box left empty, is saved with
+        /// the registration as a pair left out.
+        /// </summary>
+        [Fact]
+        public void CdZfpcj_PairTypedByHand_IsSavedLeftOut()
+        {
+            Suite.Start();
+            Clear();
+            string reg = PairsRegistration(Suite.NewCdPath());
+            const string Title = "Unione di Nuvole Punti";
+            using (Dialogs d = new Dialogs()
+                .On(Title, f => ToolClick(f, "toolStripButton_open")).On("Open", File_(reg))
+                .On(Title, f => When(f, () => ToolText(f, "toolStripTextBox_reg") == "reg", () =>
+                {
+                    Dialogs.Click(f, "button_next");
+                    DataGridView g = Dialogs.Find<DataGridView>(f, "dataGridView2");
+                    string[] typed = { "1", "o4", "1", "1", "1", "d4", "2", "2", "2" };
+                    for (int k = 0; k < typed.Length; k++)
+                        Type(g, k + 2, 4, typed[k]);
+                    g.CurrentCell = g[0, 0];
+                    ToolClick(f, "toolStripBut_save");
+                    ToolClick(f, "toolStripButton_cancel");
+                })))
+            {
+                Host.Commands.Submit("cd_zfpcj\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Registration saved = ObjectXMLSerializer<Registration>.Load(reg);
+            PointData[] pts = saved.PcDatas.Cast<JoinData>().Single(j => j.IsDest == 0).Pts.Cast<PointData>().ToArray();
+            Assert.Equal(new[] { "o0", "o1", "o2", "o3", "o4" }, pts.Select(p => p.Name));
+            Assert.Equal(new[] { true, true, true, false, false }, pts.Select(p => p.Useinrotra));
+            Assert.Equal("d4", ((PointData)saved.PcDatas.Cast<JoinData>().Single(j => j.IsDest == 1).Pts[4]).Name);
         }
 
         /// <summary>
