@@ -418,7 +418,7 @@ namespace WGATUtility
                 //leggo i dati della griglia per eseguire i caloli corrispondenti
                 for (int r = 0; r < dataGridViewHorton.RowCount; r++)
                 {
-                    num = Convert.ToInt32(dataGridViewHorton[1, r].Value);
+                    num = int.Parse(dataGridViewHorton[1, r].Value.ToString(), System.Globalization.NumberStyles.Integer | System.Globalization.NumberStyles.AllowThousands, ci);
                     N.Add(num);
 
                     tmp = Convert.ToDouble(dataGridViewHorton[2, r].Value);

@@ -12,14 +12,16 @@ namespace Quatania.Tests
     /// <summary>Part 008: cdhorton, Horton ratios from the Strahler xdata or from data typed in the grid.</summary>
     public class HortonTests
     {
-        /// <summary>9 / 3 / 1 streams of 1000 / 2000 / 4000 m and their basins of 1 / 3 / 9 km², xdata as cdstrahlerwgat writes it.</summary>
-        static string Network(out string handles)
+        /// <summary>9 / 3 / 1 streams (or <paramref name="counts"/>) of 1000 / 2000 / 4000 m and their basins of 1 / 3 / 9 km², xdata as cdstrahlerwgat writes it.</summary>
+        static string Network(out string handles, params int[] counts)
         {
+            if (counts.Length == 0)
+                counts = new[] { 9, 3, 1 };
             StringBuilder sb = new StringBuilder("<drawing>");
             List<string> h = new List<string>();
             int n = 0;
             foreach (int order in new[] { 1, 2, 3 })
-                for (int i = 0; i < new[] { 9, 3, 1 }[order - 1]; i++)
+                for (int i = 0; i < counts[order - 1]; i++)
                     foreach (bool basin in new[] { false, true })
                     {
                         string handle = (0x500 + n++).ToString("X");
@@ -78,6 +80,31 @@ namespace Quatania.Tests
             }
             Assert.Equal(Expected, auto);
             Assert.Equal(Expected, manual);
+        }
+
+        /// <summary>
+        /// Automatic selection of a network with 1024 first-order streams: the count is shown with
+        /// its thousands separator and read back for the ratios.
+        /// </summary>
+        [Fact]
+        public void Cdhorton_AutomaticSelection_ThousandStreamsOfAnOrder()
+        {
+            Suite.Start(Network(out _, 1024, 32, 1));
+            string auto = null;
+            using (Dialogs d = new Dialogs().On("Parametri di Horton", f =>
+                {
+                    Dialogs.Find<RadioButton>(f, "rb_Sauto").Checked = true;
+                    Dialogs.Click(f, "b_Sauto");
+                    Dialogs.Click(f, "b_CalcHortonParam");
+                    auto = Results(f);
+                    f.Close();
+                }))
+            {
+                Host.Commands.Submit("cdhorton\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.Equal("1 1,024 1.000 1.000000|2 32 2.000 3.000000|3 1 4.000 9.000000|1 32.00 2 2.00 3.00|2 32.00 3 2.00 3.00|" +
+                "RB(medio) = 32.00|RL(medio) = 2.00|RA(medio) = 3.00|Lunghezza Asta Ordine Massimo [m] = 4000.000", auto);
         }
 
         /// <summary>
