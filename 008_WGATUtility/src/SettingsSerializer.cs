@@ -37,9 +37,11 @@ namespace WGATUtility
                 if (System.IO.File.Exists(path) == false) return null;
                 Settings settings;
                 XmlSerializer mySerializer = new XmlSerializer(typeof(Settings));
-                System.IO.TextReader reader = new System.IO.StreamReader(path);
-                settings = (Settings)mySerializer.Deserialize(reader);
-                reader.Close();
+                using (System.IO.TextReader reader = new System.IO.StreamReader(path))
+                {
+                    settings = (Settings)mySerializer.Deserialize(reader);
+                    reader.Close();
+                }
                 return settings;
             }
             catch (Exception ex)

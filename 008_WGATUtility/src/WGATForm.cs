@@ -43,12 +43,12 @@ namespace WGATUtility
             diz = _diz;
             Text = "Rete idrografica e delimitazione bacini idrografici";
 
-            // A missing settings.xml gives default settings. The same instance is later passed to
-            // SettingsForm.
+            // A missing or unreadable settings.xml gives default settings. The same instance is
+            // later passed to SettingsForm.
             string fileXmlSettingsPath = pathCD + "\\settings.xml";
             if (File.Exists(fileXmlSettingsPath))
             {
-                settings = SettingsSerializer.ReadXML(fileXmlSettingsPath);
+                settings = SettingsSerializer.ReadXML(fileXmlSettingsPath) ?? new Settings();
             }
             else
             {

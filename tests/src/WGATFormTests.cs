@@ -110,6 +110,45 @@ namespace Quatania.Tests
         }
 
         /// <summary>
+        /// cdbacwgatOLD with a truncated settings.xml: the reading error is shown, and the path
+        /// chosen in the settings is saved over the file.
+        /// </summary>
+        [Fact]
+        public void CdbacwgatOLD_TruncatedSettings_PathSavedAgain()
+        {
+            Suite.Start();
+            string cd = CDProjectManager.Utils().GetCDPath();
+            string truncated = "<?xml version=\"1.0\"?>\n<Settings><Wgat_path>/x";
+            File.WriteAllText(cd + "settings.xml", truncated);
+            string error = null;
+            try
+            {
+                new System.Xml.Serialization.XmlSerializer(typeof(WGATUtility.Settings)).Deserialize(new StringReader(truncated));
+            }
+            catch (System.InvalidOperationException ex)
+            {
+                error = ex.Message;
+            }
+            using (Dialogs d = new Dialogs()
+                .On(error, f => f.Close())
+                .On("Rete idrografica e delimitazione bacini idrografici", f =>
+                {
+                    ToolButton(f, "toolStripButtonSettings");
+                    f.Close();
+                })
+                .On("Impostazioni", f =>
+                {
+                    Dialogs.Find<Label>(f, "l_wgatpath").Text = "/bin/true";
+                    Dialogs.Click(f, "button1");
+                }))
+            {
+                Host.Commands.Submit("cdbacwgatOLD\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.Contains("<Wgat_path>/bin/true</Wgat_path>", File.ReadAllText(cd + "settings.xml"));
+        }
+
+        /// <summary>
         /// cdbacwgatOLD, basins: sections inserted as bloccoSezione blocks (loaded from the CD
         /// folder, numbered 1..n); "Elimina lista" drops them all; a section block selected in the
         /// drawing is the one outlet written, with the snap radius of the form in the script.
