@@ -291,7 +291,7 @@ namespace WGATUtility
                 lw_outlet.Items.Clear();
                 WgatUti.Outlets.Clear();
 
-                StreamReader sr = new StreamReader(ofd.FileName);
+                using StreamReader sr = new StreamReader(ofd.FileName);
 
                 if (sr != null)
                 {
