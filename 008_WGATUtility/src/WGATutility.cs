@@ -327,6 +327,7 @@ namespace WGATUtility
                             if (outlets.Count == 0)
                             {
                                 script.AppendLine("pluginHost.showFeedback(\"Operazione completata! Tornare in CIVIL Design e importare i risultati.\")");
+                                File.Delete(workfolder + "basins.shp");//bacini di un'analisi precedente
                               
                                 return script.ToString();
                             }
@@ -642,6 +643,13 @@ namespace WGATUtility
                             subbasinsWait.PerformStep();
                         }
                         subbasinsWait.Close();
+                    }
+
+                    // With no outlets the script makes no basins and GenerateScript removed those of an
+                    // older run, so only the subbasins are drawn.
+                    if (outlets.Count == 0 && !File.Exists(workfolder + "basins.shp"))
+                    {
+                        return 1;
                     }
 
                     if (File.Exists(workfolder + "basins.prj"))

@@ -192,5 +192,44 @@ namespace Quatania.Tests
             Assert.Contains("snapDist = \"250.0\"", script);
             Assert.Contains("pluginHost.runPlugin(\"Watershed\", args, False)", script);
         }
+
+        /// <summary>
+        /// cdbacwgatOLD, subbasins only (no outlets) after an older run with outlets: the script
+        /// makes no basins, so the import draws the subbasins and not the basins left by that run.
+        /// </summary>
+        [Fact]
+        public void CdbacwgatOLD_SubbasinsOnly_DrawsNoBasinsOfAnOlderRun()
+        {
+            Drawing dwg = Suite.Start();
+            string cd = CDProjectManager.Utils().GetCDPath();
+            Directory.CreateDirectory(cd + "Watersheds");
+            foreach (string f in new[] { "dem_breach.dep", "streams.dep", "dem_breach_flow_pntr.dep" })
+                File.WriteAllText(cd + "Watersheds/" + f, "");
+            Polygon square = new Polygon(new LinearRing(new[] { new Coordinate(0, 0), new Coordinate(0, 100), new Coordinate(100, 100), new Coordinate(100, 0), new Coordinate(0, 0) }));
+            Shp(cd + "Watersheds/basins.shp", ShapeType.Polygon, "VALUE", (square, 1));
+            bool imported = false;
+            using (Dialogs d = new Dialogs()
+                .On("Rete idrografica e delimitazione bacini idrografici", f =>
+                {
+                    Dialogs.Find<TabControl>(f, "tabControlWGAT").SelectedIndex = 1;
+                    Dialogs.Find<CheckBox>(f, "ck_subbasins").Checked = true;
+                    Dialogs.Click(f, "b_copy2");
+                    Shp(cd + "Watersheds/subbasins.shp", ShapeType.Polygon, "VALUE", (square, 1));
+                    Dialogs.Click(f, "b_import2");
+                    // the dialog closes only after a successful import
+                    imported = !f.Visible;
+                    if (!imported)
+                        f.Close();
+                })
+                .On("CIVIL Design", f => f.Close())
+                .On("CIVIL Design", f => f.Close()))
+            {
+                Host.Commands.Submit("cdbacwgatOLD\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.True(imported);
+            Assert.Single(dwg.Entities, e => e.Layer == "CD-SUBBASINS-POLYGON");
+            Assert.DoesNotContain(dwg.Entities, e => e.Layer == "CD-WATERSHEDS-POLYGON");
+        }
     }
 }
