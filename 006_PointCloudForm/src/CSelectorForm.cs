@@ -565,7 +565,7 @@ namespace PointCloudForm
 			this.rangeSelected=100.0;
 
 			//initializes textboxes.
-			this.textBox_Thickness.Text = "1.0";
+			this.textBox_Thickness.Text = (1.0).ToString("0.0");
 
 			//initializes controls state.
 			this.checkBox_OnOff.Checked = false;

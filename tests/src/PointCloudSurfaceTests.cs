@@ -104,6 +104,35 @@ namespace Quatania.Tests
             Assert.Equal(100, cloud.Data[93]);
         }
 
+        /// <summary>
+        /// cd_pcls in Italian (decimal comma, dot for thousands): the thickness shown at start is
+        /// 1 m, and box 1 on the plane z = 1 keeps the points within 0.5 m of it.
+        /// </summary>
+        [Fact]
+        public void CdPcls_StartThicknessIsOneMetre_InItalian()
+        {
+            Drawing dwg = Suite.Start();
+            Entity cloud = DrawnGrid(dwg, Suite.NewCdPath());
+            CCloudModel m = CModelStore.Find("grid");
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            try
+            {
+                Form f = Open("cd_pcls", "Selezione Punti");
+                Assert.Equal("1,0", Dialogs.Find<TextBox>(f, "textBox_Thickness").Text);
+                Dialogs.Find<CheckBox>(f, "checkBox_OnOff").Checked = true;
+                Answers("0,0,1", "1,0,1", "0,1,1");
+                Dialogs.Click(f, "button_3Point");
+                Assert.Equal(Enumerable.Range(0, 100).Count(i => Math.Abs(m.Xyz[3 * i + 2] - 1) <= 0.5), cloud.Data[93]);
+                Dialogs.Click(f, "button_OK");
+            }
+            finally
+            {
+                Host.Commands.WaitInput = null;
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         /// <summary>cd_pclt on the picked cloud, with its full-model selection checked.</summary>
         static Form Triangulator()
         {
