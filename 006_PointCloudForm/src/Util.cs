@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using Dizfs_namespaceMgd;
@@ -74,7 +75,8 @@ namespace PointCloudForm
         /// <summary>
         /// Legge dal file di testo i tre punti laser1 (stazione), laser2 (orientamento) e target
         /// (appoggio): le prime tre righe che finiscono con tre coordinate ("[nome] x y z",
-        /// separatori tab ; , * | e spazio). False se il file non si legge o ha meno di tre punti.
+        /// separatori tab ; , * | e spazio, quindi il punto decimale), rese nella cultura corrente
+        /// come le leggono i chiamanti. False se il file non si legge o ha meno di tre punti.
         /// </summary>
         public static bool ReadPointsFile(string fullPath, ref string[] laser1, ref string[] laser2, ref string[] target)
         {
@@ -89,8 +91,8 @@ namespace PointCloudForm
                         continue;
                     string[] xyz = new string[3];
                     Array.Copy(v, v.Length - 3, xyz, 0, 3);
-                    if (Array.TrueForAll(xyz, s => double.TryParse(s, out double d)))
-                        pts[n++] = xyz;
+                    if (Array.TrueForAll(xyz, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out double d)))
+                        pts[n++] = Array.ConvertAll(xyz, s => double.Parse(s, CultureInfo.InvariantCulture).ToString());
                 }
             }
             catch (IOException)

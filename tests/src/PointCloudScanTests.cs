@@ -166,6 +166,22 @@ namespace Quatania.Tests
             Assert.Equal(0, CGeorefForm.GetIfCreated());
         }
 
+        /// <summary>cd_zfgeo in Italian (decimal comma): the points file, with its decimal points, georeferences the scan alike.</summary>
+        [Fact]
+        public void CdZfgeo_GeoreferencesTheScan_InItalian()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            try
+            {
+                CdZfgeo_GeoreferencesTheScanFromStationBacksightAndTarget();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         /// <summary>
         /// cd_zfpic: the image is made from the scan (edizfs); with the drawn cloud's matrix each
         /// click draws a point, or a 3D polyline ended by "Termina polilinea", at the clicked
