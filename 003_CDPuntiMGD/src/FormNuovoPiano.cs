@@ -8,7 +8,7 @@ namespace CDPuntiMGD
 {
     public partial class FormNuovoPiano : Form
     {
-        IDizionarioMgd _diz = IDizionarioFactoryMgd.getFactory().getDizionario("CDPuntiMGD.dll") as IDizionarioMgd;
+        IDizionarioMgd _diz = IDizionarioFactoryMgd.getFactory().getDizionario("CDPuntiMGD.dll");
         public FormNuovoPiano()
         {
             InitializeComponent();

@@ -578,35 +578,35 @@ namespace CDPuntiMGD
             //
             //gb_blk
             //
-            this.gb_blk.Controls.Add((Control)this.tbb_suff);
+            this.gb_blk.Controls.Add(this.tbb_suff);
 
-            this.gb_blk.Controls.Add((Control)this.tbb_pref);
+            this.gb_blk.Controls.Add(this.tbb_pref);
 
-            this.gb_blk.Controls.Add((Control)this.tbb_numini);
+            this.gb_blk.Controls.Add(this.tbb_numini);
 
-            this.gb_blk.Controls.Add((Control)this.cbb_descrizione);
+            this.gb_blk.Controls.Add(this.cbb_descrizione);
 
-            this.gb_blk.Controls.Add((Control)this.cbb_codice);
+            this.gb_blk.Controls.Add(this.cbb_codice);
 
-            this.gb_blk.Controls.Add((Control)this.cbb_quota);
+            this.gb_blk.Controls.Add(this.cbb_quota);
 
-            this.gb_blk.Controls.Add((Control)this.bb_simbolo);
+            this.gb_blk.Controls.Add(this.bb_simbolo);
 
-            this.gb_blk.Controls.Add((Control)this.cbb_nome);
+            this.gb_blk.Controls.Add(this.cbb_nome);
 
-            this.gb_blk.Controls.Add((Control)this.lb_suff);
+            this.gb_blk.Controls.Add(this.lb_suff);
 
-            this.gb_blk.Controls.Add((Control)this.lb_pref);
+            this.gb_blk.Controls.Add(this.lb_pref);
 
-            this.gb_blk.Controls.Add((Control)this.lb_numini);
+            this.gb_blk.Controls.Add(this.lb_numini);
 
-            this.gb_blk.Controls.Add((Control)this.lb_desc);
+            this.gb_blk.Controls.Add(this.lb_desc);
 
-            this.gb_blk.Controls.Add((Control)this.lb_codice);
+            this.gb_blk.Controls.Add(this.lb_codice);
 
-            this.gb_blk.Controls.Add((Control)this.lb_quota);
+            this.gb_blk.Controls.Add(this.lb_quota);
 
-            this.gb_blk.Controls.Add((Control)this.lb_nome);
+            this.gb_blk.Controls.Add(this.lb_nome);
 
             this.gb_blk.Location = new System.Drawing.Point(15, 80);
 
@@ -852,27 +852,27 @@ namespace CDPuntiMGD
             //
             //gb_pnt
             //
-            this.gb_pnt.Controls.Add((Control)this.tbp_suff);
+            this.gb_pnt.Controls.Add(this.tbp_suff);
 
-            this.gb_pnt.Controls.Add((Control)this.tbp_pref);
+            this.gb_pnt.Controls.Add(this.tbp_pref);
 
-            this.gb_pnt.Controls.Add((Control)this.tbp_descrizione);
+            this.gb_pnt.Controls.Add(this.tbp_descrizione);
 
-            this.gb_pnt.Controls.Add((Control)this.tbp_codice);
+            this.gb_pnt.Controls.Add(this.tbp_codice);
 
-            this.gb_pnt.Controls.Add((Control)this.tbp_numini);
+            this.gb_pnt.Controls.Add(this.tbp_numini);
 
-            this.gb_pnt.Controls.Add((Control)this.lp_numini);
+            this.gb_pnt.Controls.Add(this.lp_numini);
 
-            this.gb_pnt.Controls.Add((Control)this.bp_simbolo);
+            this.gb_pnt.Controls.Add(this.bp_simbolo);
 
-            this.gb_pnt.Controls.Add((Control)this.lp_codice);
+            this.gb_pnt.Controls.Add(this.lp_codice);
 
-            this.gb_pnt.Controls.Add((Control)this.lp_desc);
+            this.gb_pnt.Controls.Add(this.lp_desc);
 
-            this.gb_pnt.Controls.Add((Control)this.lp_pref);
+            this.gb_pnt.Controls.Add(this.lp_pref);
 
-            this.gb_pnt.Controls.Add((Control)this.lp_suff);
+            this.gb_pnt.Controls.Add(this.lp_suff);
 
             this.gb_pnt.Location = new System.Drawing.Point(406, 80);
 
@@ -1100,29 +1100,29 @@ namespace CDPuntiMGD
 
             this.ClientSize = new System.Drawing.Size(699, 381);
 
-            this.Controls.Add((Control)this.tb_nomepiano);
+            this.Controls.Add(this.tb_nomepiano);
 
-            this.Controls.Add((Control)this.b_help);
+            this.Controls.Add(this.b_help);
 
-            this.Controls.Add((Control)this.c_cancel);
+            this.Controls.Add(this.c_cancel);
 
-            this.Controls.Add((Control)this.b_OK);
+            this.Controls.Add(this.b_OK);
 
-            this.Controls.Add((Control)this.labelPianoQuotato);
+            this.Controls.Add(this.labelPianoQuotato);
 
-            this.Controls.Add((Control)this.cb_piani);
+            this.Controls.Add(this.cb_piani);
 
-            this.Controls.Add((Control)this.gb_pnt);
+            this.Controls.Add(this.gb_pnt);
 
-            this.Controls.Add((Control)this.b_blkselect);
+            this.Controls.Add(this.b_blkselect);
 
-            this.Controls.Add((Control)this.gb_blk);
+            this.Controls.Add(this.gb_blk);
 
-            this.Controls.Add((Control)this.rb_blk);
+            this.Controls.Add(this.rb_blk);
 
-            this.Controls.Add((Control)this.rb_pnt);
+            this.Controls.Add(this.rb_pnt);
 
-            this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (Byte)0);
+            this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 

@@ -36,7 +36,7 @@ namespace ReportVolumiViewer
 			// If the dictionary fails, a message is shown and the controls keep their designer
 			// texts.
 			try {
-				dizionario = (IDizionarioMgd)IDizionarioFactoryMgd.getFactory().getDizionario("ReportVolumiViewer.dll");
+				dizionario = IDizionarioFactoryMgd.getFactory().getDizionario("ReportVolumiViewer.dll");
 				copiaSelezioneToolStripMenuItem.Text = dizionario.TrMsg("Copia selezione");
 				copiaTuttoToolStripMenuItem.Text = dizionario.TrMsg("Copia tutto");
 				editStripDropDownButton.Text = dizionario.TrMsg("Modifica");
@@ -376,7 +376,7 @@ namespace ReportVolumiViewer
 			// turns that into no move.
 			if(sections.Count<1) return;
 			
-			int position = ((DataGridViewBand)dataGridView1.CurrentRow).Index;
+			int position = dataGridView1.CurrentRow.Index;
 			
 			int newPosition = -27;
 			
@@ -436,7 +436,7 @@ namespace ReportVolumiViewer
 				figureOutSections();
 			if(sections.Count<1) return;
 			
-			int position = ((DataGridViewBand)dataGridView1.CurrentRow).Index;
+			int position = dataGridView1.CurrentRow.Index;
 			
 			int newPosition = -27;
 			
