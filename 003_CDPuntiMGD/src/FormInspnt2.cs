@@ -247,7 +247,7 @@ namespace CDPuntiMGD
         /// </summary>
         private int impostaDatiDaForm()
         {
-            double tempDoubleSingolLenght;
+            double z;
 
             // Continuous insertion needs a name that Int32.TryParse accepts, e.g. "13", not "P13".
             if( !isInserimentoSingolo )
@@ -302,12 +302,12 @@ namespace CDPuntiMGD
                 return 0;
             }
 
-            tempDoubleSingolLenght = 0;
+            z = 0;
 
             // Parses with the current culture, matching Convert.ToString in InizializzaDati. Text
             // that fails to parse gives a height of 0. DrawUtils.CDP.Pnt must be non-null here.
-            if( Double.TryParse(tb_quota.Text, out tempDoubleSingolLenght))
-                DrawUtils.CDP.Pnt.z = tempDoubleSingolLenght;
+            if( Double.TryParse(tb_quota.Text, out z))
+                DrawUtils.CDP.Pnt.z = z;
             else
                 DrawUtils.CDP.Pnt.z = 0;
 
