@@ -32,7 +32,7 @@ namespace PointCloudForm
 
             _colordata_ucon.Location = new Point(5, 5);
             _colordata_ucon.AutoScroll = true;
-            _colordata_ucon.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
+            _colordata_ucon.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
             this.Controls.Add(this._colordata_ucon);
 
             string currentpath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
@@ -183,7 +183,7 @@ namespace PointCloudForm
                 {
                     // par is in [0, 1): it is 0 on a key and grows towards the next key. With keys
                     // 2 and 4, v = 3 gives 0.5.
-                    double par = ((double)(v - prev.Key) / (double)(p.Key - prev.Key));
+                    double par = ((double)(v - prev.Key) / (p.Key - prev.Key));
                     Color a = prev.Value;
                     Color b = p.Value;
                     // The three-argument FromArgb makes the colour fully opaque.

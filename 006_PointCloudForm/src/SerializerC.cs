@@ -61,7 +61,7 @@ namespace PointCloudForm
         StreamingContext ctxt)
     {
         // Deserialize the noneSerializable data here. 
-        Intero = (int)info.GetInt32("Intero");
+        Intero = info.GetInt32("Intero");
 
     }
     // Implement this method to serialize data. The method is called 

@@ -284,7 +284,7 @@ namespace PointCloudForm
 			}
 
 			// CurChainage is added to _deltaBitmapX as drawing units, without Scale_x.
-			_g.DrawLine(new Pen(Color.Black, 1f), new PointF((float)(CurChainage + _deltaBitmapX), 0) , new PointF( (float)(CurChainage + _deltaBitmapX) , (float)(this.ClientRectangle.Height) ) );
+			_g.DrawLine(new Pen(Color.Black, 1f), new PointF((float)(CurChainage + _deltaBitmapX), 0) , new PointF( (float)(CurChainage + _deltaBitmapX) , this.ClientRectangle.Height ) );
 			//write vertical line
 			if(tosubtractprogressive>0)
 			{
@@ -297,9 +297,9 @@ namespace PointCloudForm
 			//and left or right line
 			if(tosubtractprogressive>0)
 			{
-				_g.DrawString("0 "+ _measure, _myFont, Brushes.Black,  (float)(0 - this.ClientRectangle.Width/2 + _deltaBitmapX + _left_space_x), (float)tosubtractprogressive, new StringFormat()); 
-				_g.DrawString("Left", _myFont, _myBrush, (float)(-this.ClientRectangle.Width/2 + _deltaBitmapX), 30, _vertdrawFormat);
-				_g.DrawString("Right", _myFont, _myBrush, (float)(-this.ClientRectangle.Width/2 + _deltaBitmapX), (float)(tosubtractprogressive+30),_vertdrawFormat);
+				_g.DrawString("0 "+ _measure, _myFont, Brushes.Black,  (0 - this.ClientRectangle.Width/2 + _deltaBitmapX + _left_space_x), (float)tosubtractprogressive, new StringFormat()); 
+				_g.DrawString("Left", _myFont, _myBrush, (-this.ClientRectangle.Width/2 + _deltaBitmapX), 30, _vertdrawFormat);
+				_g.DrawString("Right", _myFont, _myBrush, (-this.ClientRectangle.Width/2 + _deltaBitmapX), (float)(tosubtractprogressive+30),_vertdrawFormat);
 			}
       
 		}

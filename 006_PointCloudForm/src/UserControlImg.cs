@@ -201,7 +201,7 @@ namespace PointCloudForm
             gr.ScaleTransform(_scalaDisegno, _scalaDisegno);
             try
             {
-                gr.DrawImage(_zfbmp, (float)_xOriginImg, (float)_yOriginImg, (float)_zfbmp.Width, (float)_zfbmp.Height);
+                gr.DrawImage(_zfbmp, _xOriginImg, _yOriginImg, _zfbmp.Width, _zfbmp.Height);
             }
             catch (Exception) { }
             if (!_isPickpoint)

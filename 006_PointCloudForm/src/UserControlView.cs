@@ -412,7 +412,7 @@ namespace PointCloudForm
                     userControlCleImg1.Scale_x = userControlCleImg1.Scale_y;
                     userControlCleImg1.CurChainage = getCurChainageInDraw();
                     //Found trackbar length
-                    double trbarw = (double)(this.ClientRectangle.Width / 3 * 2);
+                    double trbarw = this.ClientRectangle.Width / 3 * 2;
 
                     if (trbarw > this.ClientRectangle.Width)
                         trbarw = this.ClientRectangle.Width;
@@ -449,8 +449,8 @@ namespace PointCloudForm
 
                     _sectionview.TxtOnImg = _diz.TrMsg("Prog. [m]: ") + getCurChainageStr();
 
-                    ((System.Windows.Forms.Control)_sectionview).Invalidate();
-                    ((System.Windows.Forms.Control)_sectionview).Update();
+                    _sectionview.Invalidate();
+                    _sectionview.Update();
                 }
             }
             else
@@ -553,11 +553,11 @@ namespace PointCloudForm
 
                     // Unboxing needs the exact boxed type. The colour slots must hold ushort and
                     // the coordinate slots double, or the casts throw InvalidCastException.
-                    int col1 = (int)(ushort)ptInPCBandlist[i + k];
+                    int col1 = (ushort)ptInPCBandlist[i + k];
                     k++;
-                    int col2 = (int)(ushort)ptInPCBandlist[i + k];
+                    int col2 = (ushort)ptInPCBandlist[i + k];
                     k++;
-                    int col3 = (int)(ushort)ptInPCBandlist[i + k];
+                    int col3 = (ushort)ptInPCBandlist[i + k];
 
 
                     PtData pdata = new PtData(x_new, y_new, distPt, distPl, col1, col2, col3);
@@ -764,8 +764,8 @@ namespace PointCloudForm
 
             _sectionview.Alignname = _alignname;
             _sectionview.TxtOnImg = _diz.TrMsg("Prog. [m]: ") + textBox_curprog.Text;
-            ((System.Windows.Forms.Control)_sectionview).Invalidate();
-            ((System.Windows.Forms.Control)_sectionview).Update();
+            _sectionview.Invalidate();
+            _sectionview.Update();
 
             this.Cursor = Cursors.Default;
 
