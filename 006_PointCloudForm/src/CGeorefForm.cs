@@ -603,11 +603,11 @@ namespace PointCloudForm
                 textBoxptfile.Text = OpenDialog.FileName;
 
                 string[] sLaserPts = new string[3];
-                string[] sLaserptsDestroy = new string[3];
+                string[] sLaser2Pts = new string[3];
                 string[] stargetPts = new string[3];
 
                 // Cells receive the strings as read; LoadParam parses them later.
-                if (Util.ReadPointsFile(OpenDialog.FileName, ref sLaserPts, ref sLaserptsDestroy, ref stargetPts))
+                if (Util.ReadPointsFile(OpenDialog.FileName, ref sLaserPts, ref sLaser2Pts, ref stargetPts))
                 {
                     int numrow = 0;
                     DataGridViewRow row = dataGridViewgeo.Rows[numrow];
@@ -617,9 +617,9 @@ namespace PointCloudForm
 
                     numrow++;
                     row = dataGridViewgeo.Rows[numrow];
-                    row.Cells[1].Value = sLaserptsDestroy[0];
-                    row.Cells[2].Value = sLaserptsDestroy[1];
-                    row.Cells[3].Value = sLaserptsDestroy[2];
+                    row.Cells[1].Value = sLaser2Pts[0];
+                    row.Cells[2].Value = sLaser2Pts[1];
+                    row.Cells[3].Value = sLaser2Pts[2];
 
                     numrow++;
                     row = dataGridViewgeo.Rows[numrow];
