@@ -196,14 +196,12 @@ namespace PointCloudForm
         /// </summary>
         private double getCurChainageInDraw()
         {
-            double curch = (-(_endchain_range - _inichain_range) / 2 + (Trackbar_pos - _inichain_range)) * (userControlCleImg1.Scale_x);
-            return curch;
+            return (-(_endchain_range - _inichain_range) / 2 + (Trackbar_pos - _inichain_range)) * (userControlCleImg1.Scale_x);
         }
 
         private double getCurChainageInDraw2(double curchainage)
         {
-            double curch = (-(_endchain_range - _inichain_range) / 2 + (curchainage - _inichain_range)) * (userControlCleImg1.Scale_x);
-            return curch;
+            return (-(_endchain_range - _inichain_range) / 2 + (curchainage - _inichain_range)) * (userControlCleImg1.Scale_x);
         }
 
         //chiamata alla sub minisectioncode
