@@ -144,8 +144,8 @@ namespace WGATUtility
             CADDatoArrayMgd vettinp = new CADDatoArrayMgd();
             // The "<or"/"or>" pair lets the selection accept either POINT or INSERT entities.
             vettinp.Add(-4, "<or");
-            vettinp.Add(5020, "POINT");
-            vettinp.Add(5020, "INSERT");
+            vettinp.Add(DatoEnum.FILTER_ENTITY, "POINT");
+            vettinp.Add(DatoEnum.FILTER_ENTITY, "INSERT");
             vettinp.Add(-4, "or>");
 
             gentut.Prompt(prompt);

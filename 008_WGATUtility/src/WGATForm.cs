@@ -466,7 +466,7 @@ namespace WGATUtility
             CADDatoArrayMgd filter = new CADDatoArrayMgd();
             // Selection is limited to references of the bloccoSezione block, the one b_inserisci
             // places.
-            filter.Add(5020, "INSERT");
+            filter.Add(DatoEnum.FILTER_ENTITY, "INSERT");
             filter.Add(2, "bloccoSezione");
 
             CADDatoArrayMgd mask = new CADDatoArrayMgd();

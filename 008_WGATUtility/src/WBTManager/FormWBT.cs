@@ -125,8 +125,8 @@ namespace WBTManager
             Visible = false;
             CADDatoArrayMgd filter = new CADDatoArrayMgd();
             filter.Add(-4, "<or");
-            filter.Add(5020, "POINT");
-            filter.Add(5020, "INSERT");
+            filter.Add(DatoEnum.FILTER_ENTITY, "POINT");
+            filter.Add(DatoEnum.FILTER_ENTITY, "INSERT");
             filter.Add(-4, "or>");
             CADDatoArrayMgd sel = new CADDatoArrayMgd();
             CADFactory.GetGeneralUtils().Prompt("\n" + diz.TrMsg("Selezionare punti/blocchi delle sezioni di chiusura..."));

@@ -107,7 +107,7 @@ namespace Quatania.CDEngineeringMix.GestOggetto
         internal static IEntityIDMgd CercaCartiglio(string blocco, string tracciato, string sezione)
         {
             CADDatoArrayMgd filter = new CADDatoArrayMgd();
-            filter.Add(5020, "INSERT");
+            filter.Add(DatoEnum.FILTER_ENTITY, "INSERT");
             filter.Add(2, blocco);
             CADDatoArrayMgd hand = new CADDatoArrayMgd();
             if (CADBinding.GetEntityUtils().SSGetEntity(hand, "_X", null, null, filter, 10002) <= 0)

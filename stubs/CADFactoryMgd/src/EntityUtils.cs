@@ -67,7 +67,7 @@ namespace Quatania.CADFactoryMgd
             switch (d.Codice)
             {
                 case 0:
-                case 5020: return WcMatch(e.Type, v);
+                case (int)DatoEnum.FILTER_ENTITY: return WcMatch(e.Type, v);
                 case 2: return WcMatch(e.BlockName, v);
                 case 8: return WcMatch(e.Layer, v);
                 case 62: return e.Color == d.GetIntero();
