@@ -228,7 +228,6 @@ namespace PointCloudForm
 			{
 				//sets a color based on equivalent System.Drawing.Color class colors
 				Color tmp;
-				tmp = new Color();
 				tmp = Color.FromArgb(colDat._col.A,colDat._col.R, colDat._col.G, colDat._col.B);
 				this.dataGridView1.Rows.Add(new object[] {colDat._from,colDat._to, tmp});
 				
