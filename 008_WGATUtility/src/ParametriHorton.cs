@@ -474,7 +474,7 @@ namespace WGATUtility
             RA_m = 0;
 
             //calcolo RB
-            double calcTemp = 0;
+            double rb = 0;
             for (int i = 0; i<(N.Count-1); i++)
             {
                 
@@ -487,51 +487,51 @@ namespace WGATUtility
                     // order gives 27^(1/3) = 9^(1/2) = 3^(1/1) = 3. The exponent is the number of
                     // order steps from order i+1 up to ordineMax, so it depends on ordineMax and
                     // not on N.Count.
-                    calcTemp = Math.Pow(N[i], 1d / (ordineMax-(i+1)));
-                    RB.Add(calcTemp);
+                    rb = Math.Pow(N[i], 1d / (ordineMax-(i+1)));
+                    RB.Add(rb);
                 }
                 else
                 {
                     // The cast forces floating-point division, so 27 / 9 = 3.0 and not an integer
                     // quotient. A zero N[i+1] gives Infinity, or NaN when N[i] is also zero,
                     // rather than an exception.
-                    calcTemp = (double)(N[i]) / N[i + 1];
-                    RB.Add(calcTemp);
+                    rb = (double)(N[i]) / N[i + 1];
+                    RB.Add(rb);
                 }
             }
 
             //calcolo RL
-            double calcTemp2 = 0;
+            double rl = 0;
             for (int i = 1; i < L_M.Count; i++)
             {
                 if (tipoCalc == 0)
                 {
                     // Each ratio is taken against order 1: L_M = [0.5, 1, 2, 4] gives (4 /
                     // 0.5)^(1/3) = 2 at i = 3. RL[k] therefore belongs to order k+2.
-                    calcTemp2 = Math.Pow((L_M[i] / L_M[0]), 1d / (i));
+                    rl = Math.Pow((L_M[i] / L_M[0]), 1d / (i));
                 }
                 else
                 {
-                    calcTemp2 = L_M[i] / L_M[i - 1];
+                    rl = L_M[i] / L_M[i - 1];
                 }
 
-                RL.Add(calcTemp2);
+                RL.Add(rl);
             }
 
             //calcolo RA
-            double calcTemp3 = 0;
+            double ra = 0;
             for (int i = 1; i < S_M.Count; i++)
             {
                 if (tipoCalc == 0)
                 {
-                    calcTemp3 = Math.Pow((S_M[i] / S_M[0]), 1d / (i));
+                    ra = Math.Pow((S_M[i] / S_M[0]), 1d / (i));
                 }
                 else
                 {
-                    calcTemp3 = S_M[i] / S_M[i - 1];
+                    ra = S_M[i] / S_M[i - 1];
                 }
 
-                RA.Add(calcTemp3);
+                RA.Add(ra);
             }
 
             //calcolo RB_m
