@@ -359,8 +359,8 @@ namespace WGATUtility
             bool stop = false;
             int z = 1;
 
-            string plazzaNodo = pathCD + "\\bloccoSezione.dwg";
-            if (!File.Exists(plazzaNodo))
+            string fileBloccoSezione = pathCD + "\\bloccoSezione.dwg";
+            if (!File.Exists(fileBloccoSezione))
             {
                 MessageBox.Show("Blocco sezione non trovato", "CIVIL Design");
                 this.Visible = true;
@@ -391,7 +391,7 @@ namespace WGATUtility
                     {
                         //carico il blocco dall'esterno
                         IDatabaseMgd dxfDb = null;
-                        GenDB.ReadDbFromFile(out dxfDb, plazzaNodo);
+                        GenDB.ReadDbFromFile(out dxfDb, fileBloccoSezione);
 
                         //inserisco il blocco nel database;
                         if (dxfDb != null) tabDb.Insert(out block, "bloccoSezione", dxfDb);
