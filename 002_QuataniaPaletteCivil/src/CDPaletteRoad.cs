@@ -774,9 +774,9 @@ namespace Quatania.PaletteCivil
 			filter.Add(-4, "<or");
 			filter.Add(-4, "<and");
 			filter.Add(1001, "CD-CIVIL_DESIGN-CD-PD");
-			filter.Add(5020, "POLYLINE");
+			filter.Add(DatoEnum.FILTER_ENTITY, "POLYLINE");
 			filter.Add(-4, "and>");
-			filter.Add(5020, "CDTRACCIATO");
+			filter.Add(DatoEnum.FILTER_ENTITY, "CDTRACCIATO");
 			filter.Add(-4, "or>");
 			
 			CADDatoArrayMgd hand = new CADDatoArrayMgd();
@@ -1048,7 +1048,7 @@ namespace Quatania.PaletteCivil
 				IEntityUtilsMgd eu = CADFactory.GetEntityUtils();
 				CADDatoArrayMgd filter = new CADDatoArrayMgd();
 				filter.Add(-4, "<and");
-				filter.Add(5020, "INSERT");
+				filter.Add(DatoEnum.FILTER_ENTITY, "INSERT");
 				filter.Add(2, "CD-SE*");
 				filter.Add(-4, "and>");
 				
@@ -1129,7 +1129,7 @@ namespace Quatania.PaletteCivil
 			IEntityUtilsMgd eu = CADFactory.GetEntityUtils();
 			CADDatoArrayMgd filter = new CADDatoArrayMgd();
 			filter.Add(1001, "CD-CIVIL_DESIGN-CD-PD");
-			filter.Add(5020, "LINE");
+			filter.Add(DatoEnum.FILTER_ENTITY, "LINE");
 
 			CADDatoArrayMgd hand = new CADDatoArrayMgd();
 			if (eu.SSGetEntity(hand, "_X", null, null, filter, 10000) <= 0)
@@ -1163,7 +1163,7 @@ namespace Quatania.PaletteCivil
 			CADDatoArrayMgd filter = new CADDatoArrayMgd();
 			// Plan sections are LINE entities carrying the CD-CIVIL_DESIGN-CD-PD application data.
 			filter.Add(1001, "CD-CIVIL_DESIGN-CD-PD");
-			filter.Add(5020, "LINE");
+			filter.Add(DatoEnum.FILTER_ENTITY, "LINE");
 			
 			CADDatoArrayMgd hand = new CADDatoArrayMgd();
 

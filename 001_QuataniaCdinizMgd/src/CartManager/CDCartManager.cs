@@ -87,7 +87,7 @@ namespace Quatania.CartManager
 
             CADDatoArrayMgd filter = new CADDatoArrayMgd();
             filter.Add(1001, APP_PD);
-            filter.Add(5020, "LINE");
+            filter.Add(DatoEnum.FILTER_ENTITY, "LINE");
             CADDatoArrayMgd hand = new CADDatoArrayMgd();
             if (CADFactory.GetEntityUtils().SSGetEntity(hand, "_X", null, null, filter, 10000) > 0)
             {
@@ -113,7 +113,7 @@ namespace Quatania.CartManager
         {
             cartiglio = null;
             CADDatoArrayMgd filter = new CADDatoArrayMgd();
-            filter.Add(5020, "INSERT");
+            filter.Add(DatoEnum.FILTER_ENTITY, "INSERT");
             filter.Add(2, "CD-SE*");
             CADDatoArrayMgd hand = new CADDatoArrayMgd();
             if (CADFactory.GetEntityUtils().SSGetEntity(hand, "_X", null, null, filter, 10002) > 0)
@@ -160,9 +160,9 @@ namespace Quatania.CartManager
             filter.Add(-4, "<or");
             filter.Add(-4, "<and");
             filter.Add(1001, APP_PD);
-            filter.Add(5020, "POLYLINE");
+            filter.Add(DatoEnum.FILTER_ENTITY, "POLYLINE");
             filter.Add(-4, "and>");
-            filter.Add(5020, "CDTRACCIATO");
+            filter.Add(DatoEnum.FILTER_ENTITY, "CDTRACCIATO");
             filter.Add(-4, "or>");
             CADDatoArrayMgd hand = new CADDatoArrayMgd();
             if (CADFactory.GetEntityUtils().SSGetEntity(hand, "_X", null, null, filter, 10000) <= 0)
