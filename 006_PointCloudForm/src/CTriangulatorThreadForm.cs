@@ -333,7 +333,7 @@ namespace PointCloudForm
 		private void HeavyWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			// Holds true when the worker was cancelled or failed, which selects the abort path below.
-			bool completed = e.Cancelled || e.Error != null;
+			bool aborted = e.Cancelled || e.Error != null;
 			// Ripristino dello stato iniziale su Tool Dialog
 			progressBar_Timer.Stop();
 			button_StopThread.Visible = false;
@@ -344,7 +344,7 @@ namespace PointCloudForm
 			((BackgroundWorker)sender).DoWork -= new System.ComponentModel.DoWorkEventHandler(HeavyWorker);
 			progressBar_Timer.Tick -= new System.EventHandler(progressBar_TimerAdvance);
 
-			if (completed)
+			if (aborted)
 			{
 				Terminating(FormCloseType.ABORT_CLOSE);
 			}
