@@ -43,12 +43,12 @@ namespace WGATUtility
             diz = _diz;
             Text = "Rete idrografica e delimitazione bacini idrografici";
 
-            // A missing settings.xml gives default settings. The same instance is later passed to
-            // SettingsForm.
+            // A missing or unreadable settings.xml gives default settings. The same instance is
+            // later passed to SettingsForm.
             string fileXmlSettingsPath = pathCD + "\\settings.xml";
             if (File.Exists(fileXmlSettingsPath))
             {
-                settings = SettingsSerializer.ReadXML(fileXmlSettingsPath);
+                settings = SettingsSerializer.ReadXML(fileXmlSettingsPath) ?? new Settings();
             }
             else
             {
@@ -291,7 +291,7 @@ namespace WGATUtility
                 lw_outlet.Items.Clear();
                 WgatUti.Outlets.Clear();
 
-                StreamReader sr = new StreamReader(ofd.FileName);
+                using StreamReader sr = new StreamReader(ofd.FileName);
 
                 if (sr != null)
                 {
@@ -359,8 +359,8 @@ namespace WGATUtility
             bool stop = false;
             int z = 1;
 
-            string plazzaNodo = pathCD + "\\bloccoSezione.dwg";
-            if (!File.Exists(plazzaNodo))
+            string fileBloccoSezione = pathCD + "\\bloccoSezione.dwg";
+            if (!File.Exists(fileBloccoSezione))
             {
                 MessageBox.Show("Blocco sezione non trovato", "CIVIL Design");
                 this.Visible = true;
@@ -391,7 +391,7 @@ namespace WGATUtility
                     {
                         //carico il blocco dall'esterno
                         IDatabaseMgd dxfDb = null;
-                        GenDB.ReadDbFromFile(out dxfDb, plazzaNodo);
+                        GenDB.ReadDbFromFile(out dxfDb, fileBloccoSezione);
 
                         //inserisco il blocco nel database;
                         if (dxfDb != null) tabDb.Insert(out block, "bloccoSezione", dxfDb);
@@ -466,7 +466,7 @@ namespace WGATUtility
             CADDatoArrayMgd filter = new CADDatoArrayMgd();
             // Selection is limited to references of the bloccoSezione block, the one b_inserisci
             // places.
-            filter.Add(5020, "INSERT");
+            filter.Add(DatoEnum.FILTER_ENTITY, "INSERT");
             filter.Add(2, "bloccoSezione");
 
             CADDatoArrayMgd mask = new CADDatoArrayMgd();

@@ -104,6 +104,35 @@ namespace Quatania.Tests
             Assert.Equal(100, cloud.Data[93]);
         }
 
+        /// <summary>
+        /// cd_pcls in Italian (decimal comma, dot for thousands): the thickness shown at start is
+        /// 1 m, and box 1 on the plane z = 1 keeps the points within 0.5 m of it.
+        /// </summary>
+        [Fact]
+        public void CdPcls_StartThicknessIsOneMetre_InItalian()
+        {
+            Drawing dwg = Suite.Start();
+            Entity cloud = DrawnGrid(dwg, Suite.NewCdPath());
+            CCloudModel m = CModelStore.Find("grid");
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            try
+            {
+                Form f = Open("cd_pcls", "Selezione Punti");
+                Assert.Equal("1,0", Dialogs.Find<TextBox>(f, "textBox_Thickness").Text);
+                Dialogs.Find<CheckBox>(f, "checkBox_OnOff").Checked = true;
+                Answers("0,0,1", "1,0,1", "0,1,1");
+                Dialogs.Click(f, "button_3Point");
+                Assert.Equal(Enumerable.Range(0, 100).Count(i => Math.Abs(m.Xyz[3 * i + 2] - 1) <= 0.5), cloud.Data[93]);
+                Dialogs.Click(f, "button_OK");
+            }
+            finally
+            {
+                Host.Commands.WaitInput = null;
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         /// <summary>cd_pclt on the picked cloud, with its full-model selection checked.</summary>
         static Form Triangulator()
         {
@@ -206,6 +235,62 @@ namespace Quatania.Tests
                 }
             }
             Assert.Equal(new[] { 3, 2, 1 }, new[] { "CURVE_LIVELLO", "CURVE_LIVELLOA", "CURVE_LIVELLOB" }.Select(n => dwg.GetLayer(n).Color));
+        }
+
+        /// <summary>
+        /// The main curves form with curve A on and its step left empty: OK stores nothing and
+        /// leaves the form open, so the step can be typed; the other step box left empty with
+        /// curve A off is not read.
+        /// </summary>
+        [Fact]
+        public void CdPclt_MainCurvesForm_EmptyStep_StaysOpenAndStoresNothing()
+        {
+            Drawing dwg = Suite.Start();
+            DrawnGrid(dwg, Suite.NewCdPath());
+            Form f = Triangulator();
+            new PointCloudTriangulatorThread.CTriangulatorThread().TriangulateSelectionMgd("grid", new System.Collections.ArrayList { "grid_TUTTI" });
+            Form first = null;
+            bool open = false;
+            string passoB = null;
+            List<string> shown = new List<string>();
+            using (Dialogs d = new Dialogs())
+            {
+                d.On("Analisi altimetrica", iso =>
+                {
+                    Dialogs.Find<CheckBox>(iso, "checkBox_prin_curv").Checked = true;
+                    for (int k = 0; k < 3; k++)
+                        Dialogs.Click(iso, "button_prin_curv");
+                    Dialogs.Click(iso, "button_cancel");
+                }).On("Impostazione curve principali", c =>
+                {
+                    Dialogs.Find<CheckBox>(c, "checkBox_curveA").Checked = true;
+                    Dialogs.Find<CheckBox>(c, "checkBox_curveB").Checked = false;
+                    Dialogs.Find<TextBox>(c, "textBox_passoA").Text = "";
+                    Dialogs.Click(c, "button_ok");
+                    first = c;
+                }).On("Impostazione curve principali", c =>
+                {
+                    open = c == first;
+                    Dialogs.Find<TextBox>(c, "textBox_passoA").Text = "4";
+                    Dialogs.Click(c, "button_ok");
+                }).On("Impostazione curve principali", c =>
+                {
+                    shown.Add(Dialogs.Find<CheckBox>(c, "checkBox_curveA").Checked + " " + Dialogs.Find<TextBox>(c, "textBox_passoA").Text);
+                    passoB = Dialogs.Find<TextBox>(c, "textBox_passoB").Text;
+                    Dialogs.Find<CheckBox>(c, "checkBox_curveA").Checked = false;
+                    Dialogs.Find<TextBox>(c, "textBox_passoB").Text = "";
+                    Dialogs.Click(c, "button_ok");
+                }).On("Impostazione curve principali", c =>
+                {
+                    shown.Add(Dialogs.Find<CheckBox>(c, "checkBox_curveA").Checked + " " + Dialogs.Find<TextBox>(c, "textBox_passoB").Text);
+                    Dialogs.Click(c, "button_cancel");
+                });
+                Dialogs.Click(f, "button_levelCurves");
+                Assert.Equal(0, d.Pending);
+            }
+            f.Close();
+            Assert.True(open);
+            Assert.Equal(new[] { "True 4", "False " + passoB }, shown);
         }
 
         /// <summary>
