@@ -7,7 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using CadHost;
 using DocumentFormat.OpenXml.Packaging;
@@ -214,9 +213,7 @@ namespace Quatania.Tests
             string copia = Path.Combine(Path.GetTempPath(), "rot-" + Guid.NewGuid().ToString("N") + ".xml");
             double[] inNuovo = null, matriceNuovo = null, qcPrima = null, qcDopo = null;
             string titolo = null;
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
-            try
+            Suite.InItalian(() =>
             {
                 using (Dialogs d = new Dialogs()
                     .On(Titolo, f =>
@@ -239,11 +236,7 @@ namespace Quatania.Tests
                     Host.Commands.Submit("cdcaprot\n");
                     Assert.Equal(0, d.Pending);
                 }
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
+            });
             DataSet letto = new DataSet(), scritto = new DataSet();
             letto.ReadXml(file);
             scritto.ReadXml(copia);

@@ -170,16 +170,7 @@ namespace Quatania.Tests
         [Fact]
         public void CdZfgeo_GeoreferencesTheScan_InItalian()
         {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
-            try
-            {
-                CdZfgeo_GeoreferencesTheScanFromStationBacksightAndTarget();
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            Suite.InItalian(CdZfgeo_GeoreferencesTheScanFromStationBacksightAndTarget);
         }
 
         /// <summary>
@@ -338,15 +329,8 @@ namespace Quatania.Tests
         {
             Suite.Start();
             Clear();
-            string dir = Suite.NewCdPath();
             double c = Math.Cos(Theta), s = Math.Sin(Theta);
-            double[][] orig = { new double[] { 1, 2, 3 }, new double[] { -4, 1, 0.5 }, new double[] { 2, -3, -1 }, new double[] { 9, 9, 9 } };
-            double[][] dest = orig.Take(3).Select(p => new[] { c * p[0] - s * p[1] + 10, s * p[0] + c * p[1] + 5, p[2] + 2 }).Concat(new[] { new double[] { 0, 0, 0 } }).ToArray();
-            string reg = Path.Combine(dir, "reg.xml");
-            File.WriteAllText(reg, "<Registration><Register_name>reg</Register_name><PcDatas>"
-                + "<JoinData><IsDest>0</IsDest><ModelName>org</ModelName><Modelpath>" + dir + "</Modelpath><NodeName>O</NodeName>" + PointsXml(orig, "o") + "</JoinData>"
-                + "<JoinData><IsDest>1</IsDest><ModelName>dst</ModelName><Modelpath>" + dir + "</Modelpath><NodeName>D</NodeName>" + PointsXml(dest, "d") + "</JoinData>"
-                + "</PcDatas></Registration>");
+            string reg = PairsRegistration(Suite.NewCdPath());
             const string Title = "Unione di Nuvole Punti";
             string[][] rows = null;
             double[] matrix = null;
@@ -383,7 +367,7 @@ namespace Quatania.Tests
             Assert.Equal(new[] { "Applicazione della matrice non riuscito: eseguire l'importazione delle nuvole punti." }, messages);
         }
 
-        /// <summary>The registration of CdZfpcj_PairsLeftOutAndAMissingModel: three pairs used, the fourth left out.</summary>
+        /// <summary>A registration of two scans, org and dst, with their points: three pairs used (dst = org turned by Theta about z and moved by 10, 5, 2), the fourth left out with wrong points.</summary>
         static string PairsRegistration(string dir)
         {
             double c = Math.Cos(Theta), s = Math.Sin(Theta);

@@ -114,22 +114,22 @@ namespace Quatania.Tests
             Drawing dwg = Suite.Start();
             Entity cloud = DrawnGrid(dwg, Suite.NewCdPath());
             CCloudModel m = CModelStore.Find("grid");
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
             try
             {
-                Form f = Open("cd_pcls", "Selezione Punti");
-                Assert.Equal("1,0", Dialogs.Find<TextBox>(f, "textBox_Thickness").Text);
-                Dialogs.Find<CheckBox>(f, "checkBox_OnOff").Checked = true;
-                Answers("0,0,1", "1,0,1", "0,1,1");
-                Dialogs.Click(f, "button_3Point");
-                Assert.Equal(Enumerable.Range(0, 100).Count(i => Math.Abs(m.Xyz[3 * i + 2] - 1) <= 0.5), cloud.Data[93]);
-                Dialogs.Click(f, "button_OK");
+                Suite.InItalian(() =>
+                {
+                    Form f = Open("cd_pcls", "Selezione Punti");
+                    Assert.Equal("1,0", Dialogs.Find<TextBox>(f, "textBox_Thickness").Text);
+                    Dialogs.Find<CheckBox>(f, "checkBox_OnOff").Checked = true;
+                    Answers("0,0,1", "1,0,1", "0,1,1");
+                    Dialogs.Click(f, "button_3Point");
+                    Assert.Equal(Enumerable.Range(0, 100).Count(i => Math.Abs(m.Xyz[3 * i + 2] - 1) <= 0.5), cloud.Data[93]);
+                    Dialogs.Click(f, "button_OK");
+                });
             }
             finally
             {
                 Host.Commands.WaitInput = null;
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

@@ -2,12 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml.Packaging;
 using Quatania.Tests.Helpers;
@@ -225,19 +223,13 @@ namespace Quatania.Tests
             File.WriteAllLines(cd + "CalcVolReport.properties", new[] { "HDR1=Sezione;Area<acapo>;mq" });
             string xlsx = Path.Combine(Path.GetTempPath(), "calcvol.xlsx");
             File.Delete(xlsx);
-            CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
-            try
+            Suite.InItalian(() =>
             {
                 // no program opens the file here: the viewer says where it saved it
                 using (ReportWindow w = new ReportWindow { CreateXLSX = true })
                 using (Dialogs d = new Dialogs().On("CIVIL Design", f => f.Close()))
                     w.ReportExcel(new List<ArrayList> { new ArrayList { "HDR1", "S1;12,5", ";" }, new ArrayList { "Pagina 1", "S2;3" } });
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = cultura;
-            }
+            });
 
             using (SpreadsheetDocument doc = SpreadsheetDocument.Open(xlsx, false))
             {

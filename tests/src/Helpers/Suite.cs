@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using CadHost;
 using Quatania.CdInizMgd;
 using Xunit;
@@ -48,6 +50,21 @@ namespace Quatania.Tests.Helpers
             loaded = true;
             Output.Clear();
             return Host.Drawing;
+        }
+
+        /// <summary>Runs the action under the Italian culture (decimal comma), then gives the thread its culture back.</summary>
+        public static void InItalian(Action action)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
