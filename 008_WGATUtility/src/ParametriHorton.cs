@@ -310,7 +310,7 @@ namespace WGATUtility
             {
                 if (dataGridViewHorton.SelectedRows.Count != 0)
                 {
-                    List<string> OrdRow = new List<string>();
+                    List<object[]> OrdRow = new List<object[]>();
 
                     foreach (DataGridViewRow r in dataGridViewHorton.Rows)
                     {
@@ -324,11 +324,11 @@ namespace WGATUtility
                         }
 
                         if (cnt == 0)
-                            OrdRow.Add(dataGridViewHorton.Rows[numRiga].Cells[0].Value.ToString());
+                            OrdRow.Add(dataGridViewHorton.Rows[numRiga].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray());
                     }
 
-                    // Clearing drops every value. Only the order labels of unselected rows
-                    // are written back, and the results grid follows the row count.
+                    // The unselected rows, order labels and data, are written back after the
+                    // clearing, and the results grid follows the row count.
                     dataGridViewHorton.Rows.Clear();
                     dataGridViewResults.RowCount = Math.Max(OrdRow.Count - 1, 0);
                     ordineMax = OrdRow.Count;
@@ -338,7 +338,7 @@ namespace WGATUtility
                         dataGridViewHorton.RowCount = OrdRow.Count;
                         for (int i = 0; i < OrdRow.Count; i++)
                         {
-                            dataGridViewHorton.Rows[i].Cells[0].Value = OrdRow[i];
+                            dataGridViewHorton.Rows[i].SetValues(OrdRow[i]);
                         }
                     }
                 }

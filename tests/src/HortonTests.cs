@@ -109,13 +109,13 @@ namespace Quatania.Tests
 
         /// <summary>
         /// Data typed by hand: added rows get their order and a results row each; deleting a row
-        /// keeps the order labels of the others, and the rest can be computed.
+        /// keeps the other rows with their order labels and data, and the rest can be computed.
         /// </summary>
         [Fact]
         public void Cdhorton_RowsAddedAndDeletedByHandCanBeComputed()
         {
             Suite.Start();
-            string typed = null, afterDelete = null;
+            string typed = null, kept = null, afterDelete = null;
             using (Dialogs d = new Dialogs().On("Parametri di Horton", f =>
                 {
                     DataGridView g = Grid(f, "dataGridViewHorton");
@@ -132,6 +132,7 @@ namespace Quatania.Tests
                     g.Rows[1].Selected = true;
                     f.GetType().GetMethod("dataGridViewHorton_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(f, new object[] { g, new KeyEventArgs(Keys.Delete) });
+                    kept = Results(f);
                     for (int c = 1; c < 4; c++)
                     {
                         g[c, 0].Value = "4";
@@ -148,6 +149,7 @@ namespace Quatania.Tests
             }
             Assert.Equal("1 9 1 1|2 3 2 3|3 1 4 9|1 3.00 2 2.00 3.00|2 3.00 3 2.00 3.00|" +
                 "RB(medio) = 3.00|RL(medio) = 2.00|RA(medio) = 3.00|Lunghezza Asta Ordine Massimo [m] = 0.000", typed);
+            Assert.StartsWith("1 9 1 1|3 1 4 9|", kept);
             Assert.Equal("1 4 4 4|3 1 1 1|1 4.00 2 0.25 0.25|RB(medio) = 4.00|RL(medio) = 0.25|RA(medio) = 0.25|Lunghezza Asta Ordine Massimo [m] = 0.000", afterDelete);
         }
     }
