@@ -574,12 +574,15 @@ namespace PointCloudForm
 				SetVisibleControls(false);
 
 				// Reloads the registration from its file when it was modified. This discards the
-				// unsaved point picks before returning to step 1.
+				// unsaved point picks before returning to step 1, and with them the image controls
+				// that draw them.
 				if (_registration.IsModified)
 				{
 					string fullpath = _registration.Register_fullpath;
 					_registration = ObjectXMLSerializer<Registration>.Load(fullpath);
 					_registration.IsModified = false;
+					_registration.HasValidData = true;
+					DropImages();
 					this._joinA_ucon.Reg = _registration;
 				}
 				
@@ -598,6 +601,9 @@ namespace PointCloudForm
 				{
 					PointCloudForm.Util.GetFormatType(((_joinA_ucon.Reg.PcDatas[0]) as JoinData).Extension, ref _format_type);
 				}
+				// Another registration opened or created in step 1 gets image controls of its own.
+				if (_registration != _joinA_ucon.Reg)
+					DropImages();
 				_registration = _joinA_ucon.Reg;
 				// Without valid data the wizard still moves to step 2, but no images are loaded.
 				if (!_registration.HasValidData)
@@ -664,8 +670,9 @@ namespace PointCloudForm
 						((_registration.PcDatas[_destIndex]) as JoinData).Modelpath != null && ((_registration.PcDatas[_destIndex]) as JoinData).ModelName != null)
 					{
 
-						// The image controls are built only once. On later visits the existing
-						// control is shown again, along with the points picked since then.
+						// The image controls are built once for each registration. On later
+						// visits the existing control is shown again, along with the points
+						// picked since then.
 						if (_dest == null)
 						{
 							_dest = new UserControlImg(first_open);
@@ -1030,6 +1037,22 @@ namespace PointCloudForm
 			}
 			return false;
 
+		}
+
+		/// <summary>
+		/// Drops the image controls, with their bitmaps and streams, so that step 2 builds them
+		/// again from the registration now loaded.
+		/// </summary>
+		private void DropImages()
+		{
+			_dest?.Zfbmp?.Dispose();
+			_dest_fs?.Dispose();
+			_origin?.Zfbmp?.Dispose();
+			_origin_fs?.Dispose();
+			_dest?.Dispose();
+			_origin?.Dispose();
+			_dest = null;
+			_origin = null;
 		}
 
 		/// <summary>

@@ -461,6 +461,93 @@ namespace Quatania.Tests
             Assert.Equal("d4", ((PointData)saved.PcDatas.Cast<JoinData>().Single(j => j.IsDest == 1).Pts[4]).Name);
         }
 
+        /// <summary>A registration of the two scans dest and orig (folder dir, format .zfs) as the file name.xml.</summary>
+        static string ScanRegistration(string dir, string name, string dest, string orig)
+        {
+            string reg = Path.Combine(dir, name + ".xml");
+            File.WriteAllText(reg, "<Registration><Register_name>" + name + "</Register_name><PcDatas>"
+                + "<JoinData><IsDest>1</IsDest><ModelName>" + dest + "</ModelName><Modelpath>" + dir + "</Modelpath><Extension>.zfs</Extension><NodeName>D</NodeName></JoinData>"
+                + "<JoinData><IsDest>0</IsDest><ModelName>" + orig + "</ModelName><Modelpath>" + dir + "</Modelpath><Extension>.zfs</Extension><NodeName>O</NodeName></JoinData>"
+                + "</PcDatas></Registration>");
+            return reg;
+        }
+
+        /// <summary>The image control of the destination (panel 1) or origin (panel 2) scan; null when the panel shows none.</summary>
+        static UserControlImg Img(Form f, int panel)
+        {
+            SplitContainer sc = Dialogs.Find<SplitContainer>(f, "splitContainer1");
+            return (panel == 1 ? sc.Panel1 : sc.Panel2).Controls.OfType<UserControlImg>().SingleOrDefault();
+        }
+
+        /// <summary>
+        /// cd_zfpcj: back in step 1, another registration opened shows its own scans in step 2,
+        /// without the points picked on the first one's; a click stores its scan's point. After a
+        /// save in step 3, the points picked in step 2 and dropped by going back to step 1 (the
+        /// registration read again) are no longer drawn: drawn and stored points agree.
+        /// </summary>
+        [Fact]
+        public void CdZfpcj_ImagesFollowTheRegistrationOpenedOrReadAgain()
+        {
+            Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            double[][] orig = { new double[] { 1, 2, 3 }, new double[] { -4, 1, 0.5 }, new double[] { 2, -3, -1 }, new double[] { 0, 5, 2 } };
+            double[][] dest = orig.Select(p => new[] { p[0] + 10, p[1] + 5, p[2] + 2 }).ToArray();
+            SmallScan(dir, "dst", dest, false);
+            SmallScan(dir, "org", orig, true);
+            Scan(dir, "st1");
+            Scan(dir, "st2");
+            string reg1 = ScanRegistration(dir, "reg1", "dst", "org"), reg2 = ScanRegistration(dir, "reg2", "st1", "st2");
+            const string Title = "Unione di Nuvole Punti";
+            Size size = Size.Empty;
+            int[] marks = { -1, -1 };
+            using (Dialogs d = new Dialogs()
+                .On(Title, f => ToolClick(f, "toolStripButton_open")).On("Open", File_(reg2))
+                .On(Title, f => When(f, () => ToolText(f, "toolStripTextBox_reg") == "reg2", () =>
+                {
+                    Dialogs.Click(f, "button_next");
+                    ClickPixel(Img(f, 1), 0, 0);
+                    ClickPixel(Img(f, 2), 0, 0);
+                    Dialogs.Click(f, "button_prev");
+                    ToolClick(f, "toolStripButton_open");
+                }))
+                .On("Open", File_(reg1))
+                .On(Title, f => When(f, () => ToolText(f, "toolStripTextBox_reg") == "reg1", () =>
+                {
+                    Dialogs.Click(f, "button_next");
+                    size = Img(f, 1).Zfbmp.Size;
+                    marks[0] = Img(f, 1).Pts.Count;
+                    ClickPixel(Img(f, 1), 0, 0);
+                    ClickPixel(Img(f, 2), 0, 1);
+                    Dialogs.Click(f, "button_next");
+                    ToolClick(f, "toolStripBut_save");
+                    Dialogs.Click(f, "button_prev");
+                    ClickPixel(Img(f, 1), 1, 0);
+                    ClickPixel(Img(f, 2), 1, 1);
+                    Dialogs.Click(f, "button_prev");
+                    Dialogs.Click(f, "button_next");
+                    marks[1] = Img(f, 1)?.Pts.Count ?? -1;
+                    if (Img(f, 1) != null)
+                    {
+                        ClickPixel(Img(f, 1), 2, 0);
+                        ClickPixel(Img(f, 2), 2, 1);
+                    }
+                    Dialogs.Click(f, "button_next");
+                    ToolClick(f, "toolStripBut_save");
+                    ToolClick(f, "toolStripButton_cancel");
+                })))
+            {
+                Host.Commands.Submit("cd_zfpcj\n");
+                Assert.Equal(0, d.Pending);
+            }
+            Assert.Equal(new Size(4, 2), size);
+            Assert.Equal(new[] { 0, 1 }, marks);
+            Registration saved = ObjectXMLSerializer<Registration>.Load(reg1);
+            PointData[] pts = saved.PcDatas.Cast<JoinData>().Single(j => j.IsDest == 1).Pts.Cast<PointData>().ToArray();
+            Assert.Equal(new[] { "dest_pt0", "dest_pt1" }, pts.Select(p => p.Name));
+            Assert.Equal(new[] { dest[0][0], dest[2][0] }, pts.Select(p => double.Parse(p.X, CultureInfo.CurrentCulture)));
+        }
+
         /// <summary>
         /// cd_cle: an alignment along x with a level profile at 50, a circular typical section of
         /// radius 5 (two arcs, its axis 5 m above the profile) and a cloud on a cylinder of radius
