@@ -1127,8 +1127,8 @@ namespace PointCloudForm
 			this._joinA_ucon.UpdateTreeViewTopNode(this.toolStripTextBox_reg.Text);
 		}
 		/// <summary>
-		/// Reads points from a text file into pts. Returns false when the file is missing or a name
-		/// field is too short.
+		/// Reads points from a text file into pts. Returns false when the file is missing, a name
+		/// field is too short or a line has fewer than four fields.
 		/// </summary>
 		public static bool ReadPointsFile(string fullPath, System.Collections.ArrayList pts)
 		{
@@ -1164,7 +1164,7 @@ namespace PointCloudForm
 					// with a true result.
 					if (n1 == -1)
 						return ret;
-					if (n1 - 1 <= 0)
+					if (n1 - 1 <= 0 || s.Split(delimiterChars).Length < 4)
 					{
 						System.Windows.Forms.MessageBox.Show("Error in reading file.");
 						return false;

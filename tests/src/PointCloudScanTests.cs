@@ -548,6 +548,20 @@ namespace Quatania.Tests
             Assert.Equal(new[] { dest[0][0], dest[2][0] }, pts.Select(p => double.Parse(p.X, CultureInfo.CurrentCulture)));
         }
 
+        /// <summary>A points file line with a name and fewer than three coordinates is refused with a message, as a name too short is.</summary>
+        [Fact]
+        public void JoinFormPointsFile_LineWithFewFields_IsRefused()
+        {
+            string file = Path.Combine(Suite.NewCdPath(), "punti.txt");
+            File.WriteAllLines(file, new[] { "Nome;X;Y;Z", "P1;10;20;30", "P2;10;20" });
+            List<string> messages = new List<string>();
+            bool read;
+            using (Dialogs d = new Dialogs().On("", Answer("OK", messages)))
+                read = PointCloud_JoinForm.ReadPointsFile(file, new ArrayList());
+            Assert.False(read);
+            Assert.Equal(new[] { "Error in reading file." }, messages);
+        }
+
         /// <summary>
         /// cd_cle: an alignment along x with a level profile at 50, a circular typical section of
         /// radius 5 (two arcs, its axis 5 m above the profile) and a cloud on a cylinder of radius
