@@ -288,8 +288,9 @@ namespace PointCloudForm
 
                     if (this.ReadMatrixFile(openFileDialog1.FileName, ref row1, ref row2, ref row3, ref row4))
                     {
-                        // Rows are appended to whatever the grid already holds. GetDataGridView
-                        // reads only rows 0 to 3.
+                        // The rows replace any matrix read before, since GetDataGridView reads
+                        // only rows 0 to 3.
+                        dataGridViewmat.Rows.Clear();
                         dataGridViewmat.Rows.Add(new Object[] { "r1", row1[0], row1[1], row1[2], row1[3] });
                         dataGridViewmat.Rows.Add(new Object[] { "r2", row2[0], row2[1], row2[2], row2[3] });
                         dataGridViewmat.Rows.Add(new Object[] { "r3", row3[0], row3[1], row3[2], row3[3] });
@@ -616,8 +617,9 @@ namespace PointCloudForm
                     writer.WriteLine(row4[0].ToString() + " " + row4[1].ToString() + " " + row4[2].ToString() + " " + row4[3].ToString());
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, diz.TrMsg("Attenzione"));
                 return false;
             }
             return true;   //success

@@ -561,6 +561,55 @@ namespace Quatania.Tests
         }
 
         /// <summary>
+        /// A second matrix file chosen in the same import dialog replaces the first: applied, it
+        /// moves the entity as the second says. An export whose folder is gone when OK is pressed
+        /// is reported, and no file is written.
+        /// </summary>
+        [Fact]
+        public void CdPcle_SecondMatrixImportReplacesTheFirst_FailedExportIsReported()
+        {
+            Drawing dwg = Suite.Start();
+            Clear();
+            string dir = Suite.NewCdPath();
+            Entity cloud = DrawnGrid(dwg, dir);
+            string first = Path.Combine(dir, "first.txt"), mat = Path.Combine(dir, "mat.txt"), gone = Path.Combine(dir, "gone"), back = Path.Combine(gone, "back.txt");
+            File.WriteAllLines(first, new[] { "1 0 0 100", "0 1 0 0", "0 0 1 0", "0 0 0 1" });
+            File.WriteAllLines(mat, new[] { "0 -1 0 10", "1 0 0 5", "0 0 1 2", "0 0 0 1" });
+            Directory.CreateDirectory(gone);
+            List<string> messages = new List<string>();
+            using (Form f = CdPcle())
+            {
+                using (Dialogs d = new Dialogs()
+                    .On("Importa matrice di rototraslazione", f2 => Dialogs.Click(f2, "buttonselfile"))
+                    .On("Open", File_(first))
+                    .On("Importa matrice di rototraslazione", f2 => Dialogs.Click(f2, "buttonselfile"))
+                    .On("Open", File_(mat))
+                    .On("Importa matrice di rototraslazione", f2 => Dialogs.Click(f2, "button_apply_mat")))
+                {
+                    Dialogs.Click(f, "button_matimp");
+                    Assert.Equal(0, d.Pending);
+                }
+                Assert.Equal(new[] { new Pnt(1, 5, 2), new Pnt(10, 14, 4.7) }, cloud.Points);
+                using (Dialogs d = new Dialogs()
+                    .On("Esporta matrice di rototraslazione", f2 => Dialogs.Click(f2, "buttonselfile"))
+                    .On("Save As", File_(back))
+                    .On("Esporta matrice di rototraslazione", f2 =>
+                    {
+                        Directory.Delete(gone);
+                        ((ToolStrip)f2.Controls.Find("toolStrip1", true)[0]).Items[0].PerformClick();
+                    })
+                    .On("Attenzione", Answer("OK", messages)))
+                {
+                    Dialogs.Click(f, "button_matexp");
+                    Assert.Equal(0, d.Pending);
+                }
+                Dialogs.Click(f, "button_OK");
+            }
+            Assert.Contains("back.txt", Assert.Single(messages));
+            Assert.False(File.Exists(back));
+        }
+
+        /// <summary>
         /// Two grids 5 m apart merge into a BPC of 200 points keeping the overlaps, 150 without
         /// (the 50 points of the second inside the first are dropped); drawing a model adds its
         /// cloud entity and closes the loader.
