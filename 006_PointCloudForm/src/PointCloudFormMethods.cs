@@ -327,7 +327,8 @@ namespace PointCloudForm
         /// <summary>
         /// Reads up to four matrix rows from a text file, one row per non-empty line with four
         /// fields. Any one of tab, semicolon, comma, asterisk, pipe or space ends a field, so two
-        /// separators in a row give an empty field. Values stay as strings and are parsed only in
+        /// separators in a row give an empty field, and the numbers have a decimal point whatever the
+        /// culture. Values stay as strings, in the current culture, and are parsed only in
         /// GetDataGridView. Returns false only when the file does not exist, and then only writes a
         /// console message.
         /// </summary>
@@ -456,6 +457,10 @@ namespace PointCloudForm
                         }/*if (line.Length != 0)*/
                     }/*while ((line = sr.ReadLine()) != null)*/
                 }/*using (StreamReader sr = File.OpenText(fullPath))*/
+                foreach (string[] row in new[] { row1, row2, row3, row4 })
+                    for (int k = 0; k < 4; k++)
+                        if (double.TryParse(row[k], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double v))
+                            row[k] = v.ToString();
             }
             return true;
         }  //end
@@ -609,12 +614,10 @@ namespace PointCloudForm
                 //write the values to a text file.
                 using (StreamWriter writer = new StreamWriter(_export_filename))
                 {
-                    // Each row is written as four space-separated values using the current-culture
-                    // ToString. Space is one of ReadMatrixFile's separators.
-                    writer.WriteLine(row1[0].ToString() + " " + row1[1].ToString() + " " + row1[2].ToString() + " " + row1[3].ToString());
-                    writer.WriteLine(row2[0].ToString() + " " + row2[1].ToString() + " " + row2[2].ToString() + " " + row2[3].ToString());
-                    writer.WriteLine(row3[0].ToString() + " " + row3[1].ToString() + " " + row3[2].ToString() + " " + row3[3].ToString());
-                    writer.WriteLine(row4[0].ToString() + " " + row4[1].ToString() + " " + row4[2].ToString() + " " + row4[3].ToString());
+                    // Each row is written as four space-separated values with a decimal point, as
+                    // ReadMatrixFile reads them. Space is one of its separators.
+                    foreach (double[] row in new[] { row1, row2, row3, row4 })
+                        writer.WriteLine(string.Join(" ", row.Select(v => v.ToString(System.Globalization.CultureInfo.InvariantCulture))));
                 }
             }
             catch (Exception ex)

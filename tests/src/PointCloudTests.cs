@@ -518,7 +518,7 @@ namespace Quatania.Tests
         }
 
         /// <summary>
-        /// The 4x4 matrix of the drawn model: a matrix file (90 degrees about Z, then 10, 5, 2)
+        /// The 4x4 matrix of the drawn model: a matrix file (90 degrees about Z, then 10.5, 5, 2)
         /// imported and applied moves the entity; exported it gives the same rows; undone the
         /// entity is back where it was.
         /// </summary>
@@ -530,7 +530,7 @@ namespace Quatania.Tests
             string dir = Suite.NewCdPath();
             Entity cloud = DrawnGrid(dwg, dir);
             string mat = Path.Combine(dir, "mat.txt"), back = Path.Combine(dir, "back.txt");
-            File.WriteAllLines(mat, new[] { "0 -1 0 10", "1;0;0;5", "0\t0\t1\t2", "0 0 0 1" });
+            File.WriteAllLines(mat, new[] { "0 -1 0 10.5", "1;0;0;5", "0\t0\t1\t2", "0 0 0 1" });
             List<Pnt> moved = null;
             using (Form f = CdPcle())
             {
@@ -554,10 +554,17 @@ namespace Quatania.Tests
                 Dialogs.Click(f, "button_invert");
                 Dialogs.Click(f, "button_OK");
             }
-            // x' = -y + 10, y' = x + 5, z' = z + 2 over the grid 0..9 x 0..9 x 0..2.7
-            Assert.Equal(new[] { new Pnt(1, 5, 2), new Pnt(10, 14, 4.7) }, moved);
-            Assert.Equal(new[] { "0 -1 0 10", "1 0 0 5", "0 0 1 2", "0 0 0 1" }, File.ReadAllLines(back));
+            // x' = -y + 10.5, y' = x + 5, z' = z + 2 over the grid 0..9 x 0..9 x 0..2.7
+            Assert.Equal(new[] { new Pnt(1.5, 5, 2), new Pnt(10.5, 14, 4.7) }, moved);
+            Assert.Equal(new[] { "0 -1 0 10.5", "1 0 0 5", "0 0 1 2", "0 0 0 1" }, File.ReadAllLines(back));
             Assert.Equal(new[] { new Pnt(0, 0, 0), new Pnt(9, 9, 2.7) }, cloud.Points);
+        }
+
+        /// <summary>The matrix in Italian (decimal comma): the file keeps its decimal point, read and written.</summary>
+        [Fact]
+        public void CdPcle_MatrixImportApplyExportAndUndo_InItalian()
+        {
+            Suite.InItalian(CdPcle_MatrixImportApplyExportAndUndo);
         }
 
         /// <summary>
