@@ -70,7 +70,8 @@ namespace Quatania.PaletteCivil
 		bool justClosed = false;
 		
 		/// <summary>
-		/// Holds -9999 until ZoomCurrentTr saves the combo selection before reloading.
+		/// Holds -9999 except while ZoomCurrentTr reloads and retries, with the combo selection
+		/// saved before reloading.
 		/// </summary>
 		int indexPreZoom = -9999;
 
@@ -954,15 +955,20 @@ namespace Quatania.PaletteCivil
 				Point3DMgd p2 = new Point3DMgd();
 				
 				currentTrID.GetGeomExtents(out p1, out p2);
-				// Zero extents are taken as a stale entity. The palette is reloaded, the previous
-				// selection is restored through indexPreZoom, and the zoom is retried.
+				// Zero extents are taken as a stale entity. The palette is reloaded once, the previous
+				// selection is restored through indexPreZoom while it still exists, and the zoom is
+				// retried; zero extents again end the zoom.
 				if (p1.x == 0 && p1.y == 0 && p2.x == 0 && p2.y == 0)
 				{
+					if (indexPreZoom != -9999)
+						return;
 					indexPreZoom = tscb_tracciati.SelectedIndex;
 					UpdatePalletteRoad();
-					tscb_tracciati.SelectedIndex = indexPreZoom;
+					if (indexPreZoom < tscb_tracciati.Items.Count)
+						tscb_tracciati.SelectedIndex = indexPreZoom;
 					tv_commands.SelectedNode = tn_generale;
 					ZoomCurrentTr();
+					indexPreZoom = -9999;
 					return;
 				}
 				

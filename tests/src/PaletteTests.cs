@@ -226,6 +226,28 @@ namespace Quatania.Tests
         }
 
         [Fact]
+        public void ZoomToAnAlignmentWithoutExtents_ReloadsOnceAndStops_AlsoWhenTheReloadFindsFewer()
+        {
+            Drawing dwg = Suite.Start(Drawing.Replace("</drawing>", @"<entity type='CDTRACCIATO' handle='A3'><pt>0,0</pt><pt>0,0</pt>
+  <data code='22400'>ASSE3</data><data code='22401'>2</data></entity></drawing>"));
+            CDPaletteRoad road = Open("cdpalroad");
+            ToolStripComboBox cb = Field<ToolStripComboBox>(road, "tscb_tracciati");
+            cb.SelectedIndex = 2;
+            Control generale = Node(road, "generale");
+            Suite.Output.Clear();
+            Dialogs.Click(generale, "b_zoom");
+            Assert.Equal("ASSE3", cb.Text);
+            Assert.DoesNotContain("_zoom", Commands());
+
+            // an alignment erased (no refresh follows an erase): the saved index is past the reloaded list
+            cb.SelectedIndex = 2;
+            dwg.Find("A1").Erased = true;
+            Dialogs.Click(generale, "b_zoom");
+            Assert.Equal("ASSE2", cb.Text);
+            Assert.Equal("0,100,0 100,100,0", dwg.ViewMin + " " + dwg.ViewMax);
+        }
+
+        [Fact]
         public void PlanSectionList_SortedByChainage_MenuZoomsActivatesAndEdits()
         {
             Drawing dwg = Suite.Start(Drawing);
