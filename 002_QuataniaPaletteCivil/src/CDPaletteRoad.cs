@@ -633,7 +633,8 @@ namespace Quatania.PaletteCivil
 		
 		void _parent_DwgToBeDestroyed(object sender, DocumentCollectionEventArgs e)
 		{
-			// The closing document's cache entry is dropped, so its alignments are not reused.
+			// The closing document's alignments are freed and its cache entry dropped, so they are
+			// not reused.
 			Document del = null;
 			foreach (Document docForeach in tracciatiALL.Keys)
 			{
@@ -644,7 +645,12 @@ namespace Quatania.PaletteCivil
 				}
 			}
 			if (del != null)
+			{
+				foreach (ITracciato tr in tracciatiALL[del].Values)
+					tr.liberaPtr();
+				tracciatiALL[del].Clear();
 				tracciatiALL.Remove(del);
+			}
 		}
 		
 		void _parent_DwgDestroyed(object sender, DocumentDestroyedEventArgs e)
@@ -654,9 +660,10 @@ namespace Quatania.PaletteCivil
 			{
 				_parent.Visible = false;
 			}
-			// Frees whatever dictionary tracciati points to. Because that is the cached instance,
-			// the matching tracciatiALL entry is left empty rather than removed.
-			LiberaTracciati();
+			// The shown alignments are released, with the .trac file, only when they are no open
+			// document's: a document that became current first keeps its own.
+			if (!tracciatiALL.ContainsValue(tracciati))
+				LiberaTracciati();
 		}
 		
 		public void Close()

@@ -4,7 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Autodesk.AutoCAD.ApplicationServices;
+using Application = System.Windows.Forms.Application;
 using CadHost;
+using Quatania.CADInterfaceMgd;
+using Quatania.CDEngineeringMix.Tracciato;
 using Quatania.CDPalette;
 using Quatania.CDPlSez;
 using Quatania.PaletteCivil;
@@ -168,6 +172,37 @@ namespace Quatania.Tests
             Assert.Equal(new[] { "VARIANTE" }, Combo(road));
             Close(road);
             Assert.False(File.Exists(cd + "CDPaletteCivil.trac"));
+        }
+
+        [Fact]
+        public void DrawingClosedAfterAnotherBecameCurrent_ItsAlignmentsAreFreed_TheCurrentOnesKept()
+        {
+            Suite.Start(Drawing);
+            string cd = Environment.GetEnvironmentVariable("CD_PATH") + Path.DirectorySeparatorChar;
+            CDPaletteRoad road = Open("cdpalroad");
+            List<ITracciato> first = Field<Dictionary<IEntityIDMgd, ITracciato>>(road, "tracciati").Values.ToList();
+
+            // as the CAD program does with two drawings open: the second becomes current, then the first is closed
+            string other = Path.Combine(Path.GetTempPath(), "dwg-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(other, @"<drawing><block name='CD-RR1' base='0,0'><attdef tag='OBJ1'/></block>
+  <entity type='CDTRACCIATO' handle='T9'><pt>0,0</pt><pt>9,0</pt><data code='22400'>VARIANTE</data><data code='22401'>2</data></entity>
+  <entity type='INSERT' handle='R9' block='CD-RR1'><pt>0,500</pt><att tag='OBJ1'>VARIANTE</att></entity></drawing>");
+            DocumentCollection dm = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager;
+            Document closing = dm.MdiActiveDocument;
+            Document current = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance,
+                null, new object[] { CadHost.Drawing.Load(other) }, null);
+            Action<string, EventArgs> raise = (name, e) =>
+                ((Delegate)typeof(DocumentCollection).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dm)).DynamicInvoke(dm, e);
+            typeof(DocumentCollection).GetProperty("MdiActiveDocument").SetValue(dm, current);
+            raise("DocumentBecameCurrent", new DocumentCollectionEventArgs(current));
+            raise("DocumentToBeDestroyed", new DocumentCollectionEventArgs(closing));
+            raise("DocumentDestroyed", new DocumentDestroyedEventArgs(closing.Name));
+
+            Assert.All(first, t => Assert.Null(t.getEntityID()));
+            Assert.Equal(new[] { "VARIANTE" }, Combo(road));
+            Assert.Equal(new[] { "T9", "VARIANTE", "" }, File.ReadAllLines(cd + "CDPaletteCivil.trac"));
+            Node(road, "generale_prof");
+            Assert.Equal("CD_RR R9", current.Database.Drawing.Ambiente + " " + current.Database.Drawing.AmbienteHandle);
         }
 
         [Fact]
