@@ -799,9 +799,9 @@ namespace Quatania.PaletteCivil
 			
 				this.Cursor = Cursors.WaitCursor;
 				
-				// In full mode the alignments are ordered by name. Two alignments with the same
-				// name make Add throw.
-				SortedDictionary<string, ITracciato> tracSort = new SortedDictionary<string, ITracciato>();
+				// In full mode the alignments are ordered by name; two with the same name are both
+				// kept, in scan order.
+				List<KeyValuePair<string, ITracciato>> tracSort = new List<KeyValuePair<string, ITracciato>>();
 			
 				foreach (CADDatoArrayMgd.CADDato d in hand)
 				{
@@ -822,7 +822,7 @@ namespace Quatania.PaletteCivil
 						if ((Tipo == 2 && !rail) ||
 							(Tipo == 0 && rail))
 						{
-							tracSort.Add(d1.stringa, trac);
+							tracSort.Add(new KeyValuePair<string, ITracciato>(d1.stringa, trac));
 						}
 					}
 					else if (ret != 0 && !isFull)
@@ -831,7 +831,7 @@ namespace Quatania.PaletteCivil
 					}
 				}
 				
-				foreach (KeyValuePair<string, ITracciato> val in tracSort)
+				foreach (KeyValuePair<string, ITracciato> val in tracSort.OrderBy(v => v.Key))
 				{
 					tracciati.Add(val.Value.getEntityID(), val.Value);
 				}
