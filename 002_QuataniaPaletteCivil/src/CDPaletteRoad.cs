@@ -743,6 +743,11 @@ namespace Quatania.PaletteCivil
 		
 		private void LoadTracciati()
 		{
+			// The previous alignment and its sections are dropped; choosing an alignment below sets
+			// them again, so a drawing with none of this palette's type keeps none.
+			currentTr = null;
+			currentTrID = null;
+			LoadSezioniPlanimetriche();
 			// Cache hit: the combo is refilled from the stored dictionary without scanning the
 			// drawing.
 			if (tracciatiALL.ContainsKey(dwg))

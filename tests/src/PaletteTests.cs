@@ -175,6 +175,37 @@ namespace Quatania.Tests
         }
 
         [Fact]
+        public void OtherDrawings_OneWithNoRoadAlignmentKeepsNoneCurrent_TwoOfTheSameNameAreBothListed()
+        {
+            Suite.Start(Drawing);
+            CDPaletteRoad road = Open("cdpalroad");
+            Node(road, "sezpla");
+            ListView lv = Dialogs.Find<ListView>(road, "lv_sez");
+            Assert.Equal(2, lv.Items.Count);
+            Func<string, string> file = xml =>
+            {
+                string f = Path.Combine(Path.GetTempPath(), "dwg-" + Guid.NewGuid().ToString("N") + ".xml");
+                File.WriteAllText(f, "<drawing>" + xml + "</drawing>");
+                return f;
+            };
+
+            Host.Open(file(@"<entity type='CDTRACCIATO' handle='F9'><pt>0,0</pt><pt>9,0</pt><data code='22400'>FERR9</data><data code='22401'>0</data></entity>"));
+            Assert.Empty(Combo(road));
+            Assert.Empty(lv.Items);
+            Suite.Output.Clear();
+            Dialogs.Click(Node(road, "generale"), "b_zoom");
+            Assert.Empty(Commands());
+
+            Host.Open(file(@"<entity type='CDTRACCIATO' handle='T1'><pt>0,0</pt><pt>9,0</pt><data code='22400'>ASSE1</data><data code='22401'>2</data></entity>
+  <entity type='CDTRACCIATO' handle='T2'><pt>0,5</pt><pt>9,5</pt><data code='22400'>ASSE1</data><data code='22401'>2</data></entity>
+  <entity type='CDTRACCIATO' handle='T3'><pt>0,9</pt><pt>9,9</pt><data code='22400'>ASSE0</data><data code='22401'>2</data></entity>"));
+            Assert.Equal(new[] { "ASSE0", "ASSE1", "ASSE1" }, Combo(road));
+            Field<ToolStripComboBox>(road, "tscb_tracciati").SelectedIndex = 2;
+            Dialogs.Click(Node(road, "generale"), "b_zoom");
+            Assert.Equal("0,5,0 9,5,0", Host.Drawing.ViewMin + " " + Host.Drawing.ViewMax);
+        }
+
+        [Fact]
         public void DrawingClosedAfterAnotherBecameCurrent_ItsAlignmentsAreFreed_TheCurrentOnesKept()
         {
             Suite.Start(Drawing);
