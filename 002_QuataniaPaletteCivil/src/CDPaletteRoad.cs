@@ -57,8 +57,8 @@ namespace Quatania.PaletteCivil
 		ISezioniMgd currentSez = null;
 		
 		/// <summary>
-		/// AttivaOggetto ignores a request for the environment already recorded here, whatever
-		/// section name is passed with it.
+		/// AttivaOggetto ignores a request for the environment already recorded here, unless it
+		/// names a section. Choosing another alignment clears it.
 		/// </summary>
 		AMBIENTE currentAmbiente = AMBIENTE.NONE;
 		string CurrentTrFile = "";
@@ -537,6 +537,10 @@ namespace Quatania.PaletteCivil
 		private void Tscb_tracciati_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			int index = tscb_tracciati.SelectedIndex;
+			// Choosing another alignment clears the recorded environment, so its plan is activated
+			// below; a reload starts with none current and activates only a different environment.
+			if (currentTr != null)
+				currentAmbiente = AMBIENTE.NONE;
 			// Relies on the combo items being in the same order as tracciati.
 			currentTr = tracciati.Values.ElementAt(index);
 			currentTrID = tracciati.Keys.ElementAt(index);
@@ -1004,7 +1008,7 @@ namespace Quatania.PaletteCivil
 		
 		private void AttivaOggetto(AMBIENTE ambiente, string nomeSezione = "")
 		{
-			if (ambiente == currentAmbiente)
+			if (ambiente == currentAmbiente && nomeSezione == "")
 				return;
 		
 			// For CD_PX, an invalid or missing alignment id leaves currentAmbiente unchanged, so
@@ -1022,11 +1026,15 @@ namespace Quatania.PaletteCivil
 			}
 			else if (ambiente == AMBIENTE.CD_SE)
 			{
-				// With no section name, this is the first title block of the current alignment.
+				// With no section name, this is the first title block of the current alignment. With
+				// none found, nothing is activated or recorded.
 				IEntityIDMgd id = GetFirstCartiglioSezione(nomeSezione);
-				goPk.caricaDaId(id);
-				goPk.Attiva();
-				currentAmbiente = AMBIENTE.CD_SE;
+				if (id != null)
+				{
+					goPk.caricaDaId(id);
+					goPk.Attiva();
+					currentAmbiente = AMBIENTE.CD_SE;
+				}
 				goPk.liberaPtr();
 			}
 			else if (ambiente == AMBIENTE.CD_RR)
@@ -1043,9 +1051,9 @@ namespace Quatania.PaletteCivil
 					}
 					else
 					{
-						// When no profile title block exists, the plan environment is recorded
-						// instead of CD_RR.
-						currentAmbiente = AMBIENTE.CD_PX;
+						// When no profile title block exists, nothing is activated and no
+						// environment is recorded, so the next request activates its own.
+						currentAmbiente = AMBIENTE.NONE;
 					}
 				}
 			}

@@ -289,6 +289,19 @@ namespace Quatania.Tests
             Dialogs.Click(generale, "b_zoom");
             Assert.Equal("0,0,0 100,100,0", dwg.ViewMin + " " + dwg.ViewMax);
             Assert.Equal("A1", dwg.PickFirst.Single().Handle);
+
+            // the profile title block erased (no refresh follows an erase): the profile activates nothing, the plan again after it
+            dwg.Find("R1").Erased = true;
+            Node(road, "root_sez");
+            Node(road, "generale_prof");
+            Assert.Equal("CD_SE B2", dwg.Ambiente + " " + dwg.AmbienteHandle);
+            Node(road, "generale");
+            Assert.Equal("CD_PX A1", dwg.Ambiente + " " + dwg.AmbienteHandle);
+            // another alignment chosen in the plan: its plan is activated; it has no section title block, so none is activated or recorded
+            Field<ToolStripComboBox>(road, "tscb_tracciati").SelectedIndex = 1;
+            Assert.Equal("CD_PX A2", dwg.Ambiente + " " + dwg.AmbienteHandle);
+            Node(road, "root_sez");
+            Assert.Equal("CD_PX A2 CD_PX", dwg.Ambiente + " " + dwg.AmbienteHandle + " " + Field<object>(road, "currentAmbiente"));
         }
 
         [Fact]
@@ -338,6 +351,12 @@ namespace Quatania.Tests
             Field<ToolStripMenuItem>(road, "cmsi_zoomCartiglio").PerformClick();
             Assert.Equal("CD_PX", dwg.Ambiente);
             Assert.Equal("494,497,0 566,533,0", dwg.ViewMin + " " + dwg.ViewMax);
+
+            // one section activated, then another: each is activated
+            Field<ToolStripMenuItem>(road, "cmsi_attivaSez").PerformClick();
+            lv.Items[1].Selected = true;
+            Field<ToolStripMenuItem>(road, "cmsi_attivaSez").PerformClick();
+            Assert.Equal("CD_SE B2", dwg.Ambiente + " " + dwg.AmbienteHandle);
         }
 
         [Fact]
