@@ -349,7 +349,7 @@ namespace Quatania.PaletteCivil
 		{
 			if (e.Button == MouseButtons.Right)
 			{
-				cms_lv_sez.Show(e.Location);
+				cms_lv_sez.Show(lv_sez, e.Location);
 			}
 		}
 

@@ -357,6 +357,12 @@ namespace Quatania.Tests
             lv.Items[1].Selected = true;
             Field<ToolStripMenuItem>(road, "cmsi_attivaSez").PerformClick();
             Assert.Equal("CD_SE B2", dwg.Ambiente + " " + dwg.AmbienteHandle);
+
+            // a right click in the list opens the menu at the cursor
+            ContextMenuStrip menu = Field<ContextMenuStrip>(road, "cms_lv_sez");
+            Call(road, "Lv_sez_MouseDown", lv, new MouseEventArgs(MouseButtons.Right, 1, 30, 40, 0));
+            Assert.Equal(lv.PointToScreen(new System.Drawing.Point(30, 40)), menu.Bounds.Location);
+            menu.Close();
         }
 
         [Fact]
