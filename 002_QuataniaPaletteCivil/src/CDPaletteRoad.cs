@@ -57,8 +57,8 @@ namespace Quatania.PaletteCivil
 		ISezioniMgd currentSez = null;
 		
 		/// <summary>
-		/// AttivaOggetto ignores a request for the environment already recorded here, whatever
-		/// section name is passed with it.
+		/// AttivaOggetto ignores a request for the environment already recorded here, unless it
+		/// names a section. Choosing another alignment clears it.
 		/// </summary>
 		AMBIENTE currentAmbiente = AMBIENTE.NONE;
 		string CurrentTrFile = "";
@@ -70,7 +70,8 @@ namespace Quatania.PaletteCivil
 		bool justClosed = false;
 		
 		/// <summary>
-		/// Holds -9999 until ZoomCurrentTr saves the combo selection before reloading.
+		/// Holds -9999 except while ZoomCurrentTr reloads and retries, with the combo selection
+		/// saved before reloading.
 		/// </summary>
 		int indexPreZoom = -9999;
 
@@ -348,7 +349,7 @@ namespace Quatania.PaletteCivil
 		{
 			if (e.Button == MouseButtons.Right)
 			{
-				cms_lv_sez.Show(e.Location);
+				cms_lv_sez.Show(lv_sez, e.Location);
 			}
 		}
 
@@ -536,6 +537,10 @@ namespace Quatania.PaletteCivil
 		private void Tscb_tracciati_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			int index = tscb_tracciati.SelectedIndex;
+			// Choosing another alignment clears the recorded environment, so its plan is activated
+			// below; a reload starts with none current and activates only a different environment.
+			if (currentTr != null)
+				currentAmbiente = AMBIENTE.NONE;
 			// Relies on the combo items being in the same order as tracciati.
 			currentTr = tracciati.Values.ElementAt(index);
 			currentTrID = tracciati.Keys.ElementAt(index);
@@ -632,7 +637,8 @@ namespace Quatania.PaletteCivil
 		
 		void _parent_DwgToBeDestroyed(object sender, DocumentCollectionEventArgs e)
 		{
-			// The closing document's cache entry is dropped, so its alignments are not reused.
+			// The closing document's alignments are freed and its cache entry dropped, so they are
+			// not reused.
 			Document del = null;
 			foreach (Document docForeach in tracciatiALL.Keys)
 			{
@@ -643,7 +649,12 @@ namespace Quatania.PaletteCivil
 				}
 			}
 			if (del != null)
+			{
+				foreach (ITracciato tr in tracciatiALL[del].Values)
+					tr.liberaPtr();
+				tracciatiALL[del].Clear();
 				tracciatiALL.Remove(del);
+			}
 		}
 		
 		void _parent_DwgDestroyed(object sender, DocumentDestroyedEventArgs e)
@@ -653,9 +664,10 @@ namespace Quatania.PaletteCivil
 			{
 				_parent.Visible = false;
 			}
-			// Frees whatever dictionary tracciati points to. Because that is the cached instance,
-			// the matching tracciatiALL entry is left empty rather than removed.
-			LiberaTracciati();
+			// The shown alignments are released, with the .trac file, only when they are no open
+			// document's: a document that became current first keeps its own.
+			if (!tracciatiALL.ContainsValue(tracciati))
+				LiberaTracciati();
 		}
 		
 		public void Close()
@@ -735,6 +747,11 @@ namespace Quatania.PaletteCivil
 		
 		private void LoadTracciati()
 		{
+			// The previous alignment and its sections are dropped; choosing an alignment below sets
+			// them again, so a drawing with none of this palette's type keeps none.
+			currentTr = null;
+			currentTrID = null;
+			LoadSezioniPlanimetriche();
 			// Cache hit: the combo is refilled from the stored dictionary without scanning the
 			// drawing.
 			if (tracciatiALL.ContainsKey(dwg))
@@ -791,9 +808,9 @@ namespace Quatania.PaletteCivil
 			
 				this.Cursor = Cursors.WaitCursor;
 				
-				// In full mode the alignments are ordered by name. Two alignments with the same
-				// name make Add throw.
-				SortedDictionary<string, ITracciato> tracSort = new SortedDictionary<string, ITracciato>();
+				// In full mode the alignments are ordered by name; two with the same name are both
+				// kept, in scan order.
+				List<KeyValuePair<string, ITracciato>> tracSort = new List<KeyValuePair<string, ITracciato>>();
 			
 				foreach (CADDatoArrayMgd.CADDato d in hand)
 				{
@@ -814,7 +831,7 @@ namespace Quatania.PaletteCivil
 						if ((Tipo == 2 && !rail) ||
 							(Tipo == 0 && rail))
 						{
-							tracSort.Add(d1.stringa, trac);
+							tracSort.Add(new KeyValuePair<string, ITracciato>(d1.stringa, trac));
 						}
 					}
 					else if (ret != 0 && !isFull)
@@ -823,7 +840,7 @@ namespace Quatania.PaletteCivil
 					}
 				}
 				
-				foreach (KeyValuePair<string, ITracciato> val in tracSort)
+				foreach (KeyValuePair<string, ITracciato> val in tracSort.OrderBy(v => v.Key))
 				{
 					tracciati.Add(val.Value.getEntityID(), val.Value);
 				}
@@ -954,15 +971,20 @@ namespace Quatania.PaletteCivil
 				Point3DMgd p2 = new Point3DMgd();
 				
 				currentTrID.GetGeomExtents(out p1, out p2);
-				// Zero extents are taken as a stale entity. The palette is reloaded, the previous
-				// selection is restored through indexPreZoom, and the zoom is retried.
+				// Zero extents are taken as a stale entity. The palette is reloaded once, the previous
+				// selection is restored through indexPreZoom while it still exists, and the zoom is
+				// retried; zero extents again end the zoom.
 				if (p1.x == 0 && p1.y == 0 && p2.x == 0 && p2.y == 0)
 				{
+					if (indexPreZoom != -9999)
+						return;
 					indexPreZoom = tscb_tracciati.SelectedIndex;
 					UpdatePalletteRoad();
-					tscb_tracciati.SelectedIndex = indexPreZoom;
+					if (indexPreZoom < tscb_tracciati.Items.Count)
+						tscb_tracciati.SelectedIndex = indexPreZoom;
 					tv_commands.SelectedNode = tn_generale;
 					ZoomCurrentTr();
+					indexPreZoom = -9999;
 					return;
 				}
 				
@@ -986,7 +1008,7 @@ namespace Quatania.PaletteCivil
 		
 		private void AttivaOggetto(AMBIENTE ambiente, string nomeSezione = "")
 		{
-			if (ambiente == currentAmbiente)
+			if (ambiente == currentAmbiente && nomeSezione == "")
 				return;
 		
 			// For CD_PX, an invalid or missing alignment id leaves currentAmbiente unchanged, so
@@ -1004,11 +1026,15 @@ namespace Quatania.PaletteCivil
 			}
 			else if (ambiente == AMBIENTE.CD_SE)
 			{
-				// With no section name, this is the first title block of the current alignment.
+				// With no section name, this is the first title block of the current alignment. With
+				// none found, nothing is activated or recorded.
 				IEntityIDMgd id = GetFirstCartiglioSezione(nomeSezione);
-				goPk.caricaDaId(id);
-				goPk.Attiva();
-				currentAmbiente = AMBIENTE.CD_SE;
+				if (id != null)
+				{
+					goPk.caricaDaId(id);
+					goPk.Attiva();
+					currentAmbiente = AMBIENTE.CD_SE;
+				}
 				goPk.liberaPtr();
 			}
 			else if (ambiente == AMBIENTE.CD_RR)
@@ -1025,9 +1051,9 @@ namespace Quatania.PaletteCivil
 					}
 					else
 					{
-						// When no profile title block exists, the plan environment is recorded
-						// instead of CD_RR.
-						currentAmbiente = AMBIENTE.CD_PX;
+						// When no profile title block exists, nothing is activated and no
+						// environment is recorded, so the next request activates its own.
+						currentAmbiente = AMBIENTE.NONE;
 					}
 				}
 			}

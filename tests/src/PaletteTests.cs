@@ -4,7 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Autodesk.AutoCAD.ApplicationServices;
+using Application = System.Windows.Forms.Application;
 using CadHost;
+using Quatania.CADInterfaceMgd;
+using Quatania.CDEngineeringMix.Tracciato;
 using Quatania.CDPalette;
 using Quatania.CDPlSez;
 using Quatania.PaletteCivil;
@@ -171,6 +175,68 @@ namespace Quatania.Tests
         }
 
         [Fact]
+        public void OtherDrawings_OneWithNoRoadAlignmentKeepsNoneCurrent_TwoOfTheSameNameAreBothListed()
+        {
+            Suite.Start(Drawing);
+            CDPaletteRoad road = Open("cdpalroad");
+            Node(road, "sezpla");
+            ListView lv = Dialogs.Find<ListView>(road, "lv_sez");
+            Assert.Equal(2, lv.Items.Count);
+            Func<string, string> file = xml =>
+            {
+                string f = Path.Combine(Path.GetTempPath(), "dwg-" + Guid.NewGuid().ToString("N") + ".xml");
+                File.WriteAllText(f, "<drawing>" + xml + "</drawing>");
+                return f;
+            };
+
+            Host.Open(file(@"<entity type='CDTRACCIATO' handle='F9'><pt>0,0</pt><pt>9,0</pt><data code='22400'>FERR9</data><data code='22401'>0</data></entity>"));
+            Assert.Empty(Combo(road));
+            Assert.Empty(lv.Items);
+            Suite.Output.Clear();
+            Dialogs.Click(Node(road, "generale"), "b_zoom");
+            Assert.Empty(Commands());
+
+            Host.Open(file(@"<entity type='CDTRACCIATO' handle='T1'><pt>0,0</pt><pt>9,0</pt><data code='22400'>ASSE1</data><data code='22401'>2</data></entity>
+  <entity type='CDTRACCIATO' handle='T2'><pt>0,5</pt><pt>9,5</pt><data code='22400'>ASSE1</data><data code='22401'>2</data></entity>
+  <entity type='CDTRACCIATO' handle='T3'><pt>0,9</pt><pt>9,9</pt><data code='22400'>ASSE0</data><data code='22401'>2</data></entity>"));
+            Assert.Equal(new[] { "ASSE0", "ASSE1", "ASSE1" }, Combo(road));
+            Field<ToolStripComboBox>(road, "tscb_tracciati").SelectedIndex = 2;
+            Dialogs.Click(Node(road, "generale"), "b_zoom");
+            Assert.Equal("0,5,0 9,5,0", Host.Drawing.ViewMin + " " + Host.Drawing.ViewMax);
+        }
+
+        [Fact]
+        public void DrawingClosedAfterAnotherBecameCurrent_ItsAlignmentsAreFreed_TheCurrentOnesKept()
+        {
+            Suite.Start(Drawing);
+            string cd = Environment.GetEnvironmentVariable("CD_PATH") + Path.DirectorySeparatorChar;
+            CDPaletteRoad road = Open("cdpalroad");
+            List<ITracciato> first = Field<Dictionary<IEntityIDMgd, ITracciato>>(road, "tracciati").Values.ToList();
+
+            // as the CAD program does with two drawings open: the second becomes current, then the first is closed
+            string other = Path.Combine(Path.GetTempPath(), "dwg-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(other, @"<drawing><block name='CD-RR1' base='0,0'><attdef tag='OBJ1'/></block>
+  <entity type='CDTRACCIATO' handle='T9'><pt>0,0</pt><pt>9,0</pt><data code='22400'>VARIANTE</data><data code='22401'>2</data></entity>
+  <entity type='INSERT' handle='R9' block='CD-RR1'><pt>0,500</pt><att tag='OBJ1'>VARIANTE</att></entity></drawing>");
+            DocumentCollection dm = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager;
+            Document closing = dm.MdiActiveDocument;
+            Document current = (Document)Activator.CreateInstance(typeof(Document), BindingFlags.NonPublic | BindingFlags.Instance,
+                null, new object[] { CadHost.Drawing.Load(other) }, null);
+            Action<string, EventArgs> raise = (name, e) =>
+                ((Delegate)typeof(DocumentCollection).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dm)).DynamicInvoke(dm, e);
+            typeof(DocumentCollection).GetProperty("MdiActiveDocument").SetValue(dm, current);
+            raise("DocumentBecameCurrent", new DocumentCollectionEventArgs(current));
+            raise("DocumentToBeDestroyed", new DocumentCollectionEventArgs(closing));
+            raise("DocumentDestroyed", new DocumentDestroyedEventArgs(closing.Name));
+
+            Assert.All(first, t => Assert.Null(t.getEntityID()));
+            Assert.Equal(new[] { "VARIANTE" }, Combo(road));
+            Assert.Equal(new[] { "T9", "VARIANTE", "" }, File.ReadAllLines(cd + "CDPaletteCivil.trac"));
+            Node(road, "generale_prof");
+            Assert.Equal("CD_RR R9", current.Database.Drawing.Ambiente + " " + current.Database.Drawing.AmbienteHandle);
+        }
+
+        [Fact]
         public void EveryButton_QueuesItsCommandOnTheCommandLine()
         {
             Suite.Start(Drawing);
@@ -223,6 +289,41 @@ namespace Quatania.Tests
             Dialogs.Click(generale, "b_zoom");
             Assert.Equal("0,0,0 100,100,0", dwg.ViewMin + " " + dwg.ViewMax);
             Assert.Equal("A1", dwg.PickFirst.Single().Handle);
+
+            // the profile title block erased (no refresh follows an erase): the profile activates nothing, the plan again after it
+            dwg.Find("R1").Erased = true;
+            Node(road, "root_sez");
+            Node(road, "generale_prof");
+            Assert.Equal("CD_SE B2", dwg.Ambiente + " " + dwg.AmbienteHandle);
+            Node(road, "generale");
+            Assert.Equal("CD_PX A1", dwg.Ambiente + " " + dwg.AmbienteHandle);
+            // another alignment chosen in the plan: its plan is activated; it has no section title block, so none is activated or recorded
+            Field<ToolStripComboBox>(road, "tscb_tracciati").SelectedIndex = 1;
+            Assert.Equal("CD_PX A2", dwg.Ambiente + " " + dwg.AmbienteHandle);
+            Node(road, "root_sez");
+            Assert.Equal("CD_PX A2 CD_PX", dwg.Ambiente + " " + dwg.AmbienteHandle + " " + Field<object>(road, "currentAmbiente"));
+        }
+
+        [Fact]
+        public void ZoomToAnAlignmentWithoutExtents_ReloadsOnceAndStops_AlsoWhenTheReloadFindsFewer()
+        {
+            Drawing dwg = Suite.Start(Drawing.Replace("</drawing>", @"<entity type='CDTRACCIATO' handle='A3'><pt>0,0</pt><pt>0,0</pt>
+  <data code='22400'>ASSE3</data><data code='22401'>2</data></entity></drawing>"));
+            CDPaletteRoad road = Open("cdpalroad");
+            ToolStripComboBox cb = Field<ToolStripComboBox>(road, "tscb_tracciati");
+            cb.SelectedIndex = 2;
+            Control generale = Node(road, "generale");
+            Suite.Output.Clear();
+            Dialogs.Click(generale, "b_zoom");
+            Assert.Equal("ASSE3", cb.Text);
+            Assert.DoesNotContain("_zoom", Commands());
+
+            // an alignment erased (no refresh follows an erase): the saved index is past the reloaded list
+            cb.SelectedIndex = 2;
+            dwg.Find("A1").Erased = true;
+            Dialogs.Click(generale, "b_zoom");
+            Assert.Equal("ASSE2", cb.Text);
+            Assert.Equal("0,100,0 100,100,0", dwg.ViewMin + " " + dwg.ViewMax);
         }
 
         [Fact]
@@ -250,6 +351,18 @@ namespace Quatania.Tests
             Field<ToolStripMenuItem>(road, "cmsi_zoomCartiglio").PerformClick();
             Assert.Equal("CD_PX", dwg.Ambiente);
             Assert.Equal("494,497,0 566,533,0", dwg.ViewMin + " " + dwg.ViewMax);
+
+            // one section activated, then another: each is activated
+            Field<ToolStripMenuItem>(road, "cmsi_attivaSez").PerformClick();
+            lv.Items[1].Selected = true;
+            Field<ToolStripMenuItem>(road, "cmsi_attivaSez").PerformClick();
+            Assert.Equal("CD_SE B2", dwg.Ambiente + " " + dwg.AmbienteHandle);
+
+            // a right click in the list opens the menu at the cursor
+            ContextMenuStrip menu = Field<ContextMenuStrip>(road, "cms_lv_sez");
+            Call(road, "Lv_sez_MouseDown", lv, new MouseEventArgs(MouseButtons.Right, 1, 30, 40, 0));
+            Assert.Equal(lv.PointToScreen(new System.Drawing.Point(30, 40)), menu.Bounds.Location);
+            menu.Close();
         }
 
         [Fact]
