@@ -199,10 +199,10 @@ namespace PointCloudForm
         /// <param name="sender"></param>
         private void button_ok_Click(object sender, EventArgs e)
         {
-            // Text that does not parse leaves 0 in the field.
-            _ = double.TryParse(textBox_maxelev.Text.ToString(), out _maxelev);
-            _ = double.TryParse(textBox_minelev.Text.ToString(), out _minelev);
-            if (_minelev > _maxelev)
+            // Text that does not parse is refused as a minimum above the maximum is.
+            bool parsed = double.TryParse(textBox_maxelev.Text.ToString(), out _maxelev);
+            parsed &= double.TryParse(textBox_minelev.Text.ToString(), out _minelev);
+            if (!parsed || _minelev > _maxelev)
             {
                 MessageBox.Show(_diz.TrMsg("Le quote inserite non sono corrette."));
                 return;
@@ -247,7 +247,8 @@ namespace PointCloudForm
                 if (Colors.Count() == 0)
                 {
                     double inf = double.Parse(textBox_minelev.Text);
-                    double passo = double.Parse(textBox_equidist.Text);
+                    // A spacing that does not parse gives 0 here and is refused below.
+                    _ = double.TryParse(textBox_equidist.Text, out double passo);
                     double sup = double.Parse(textBox_maxelev.Text);
 
                     bool userData = true;
@@ -336,8 +337,9 @@ namespace PointCloudForm
         /// <param name="e"></param>
         private void button_prin_curv_Click(object sender, EventArgs e)
         {
-            double inf = double.Parse(textBox_minelev.Text);
-            double passo = double.Parse(textBox_equidist.Text);
+            // Text that does not parse gives 0; the curves form only shows these values.
+            _ = double.TryParse(textBox_minelev.Text, out double inf);
+            _ = double.TryParse(textBox_equidist.Text, out double passo);
 
             using PointCloud_CurvesForm CurveForm = new PointCloud_CurvesForm(inf, passo);
             CurveForm.Owner = this.ParentForm;
@@ -365,11 +367,11 @@ namespace PointCloudForm
 
         private void button_color_Click(object sender, EventArgs e)
         {
-            // double.Parse throws FormatException on text that is not a number in the current
-            // culture.
-            double inf = double.Parse(textBox_minelev.Text);
-            double passo = double.Parse(textBox_equidist.Text);
-            double sup = double.Parse(textBox_maxelev.Text);
+            // Text that is not a number in the current culture gives 0; a spacing of 0 builds
+            // no bands.
+            _ = double.TryParse(textBox_minelev.Text, out double inf);
+            _ = double.TryParse(textBox_equidist.Text, out double passo);
+            _ = double.TryParse(textBox_maxelev.Text, out double sup);
 
             bool userData = true;
 

@@ -357,7 +357,11 @@ namespace Quatania.Tests
             Assert.Equal("3 - 3.5", dwg.Entities.Last(e => e.Type == "TEXT").Data[1]);
         }
 
-        /// <summary>The contour form refuses a minimum above the maximum and an equidistance of 0: it stays open and draws nothing.</summary>
+        /// <summary>
+        /// The contour form refuses a minimum above the maximum, an equidistance of 0, a minimum
+        /// that is not a number, and an empty equidistance with band colouring on: it stays open
+        /// and draws nothing. With the equidistance empty, Colori and Imposta still open their forms.
+        /// </summary>
         [Fact]
         public void CdPclt_ContourForm_RefusesWrongElevationsAndEquidistance()
         {
@@ -377,12 +381,29 @@ namespace Quatania.Tests
                     Dialogs.Find<TextBox>(iso, "textBox_minelev").Text = "0";
                     Dialogs.Find<TextBox>(iso, "textBox_equidist").Text = "0";
                     Dialogs.Click(iso, "button_ok");
-                }).On("", PointCloudTests.Answer("OK", said)).On("Analisi altimetrica", iso => Dialogs.Click(iso, "button_cancel"));
+                }).On("", PointCloudTests.Answer("OK", said)).On("Analisi altimetrica", iso =>
+                {
+                    Dialogs.Find<TextBox>(iso, "textBox_minelev").Text = "x";
+                    Dialogs.Find<TextBox>(iso, "textBox_equidist").Text = "1";
+                    Dialogs.Click(iso, "button_ok");
+                }).On("", PointCloudTests.Answer("OK", said)).On("Analisi altimetrica", iso =>
+                {
+                    Dialogs.Find<TextBox>(iso, "textBox_minelev").Text = "0";
+                    Dialogs.Find<TextBox>(iso, "textBox_equidist").Text = "";
+                    Dialogs.Find<CheckBox>(iso, "checkBox_rangecolor").Checked = true;
+                    Dialogs.Find<CheckBox>(iso, "checkBox_prin_curv").Checked = true;
+                    Dialogs.Click(iso, "button_color");
+                    Dialogs.Click(iso, "button_prin_curv");
+                    Dialogs.Click(iso, "button_ok");
+                }).On("Imposta i colori", c => Dialogs.Click(c, "button_cancel"))
+                .On("Impostazione curve principali", c => Dialogs.Click(c, "button_cancel"))
+                .On("", PointCloudTests.Answer("OK", said)).On("Analisi altimetrica", iso => Dialogs.Click(iso, "button_cancel"));
                 Dialogs.Click(f, "button_levelCurves");
                 Assert.Equal(0, d.Pending);
             }
             f.Close();
-            Assert.Equal(new[] { "Le quote inserite non sono corrette.", "La distanza tra isoipse deve essere > 0" }, said);
+            Assert.Equal(new[] { "Le quote inserite non sono corrette.", "La distanza tra isoipse deve essere > 0",
+                                 "Le quote inserite non sono corrette.", "La distanza tra isoipse deve essere > 0" }, said);
             Assert.Empty(dwg.Entities.Where(e => e.Type == "POLYLINE"));
         }
 
