@@ -366,16 +366,17 @@ namespace PointCloudForm
 
         /// <summary>
         /// Needs the snapshot taken at the middle press to hold an entry for every point and
-        /// polyline. A point whose shifted position falls outside 0..Width-1 or 0..Height-1 keeps
-        /// its last position. Polyline points move without that check.
+        /// polyline. A point moves with the image when it lies on it (0..Width-1, 0..Height-1 from
+        /// the image's corner at the press); a point off the image keeps its last position.
+        /// Polyline points move without that check.
         /// </summary>
         private void UpdateEntsPosition()
         {
             for (int i = 0; i < _pts.Count; i++)
             {
-                if (_pts_save[i].X + _deltaX >= 0 && _pts_save[i].X + _deltaX < _zfbmp.Width)
+                if (_pts_save[i].X - _xOriginCur >= 0 && _pts_save[i].X - _xOriginCur < _zfbmp.Width)
                 {
-                    if (_pts_save[i].Y + _deltaY >= 0 && _pts_save[i].Y + _deltaY < _zfbmp.Height)
+                    if (_pts_save[i].Y - _yOriginCur >= 0 && _pts_save[i].Y - _yOriginCur < _zfbmp.Height)
                     {
                         Point p = new Point(_pts_save[i].X + _deltaX, _pts_save[i].Y + _deltaY);
                         _pts[i] = p;

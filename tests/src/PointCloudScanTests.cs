@@ -177,6 +177,7 @@ namespace Quatania.Tests
         /// cd_zfpic: the image is made from the scan (edizfs); with the drawn cloud's matrix each
         /// click draws a point, or a 3D polyline ended by "Termina polilinea", at the clicked
         /// cell's point in the drawing; the XYZ and the distance from the previous click are shown.
+        /// A middle-button drag pans the image and its marks together.
         /// </summary>
         [Fact]
         public void CdZfpic_ClicksOnTheImageDrawPointsAndA3DPolylineAtTheScanXyz()
@@ -206,6 +207,14 @@ namespace Quatania.Tests
                 Assert.Equal(Distance(World(Cell(4, 20)), World(Cell(12, 20))).ToString("N3"), Dialogs.Find<TextBox>(f, "textBox_dist").Text);
                 Dialogs.Click(f, "buttonclosepoly");
                 ClickPixel(img, 0, 0);
+                // a middle-button drag of (5, 3) pixels
+                MethodInfo down = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+                MethodInfo move = typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
+                down.Invoke(img, new object[] { new MouseEventArgs(MouseButtons.Middle, 1, 10, 10, 0) });
+                move.Invoke(img, new object[] { new MouseEventArgs(MouseButtons.Middle, 0, 15, 13, 0) });
+                Assert.Equal(new PointF(-13, -6), new PointF(img.XOriginImg, img.YOriginImg));
+                // the point's mark at pixel (3, 2), left of and above the centre, moves along
+                Assert.Equal(new[] { new Point(3 - 13, 2 - 6) }, img.Pts);
                 Dialogs.Click(f, "buttonexit");
             }
             finally
