@@ -262,11 +262,7 @@ namespace Quatania.Tests
             SmallScan(dir, "dst", dest, false);
             SmallScan(dir, "org", orig, true);
             DrawnScan(dwg, dir, "org");
-            string reg = Path.Combine(dir, "reg.xml");
-            File.WriteAllText(reg, "<Registration><Register_name>reg</Register_name><PcDatas>"
-                + "<JoinData><IsDest>1</IsDest><ModelName>dst</ModelName><Modelpath>" + dir + "</Modelpath><Extension>.zfs</Extension><NodeName>D</NodeName></JoinData>"
-                + "<JoinData><IsDest>0</IsDest><ModelName>org</ModelName><Modelpath>" + dir + "</Modelpath><Extension>.zfs</Extension><NodeName>O</NodeName></JoinData>"
-                + "</PcDatas></Registration>");
+            string reg = ScanRegistration(dir, "reg", "dst", "org");
             const string Title = "Unione di Nuvole Punti";
             string[][] rows = null;
             string rms = null;
